@@ -1,0 +1,49 @@
+using UnityEngine;
+using System;
+
+
+//用户使用冷却
+public class RecvNM_RECV_CD_CLEAR : NetMsg
+{
+
+    public RecvNM_RECV_CD_CLEAR()
+    {
+        m_ID = 729;
+        m_MsgLen = 0;
+        m_Secret = 123;
+    }
+
+    public override NetMsg Clone()
+    {
+        return new RecvNM_RECV_CD_CLEAR();
+    }
+
+    public override void Execute(byte[] Data, int Index, int Cnt)
+    {
+        UnFomatMsg(Data, Index, Cnt);
+    }
+
+    public override void UnFomatMsg(byte[] Data, int Index, int Cnt)
+    {
+        BeginUnFormat(Data, Index, Cnt);
+
+        // 解包头
+        UnFormatHead();
+
+
+        byte result = NetMsg.UnFormatByte();
+
+        if (result == 0)
+        {
+            byte index = NetMsg.UnFormatByte();
+
+
+            BagualuBroad m_ba = BagItemMsg.bagualuForMsg.GetComponent<BagualuBroad>();
+            dangeBroad dang = m_ba.m_dangeList[index].GetComponent<dangeBroad>();
+            dang .timeup();
+            
+        }
+        EndUnFormat();
+
+    }
+}

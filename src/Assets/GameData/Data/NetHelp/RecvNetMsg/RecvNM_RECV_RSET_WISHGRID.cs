@@ -1,0 +1,36 @@
+using UnityEngine;
+using System;
+
+//用户一键回收背包八卦列表
+public class RecvNM_RECV_RSET_WISHGRID : NetMsg
+{
+    private byte errorcode;
+
+    public RecvNM_RECV_RSET_WISHGRID()
+    {
+        m_ID = 717;
+        m_MsgLen = 0;
+        m_Secret = 123;
+    }
+
+    public override NetMsg Clone()
+    {
+        return new RecvNM_RECV_RSET_WISHGRID();
+    }
+
+    public override void Execute(byte[] Data, int Index, int Cnt)
+    {
+        UnFomatMsg(Data, Index, Cnt);
+    }
+
+    public override void UnFomatMsg(byte[] Data, int Index, int Cnt)
+    {
+        BeginUnFormat(Data, Index, Cnt);
+
+        // 解包头
+        UnFormatHead();
+
+        EndUnFormat();
+
+    }
+}

@@ -1,0 +1,8 @@
+using UnityEngine;
+
+public class DontDistroyObj : MonoBehaviour {
+    void Start()
+    {
+        DontDestroyOnLoad(gameObject);
+    }
+}

@@ -1,0 +1,16 @@
+public class ObjActionCommand_CangLeiPo : ObjActionCommond
+{
+	public ObjActionCommand_CangLeiPo(MyObj Obj)
+	{
+		m_Obj = Obj;
+		m_Obj.AddActCmd(this);
+	}
+
+	public override COMMOND_EXC_TYPE Excute()
+	{
+		m_Obj.m_StateMac.ClearCurrentState();
+		m_Obj.m_StateMac.ChangeState(34);
+		m_Obj.ProcActCmd(this);
+		return COMMOND_EXC_TYPE.EXC_TYPE_OK;
+	}
+}

@@ -1,0 +1,16 @@
+public class ObjActionCommand_SanWeiZhenHuo : ObjActionCommond
+{
+	public ObjActionCommand_SanWeiZhenHuo(MyObj Obj)
+	{
+		m_Obj = Obj;
+		m_Obj.AddActCmd(this);
+	}
+
+	public override COMMOND_EXC_TYPE Excute()
+	{
+		m_Obj.m_StateMac.ClearCurrentState();
+		m_Obj.m_StateMac.ChangeState(35);
+		m_Obj.ProcActCmd(this);
+		return COMMOND_EXC_TYPE.EXC_TYPE_OK;
+	}
+}

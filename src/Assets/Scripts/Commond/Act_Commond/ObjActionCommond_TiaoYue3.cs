@@ -1,0 +1,19 @@
+public class ObjActionCommond_TiaoYue3 : ObjActionCommond
+{
+	public ObjActionCommond_TiaoYue3(MyObj Obj)
+	{
+		m_Obj = Obj;
+		m_Obj.AddActCmd(this);
+	}
+
+	public override COMMOND_EXC_TYPE Excute()
+	{
+		if (!IsCanExecute())
+		{
+			return COMMOND_EXC_TYPE.EXC_TYPE_FAIL;
+		}
+		m_Obj.m_StateMac.ChangeState(5);
+		m_Obj.ProcActCmd(this);
+		return COMMOND_EXC_TYPE.EXC_TYPE_OK;
+	}
+}

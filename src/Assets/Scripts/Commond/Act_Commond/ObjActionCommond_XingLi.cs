@@ -1,0 +1,21 @@
+using UnityEngine;
+
+public class ObjActionCommond_XingLi : ObjActionCommond
+{
+	public ObjActionCommond_XingLi(MyObj Obj)
+	{
+		m_Obj = Obj;
+		m_Obj.AddActCmd(this);
+	}
+
+	public override COMMOND_EXC_TYPE Excute()
+	{
+		if (!IsCanExecute())
+		{
+			return COMMOND_EXC_TYPE.EXC_TYPE_FAIL;
+		}
+		m_Obj.m_StateMac.ChangeState(7);
+		m_Obj.ProcActCmd(this);
+		return COMMOND_EXC_TYPE.EXC_TYPE_OK;
+	}
+}

@@ -1,0 +1,25 @@
+public class ActionState_Combo1_Post : ObjActionState
+{
+    public ActionState_Combo1_Post(MyObj Obj)
+    {
+        m_StateType = GMDP_ACTION_TYPE.ACTION_TYPE_Combo1_Post;
+        m_Obj = Obj;
+    }
+
+    public override void EnterState()
+    {
+        m_Obj.DoCombo1Post();
+        m_Obj.SetAttacking(true);
+    }
+
+    public override void LeaveState()
+    {
+        m_Obj.ClearAction();
+        m_Obj.SetAttacking(false);
+    }
+
+    public override void Excute()
+    {
+        m_Obj.OnCombo1Post();
+    }
+}

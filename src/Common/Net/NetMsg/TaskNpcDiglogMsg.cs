@@ -1,0 +1,49 @@
+using UnityEngine;
+using Games.GlobeDefine;
+using Games.Events;
+using Games.Global;
+using Games.Item;
+using Games.ActorInfo;
+using Games.StateInfo;
+using Games.Effect;
+using Games.Tatics;
+using Games.Search;
+using Games.Skill;
+using Games.Shortcut;
+using Games.Logic;
+using Games.Thing;
+using Games.Role;
+using Games.Net;
+using Games.Http;
+using Games.Equip;
+using DataCenter;
+using LoginPhaseData;
+
+/// <玩家请求接取任务>
+public class TaskNpcDiglogMsg : NetMsg
+{
+    public int     taskID;
+    public int     npcID;
+    public TaskNpcDiglogMsg()
+        : base()
+    {
+        m_ID       = 236;
+        m_MsgLen   = 0;
+        m_Secret   = 789;
+
+    }
+    public override byte[] FomatMsg()
+    {
+        NetMsg.BeginFormat();
+        this.FormatHead();
+        NetMsg.FormatInt(taskID);
+        NetMsg.FormatInt(npcID);
+        return NetMsg.EndFormat();
+    }
+
+    public override NetMsg Clone()
+    {
+        return new TaskNpcDiglogMsg();
+    }
+
+}

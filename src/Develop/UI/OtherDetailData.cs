@@ -1,0 +1,5 @@
+public class OtherDetailData
+{
+	public string othername = string.Empty;
+	public long otherguid = 0;
+}

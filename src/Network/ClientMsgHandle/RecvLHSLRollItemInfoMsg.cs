@@ -1,0 +1,40 @@
+using UnityEngine;
+
+public class RecvLHSLRollItemInfoMsg : NetMsg
+{
+    int index;
+    int itemid;
+    int itemcount;
+    int remaintime;
+    public RecvLHSLRollItemInfoMsg()
+    {
+        m_ID = 1057;
+        m_MsgLen = 0;
+        m_Secret = 123;
+    }
+
+    public override NetMsg Clone()
+    {
+        return new RecvLHSLRollItemInfoMsg();
+    }
+
+    public override void Execute(byte[] Data, int Index, int Cnt)
+    {
+        UnFomatMsg(Data, Index, Cnt);
+
+        LunHuiShiLianRollItemManager.Get().RecvDropItem(index, itemid, itemcount, remaintime);
+    }
+
+    public override void UnFomatMsg(byte[] Data, int Index, int Cnt)
+    {
+        NetMsg.BeginUnFormat(Data, Index, Cnt);
+
+        UnFormatHead();
+        index = NetMsg.UnFormatInt();
+        itemid = NetMsg.UnFormatInt();
+        itemcount = NetMsg.UnFormatInt();
+        remaintime = NetMsg.UnFormatInt();
+
+        NetMsg.EndUnFormat();
+    }
+}

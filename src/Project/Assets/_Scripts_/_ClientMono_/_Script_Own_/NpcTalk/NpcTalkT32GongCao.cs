@@ -1,0 +1,43 @@
+using UnityEngine;
+
+/// <summary>
+/// 供曹NPC对话
+/// </summary>
+public class T32GongCao : NpcBaseTalk
+{
+    /// <summary>
+    /// 构造函数
+    /// </summary>
+    public T32GongCao()
+    {
+
+    }
+
+
+
+    /// <summary>
+    /// 初始化函数
+    /// </summary>
+    public override void Start()
+    {
+        base.Start();
+        m_eDialogType = eNPCDIALOGTYPE.NpcDialogType_Normal;
+    }
+
+    public override void Init()
+    {
+        if (!SetNpcTaskTalk(this))
+        {
+            m_TalkTouch.SetRandomTalkContent(this);
+        }
+    }
+
+
+    /// <summary>
+    /// 显示界面
+    /// </summary>
+    public override void ShowUIBoard()
+    {
+        NPCDialogManager.Get().Show(this);
+    }
+}

@@ -1,0 +1,18 @@
+public class T45GuanYin : NpcBaseTalk
+{
+    public T45GuanYin()
+    {
+    }
+
+    public override void Start()
+    {
+        base.Start();
+
+        m_eDialogType = eNPCDIALOGTYPE.NpcDialogType_Normal;
+    }
+
+    public override void ShowUIBoard()
+    {
+        WishPoolManager.Get().ShowScene(true, 2);
+    }
+}

@@ -1,0 +1,14 @@
+using Games.StateMachine;
+using Games.GlobeDefine;
+
+namespace Games.LogicObj
+{
+    public class MainPartnerRepresentationLogic : LogicComponent
+    {
+        //-------------------------------------------------
+        // description:
+        //      构造函数
+        //-------------------------------------------------
+        public MainPartnerRepresentationLogic( Entity ety ) : base(ety) { }
+    }
+}

@@ -1,0 +1,78 @@
+using UnityEngine;
+
+public class ObjEffect_SanJieLunHui : ObjEffect
+{
+	enum ESUB_STATE
+	{
+		CREATE_EFFECT	= 0,
+		DESTROY			= 1,
+		END				= 2,
+	};
+	ESUB_STATE m_SubState = ESUB_STATE.CREATE_EFFECT;
+	string[] m_EffectName = { "e_skill_mc_nq_sjlh_001_tx" , "e_skill_fc_nq_sjlh_001_tx" };
+
+	public ObjEffect_SanJieLunHui()	{	}
+	public ObjEffect_SanJieLunHui( MyObj obj )
+	{
+		m_FireObj = obj;	
+		m_SubState = ESUB_STATE.CREATE_EFFECT;
+	}
+
+	public override void DoPaoBu()
+	{
+		new ObjActionCommand_HuiChun( m_FireObj );
+		m_Timer.Start();
+	}
+
+	public override void OnPaoBu()
+	{
+		if ( m_FireObj == null || m_FireObj.IsDead() )
+		{
+			Destroy();
+			return;
+		}
+
+		if ( m_SubState == ESUB_STATE.CREATE_EFFECT )
+		{
+			CreateEffect();
+			m_SubState = ESUB_STATE.DESTROY;
+		}
+		else if ( m_SubState == ESUB_STATE.DESTROY )
+		{
+			if ( m_Timer.TimePass(3.0f) )
+			{
+				m_SubState = ESUB_STATE.END;
+				Destroy();
+			}
+		}
+	}
+
+	void CreateEffect()
+	{
+		if ( !m_StartWithEffect )
+			return;
+		m_Effect = new EEffect( m_EffectName[(int)m_FireObj.GetGender()], m_FireObj );
+		m_Effect.m_PosType = EFFECT_POS_TYPE.FOOT;
+		m_Effect.m_Direction = EFFECT_DIRECTION_TYPE.GROUND;
+		m_Effect.m_Attach = EFFECT_ATTACH_TYPE.PARENT;
+		m_Effect.Init();
+	}
+
+	public override ObjEffect Clone()
+	{
+		return new ObjEffect_SanJieLunHui();
+	}
+
+	public override bool start(bool withEffect)
+	{
+		base.start(withEffect);
+		if ( m_FireObj == null || m_FireObj.IsDead() )
+			return false ;
+
+		m_SubState = ESUB_STATE.CREATE_EFFECT;
+
+		new ObjActionCommond_PaoBu( this );
+
+		return true ;
+	}
+}

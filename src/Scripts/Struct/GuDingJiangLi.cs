@@ -1,0 +1,6 @@
+public struct GuDingJiangLi
+{
+    public int partnerId;
+    public int oldLevel;
+    public int newLevel;
+};

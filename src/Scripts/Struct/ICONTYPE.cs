@@ -1,0 +1,5 @@
+public enum ICONTYPE
+{
+    ICON_ITEM = 0,      //物品
+    ICON_PARTNER        //伙伴
+};

@@ -1,0 +1,6 @@
+// 目标类型
+public enum MAGTYPE
+{
+    Fixed = 0,
+    Curve,
+};

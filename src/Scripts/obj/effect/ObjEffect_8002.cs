@@ -1,0 +1,193 @@
+using UnityEngine;
+
+public class ObjEffect_8002 : ObjEffect
+{
+    enum ESUB_STATE
+    {
+        CREATE_EFFECT = 0,
+        EFFECT_FLY, 
+        DESTROY_FLY_EFFECT,
+        DESTROY,
+        END,
+    }
+    
+    ESUB_STATE m_SubState;
+    
+    EEffect m_HitEffect;
+    EEffect m_FlyEffect;
+
+
+    string m_HitEffectName= "e_monster_fs_hit_002_tx";
+    string m_FlyEffectName= "e_monster_fs_002_tx";
+
+    float m_FlySpeed = 12.0f;
+    
+    public ObjEffect_8002() 
+    {
+        
+    }
+    public  ObjEffect_8002(MyObj obj,MyObj targetObj) 
+    {
+        m_FireObj = obj;
+        m_TargetObj = targetObj;
+        
+    }
+    
+    public override void DoPaoBu()
+    {
+        m_Timer.Start();
+    }
+    
+    //播放
+    public override void OnPaoBu()
+    {
+        if (m_FireObj == null || m_FireObj.IsDead())
+        {
+            Destroy();
+            return;
+        }
+        if (m_TargetObj == null || m_TargetObj.m_DrawObj == null)
+        {
+            Destroy();
+            return;
+        }
+        
+        if (m_SubState == ESUB_STATE.CREATE_EFFECT)
+        {
+            m_FireObj.PointTo(m_TargetObj);
+            CreateFlyEffect();
+            
+            m_SubState = ESUB_STATE.EFFECT_FLY;
+        }
+        else if (m_SubState == ESUB_STATE.EFFECT_FLY)
+        {
+            if (FlyToTarget(m_FlyEffect,m_TargetObj.GetColliderPosition(),m_FlySpeed))
+            {
+                CreateHitEffect();
+                m_SubState = ESUB_STATE.DESTROY_FLY_EFFECT;
+            }
+        }
+        else if (m_SubState == ESUB_STATE.DESTROY_FLY_EFFECT)
+        {
+            if (m_Timer.TimePass(1.0f))
+            {
+                if (m_FlyEffect != null)
+                {
+                    m_FlyEffect.Destroy();
+                    m_FlyEffect = null;
+                }
+                
+                m_SubState = ESUB_STATE.DESTROY;
+            }
+        }
+        else if (m_SubState == ESUB_STATE.DESTROY)
+        {
+            if (m_Timer.TimePass(2.0f))
+            {
+                m_SubState = ESUB_STATE.END;
+                Destroy();
+            }
+        }
+        
+    }
+    
+    
+    //////////////////////////////飞的效果///////////////////////////
+    
+    float GetDistance(EEffect effect, Vector3 pos)
+    {
+        return Vector3.Distance(effect.m_Model.transform.position, pos);
+    }
+    
+    bool FlyToTarget(EEffect effect,Vector3 pos,float speed)
+    {
+        //效果关闭
+        if (!m_StartWithEffect)
+        {
+            return true;
+        }
+        if (effect == null || effect.m_Model == null)
+        {
+            return false;
+        }
+        if (GetDistance(effect, pos) < Mathf.Max(0.01f, Time.smoothDeltaTime * speed))
+        {
+            return true;
+        }
+        Vector3 dir = (pos - effect.m_Model.transform.position).normalized;
+        effect.m_Model.transform.LookAt(pos, Vector3.up);
+        effect.m_Model.transform.Translate(0,0,Mathf.Max(0.01f,speed * Time.smoothDeltaTime));
+        return false;
+    }
+    //////////////////////////////////////////////////////////
+    //删除
+    public override void Destroy()
+    {
+        //销毁效果
+        if (m_HitEffect != null)
+        {
+            m_HitEffect.Destroy();
+            m_HitEffect = null;
+        }
+        if (m_FlyEffect != null)
+        {
+            m_FlyEffect.Destroy();
+            m_FlyEffect = null;
+        }
+        base.Destroy();
+    }
+    
+
+    //创建击打特效
+    void CreateHitEffect()
+    {
+        if (!m_StartWithEffect)
+        {
+            return;
+        }
+        m_HitEffect = new EEffect(m_HitEffectName, m_TargetObj);
+        m_HitEffect.m_PosType = EFFECT_POS_TYPE.FOOT;
+        m_HitEffect.m_Direction = EFFECT_DIRECTION_TYPE.GROUND;
+        m_HitEffect.m_Attach = EFFECT_ATTACH_TYPE.PARENT;
+        m_HitEffect.Init();
+    }
+    void CreateFlyEffect()
+    {
+        if (!m_StartWithEffect)
+        {
+            return;
+        }
+        m_FlyEffect = new EEffect(m_FlyEffectName, m_FireObj.GetPosition());
+        m_FlyEffect.Init();
+    }
+    //克隆
+    public override ObjEffect Clone()
+    {
+        ObjEffect_8002 effect = new ObjEffect_8002();
+        return effect;
+    }
+    public override bool start(bool withEffect)
+    {
+        if (Util.IsLowPerformanceDevice())
+        {
+            withEffect = false;
+        }
+        base.start(withEffect);
+        if (m_FireObj == null || m_FireObj.IsDead())
+        {
+            return false;
+        }
+        
+        ObjMonster player = m_FireObj as ObjMonster;
+        if (player.m_Target == null)
+        {
+            return false;
+        }
+        m_TargetObj = player.m_Target;
+        
+        m_SubState = ESUB_STATE.CREATE_EFFECT;
+        new ObjActionCommond_PaoBu(this);
+        
+        return true;
+    }
+}

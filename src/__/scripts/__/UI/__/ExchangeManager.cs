@@ -1,0 +1,38 @@
+using UnityEngine;
+
+public class ExchangeManager : UIBase
+{
+	static private ExchangeManager m_Instance;
+	
+	public ExchangeBroad m_ExchangeBroad;
+		
+	public static ExchangeManager Get() {
+		if (m_Instance == null) {
+			m_Instance = new ExchangeManager();
+			m_Instance.Init();
+		}
+		return m_Instance;
+	}
+	
+	public override void Init() {
+		m_Name = "ExchangeManager";
+		m_SrcName = "ExchangeBroad";
+	}
+	
+	public override void Show( bool isShow ) {
+		m_isOpen = isShow;
+		if( !m_is_SendLoad )
+		{			
+			m_is_SendLoad = true;
+			EUI.Get().Load(m_SrcName);
+        }
+		
+		if (m_ExchangeBroad != null)
+		{
+			if (isShow) {
+				m_ExchangeBroad.Init();
+			}
+			m_ExchangeBroad.gameObject.SetActiveRecursively( isShow );
+		}
+	}
+}

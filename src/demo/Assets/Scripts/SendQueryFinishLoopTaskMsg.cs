@@ -1,0 +1,26 @@
+using UnityEngine;
+
+public class SendQueryFinishLoopTaskMsg : NetMsg
+{
+	private byte finish;
+
+	public SendQueryFinishLoopTaskMsg()
+	{
+		this.m_ID = 809;
+		this.m_MsgLen = 0;
+		this.m_Secret = 123;
+	}
+
+	public override byte[] FomatMsg()
+	{
+		base.BeginFormat();
+		base.FormatHead();
+		base.FormatByte(this.finish);
+		return base.EndFormat();
+	}
+
+	public override NetMsg Clone()
+	{
+		return new SendQueryFinishLoopTaskMsg();
+	}
+}

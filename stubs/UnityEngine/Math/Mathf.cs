@@ -1,0 +1,307 @@
+// Stand-in for Unity's Mathf.
+namespace UnityEngine
+{
+    public struct Mathf
+    {
+        public const float PI = 3.14159274f;
+        public const float Infinity = float.PositiveInfinity;
+        public const float NegativeInfinity = float.NegativeInfinity;
+        public const float Deg2Rad = PI / 180f;
+        public const float Rad2Deg = 180f / PI;
+        public static readonly float Epsilon = float.Epsilon;
+
+        public static float Sin(float f)
+        {
+            return (float)System.Math.Sin(f);
+        }
+
+        public static float Cos(float f)
+        {
+            return (float)System.Math.Cos(f);
+        }
+
+        public static float Tan(float f)
+        {
+            return (float)System.Math.Tan(f);
+        }
+
+        public static float Asin(float f)
+        {
+            return (float)System.Math.Asin(f);
+        }
+
+        public static float Acos(float f)
+        {
+            return (float)System.Math.Acos(f);
+        }
+
+        public static float Atan2(float y, float x)
+        {
+            return (float)System.Math.Atan2(y, x);
+        }
+
+        public static float Sqrt(float f)
+        {
+            return (float)System.Math.Sqrt(f);
+        }
+
+        public static float Abs(float f)
+        {
+            return System.Math.Abs(f);
+        }
+
+        public static int Abs(int value)
+        {
+            return System.Math.Abs(value);
+        }
+
+        public static float Min(float a, float b)
+        {
+            return a < b ? a : b;
+        }
+
+        public static float Min(params float[] values)
+        {
+            if (values.Length == 0)
+            {
+                return 0f;
+            }
+            float m = values[0];
+            for (int i = 1; i < values.Length; i++)
+            {
+                if (values[i] < m)
+                {
+                    m = values[i];
+                }
+            }
+            return m;
+        }
+
+        public static int Min(int a, int b)
+        {
+            return a < b ? a : b;
+        }
+
+        public static int Min(params int[] values)
+        {
+            if (values.Length == 0)
+            {
+                return 0;
+            }
+            int m = values[0];
+            for (int i = 1; i < values.Length; i++)
+            {
+                if (values[i] < m)
+                {
+                    m = values[i];
+                }
+            }
+            return m;
+        }
+
+        public static float Max(float a, float b)
+        {
+            return a > b ? a : b;
+        }
+
+        public static float Max(params float[] values)
+        {
+            if (values.Length == 0)
+            {
+                return 0f;
+            }
+            float m = values[0];
+            for (int i = 1; i < values.Length; i++)
+            {
+                if (values[i] > m)
+                {
+                    m = values[i];
+                }
+            }
+            return m;
+        }
+
+        public static int Max(int a, int b)
+        {
+            return a > b ? a : b;
+        }
+
+        public static int Max(params int[] values)
+        {
+            if (values.Length == 0)
+            {
+                return 0;
+            }
+            int m = values[0];
+            for (int i = 1; i < values.Length; i++)
+            {
+                if (values[i] > m)
+                {
+                    m = values[i];
+                }
+            }
+            return m;
+        }
+
+        public static float Pow(float f, float p)
+        {
+            return (float)System.Math.Pow(f, p);
+        }
+
+        public static float Ceil(float f)
+        {
+            return (float)System.Math.Ceiling(f);
+        }
+
+        public static float Floor(float f)
+        {
+            return (float)System.Math.Floor(f);
+        }
+
+        public static float Round(float f)
+        {
+            return (float)System.Math.Round(f);
+        }
+
+        public static int CeilToInt(float f)
+        {
+            return (int)System.Math.Ceiling(f);
+        }
+
+        public static int FloorToInt(float f)
+        {
+            return (int)System.Math.Floor(f);
+        }
+
+        public static int RoundToInt(float f)
+        {
+            return (int)System.Math.Round(f);
+        }
+
+        public static float Sign(float f)
+        {
+            return f >= 0f ? 1f : -1f;
+        }
+
+        public static float Clamp(float value, float min, float max)
+        {
+            if (value < min)
+            {
+                value = min;
+            }
+            else if (value > max)
+            {
+                value = max;
+            }
+            return value;
+        }
+
+        public static int Clamp(int value, int min, int max)
+        {
+            if (value < min)
+            {
+                value = min;
+            }
+            else if (value > max)
+            {
+                value = max;
+            }
+            return value;
+        }
+
+        public static float Clamp01(float value)
+        {
+            if (value < 0f)
+            {
+                return 0f;
+            }
+            if (value > 1f)
+            {
+                return 1f;
+            }
+            return value;
+        }
+
+        public static float Lerp(float from, float to, float t)
+        {
+            return from + (to - from) * Clamp01(t);
+        }
+
+        public static float InverseLerp(float from, float to, float value)
+        {
+            if (from < to)
+            {
+                if (value < from)
+                {
+                    return 0f;
+                }
+                if (value > to)
+                {
+                    return 1f;
+                }
+                return (value - from) / (to - from);
+            }
+            if (from <= to)
+            {
+                return 0f;
+            }
+            if (value < to)
+            {
+                return 1f;
+            }
+            if (value > from)
+            {
+                return 0f;
+            }
+            return 1f - (value - to) / (from - to);
+        }
+
+        public static float MoveTowards(float current, float target, float maxDelta)
+        {
+            if (Abs(target - current) <= maxDelta)
+            {
+                return target;
+            }
+            return current + Sign(target - current) * maxDelta;
+        }
+
+        public static bool Approximately(float a, float b)
+        {
+            return Abs(b - a) < Max(1E-06f * Max(Abs(a), Abs(b)), Epsilon * 8f);
+        }
+
+        public static float Repeat(float t, float length)
+        {
+            return t - Floor(t / length) * length;
+        }
+
+        public static float PingPong(float t, float length)
+        {
+            t = Repeat(t, length * 2f);
+            return length - Abs(t - length);
+        }
+
+        // Unity's other overloads take Time.deltaTime; here the time step is always given.
+        public static float SmoothDamp(float current, float target, ref float currentVelocity, float smoothTime, float maxSpeed, float deltaTime)
+        {
+            smoothTime = Max(0.0001f, smoothTime);
+            float omega = 2f / smoothTime;
+            float x = omega * deltaTime;
+            float exp = 1f / (1f + x + 0.48f * x * x + 0.235f * x * x * x);
+            float change = current - target;
+            float originalTo = target;
+            float maxChange = maxSpeed * smoothTime;
+            change = Clamp(change, -maxChange, maxChange);
+            target = current - change;
+            float temp = (currentVelocity + omega * change) * deltaTime;
+            currentVelocity = (currentVelocity - omega * temp) * exp;
+            float output = target + (change + temp) * exp;
+            if (originalTo - current > 0f == output > originalTo)
+            {
+                output = originalTo;
+                currentVelocity = (output - originalTo) / deltaTime;
+            }
+            return output;
+        }
+    }
+}

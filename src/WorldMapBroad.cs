@@ -122,7 +122,7 @@ public class WorldMapBroad : MonoBehaviour {
 	// Update is called once per frame
 	void Update () 
     {
-        if (MapManager.Get().m_MapType != EMapType.EMT_WORLD)
+        if (MapManager.Get().m_MapType != WorldMapType.WORLD_MAP)
             return;
 
         if (Input.GetMouseButtonDown(0) ||
@@ -345,7 +345,7 @@ public class WorldMapBroad : MonoBehaviour {
         string jingLi = GameUI.Get().GetGlobalText("fubenjinglizhi");
         m_TipsLabel1.text = string.Format(GameUI.Get().GetDicText(26062), jingLi);
 
-        PlayerData data = GameMain.m_sGameMain.m_Me.m_PlayerData;
+        DataRole data = GameMain.m_sGameMain.m_Me.m_PlayerData;
         int curVim = data.m_iCurVim;
         string jingLiLimit = TableManager.Get().GetTableFrom("vip").GetIniData((GameMain.m_sGameMain.m_Me.GetVipLv()).ToString(), "Phylimit1");
 

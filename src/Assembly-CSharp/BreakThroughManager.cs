@@ -31,7 +31,7 @@ public class BreakThroughManager : UIBase
 		if (!base.m_is_SendLoad)
 		{
 			base.m_is_SendLoad = true;
-			if (EUI.Get().Load(this.m_SrcName, null, true))
+			EUI.Get().Load(this.m_SrcName, null, true); if (this.m_btBroad != null)
 			{
 				this.m_btBroad.gameObject.SetActiveRecursively(isShow);
 				this.m_btBroad.SetValue();

@@ -209,7 +209,7 @@ public class NetMsg
         short ValueCount = 0;
         byteBuff = NetHelp.StringToByteArray(s);
 
-        if (Net.Get().m_ConnectType == Net.ESocketType.EST_TcpSocket)
+        if (Net.Get().m_ConnectType == CONNECT_TYPE.BILLING)
         {
             string strHead = "{\"len\":";
             strHead += (byteBuff.Length.ToString() + "}" + s);
@@ -232,7 +232,7 @@ public class NetMsg
     {
         byte[] ret = new byte[ms_BuffIndex];
 
-        if (Net.Get().m_ConnectType == Net.ESocketType.EST_TcpSocket)
+        if (Net.Get().m_ConnectType == CONNECT_TYPE.BILLING)
         {
             Array.Copy(ms_Buff, 0, ret, 0, ms_BuffIndex);
         }

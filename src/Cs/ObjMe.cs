@@ -1,5 +1,4 @@
 using UnityEngine;
-using PRV;
 using ProtoBuf;
 
 public class ObjMe : ObjOther
@@ -101,14 +100,14 @@ public class ObjMe : ObjOther
 
     public void FindPathTo(Vector3 pos, ObjMonster.OnArriveFunc func = null, int attr = 0)
     {
-        if (m_AIMac.m_CurrentState.m_StateType != OBJ_AI_STATE.STATE_SKILL)
+        if (m_AIMac.m_CurrentState.m_StateType != (int)OBJ_AI_STATE.STATE_SKILL)
             m_AIMac.ChangeState(OBJ_AI_STATE.STATE_MOVE);
         m_ReachTargetDist = 2f;
         MoveTo(pos, func, attr);
     }
     public void FindPathTo(Vector3 pos, float reachDist, ObjMonster.OnArriveFunc func = null, int attr = 0)
     {
-        if (m_AIMac.m_CurrentState.m_StateType != OBJ_AI_STATE.STATE_SKILL)
+        if (m_AIMac.m_CurrentState.m_StateType != (int)OBJ_AI_STATE.STATE_SKILL)
             m_AIMac.ChangeState(OBJ_AI_STATE.STATE_MOVE);
         reachDist = Mathf.Max(reachDist, 0.01f);
         m_ReachTargetDist = reachDist;
@@ -116,7 +115,7 @@ public class ObjMe : ObjOther
     }
     public void MoveToTransport(Vector3 pos, ObjMonster.OnArriveFunc func = null, int attr = 0)
     {
-        if (m_AIMac.m_CurrentState.m_StateType != OBJ_AI_STATE.STATE_SKILL)
+        if (m_AIMac.m_CurrentState.m_StateType != (int)OBJ_AI_STATE.STATE_SKILL)
             m_AIMac.ChangeState(OBJ_AI_STATE.STATE_MOVE);
         m_ReachTargetDist = 0.01f;
         MoveTo(pos, func, attr);

@@ -5,7 +5,7 @@ public class RecvNM_ACTIVITY_GUARDWARAWARDRES : NetMsg
 {
     public RecvNM_ACTIVITY_GUARDWARAWARDRES()
     {
-        this.m_ID = (ushort)0x45d;
+        this.m_ID = (short)0x45d;
         this.m_MsgLen = 0;
         this.m_Secret = 0x7b;
     }

@@ -5,7 +5,7 @@ public class RecvNM_ACTIVITY_GUARDWARINSTANCESTATE : NetMsg
 {
     public RecvNM_ACTIVITY_GUARDWARINSTANCESTATE()
     {
-        this.m_ID = (ushort)0x459;
+        this.m_ID = (short)0x459;
         this.m_MsgLen = 0;
         this.m_Secret = 0x7b;
     }

@@ -7,7 +7,7 @@ public class RecvNM_ACTIVITY_GUARDWARMONSTERCOUNT : NetMsg
 
     public RecvNM_ACTIVITY_GUARDWARMONSTERCOUNT()
     {
-        this.m_ID = (ushort)0x45a;
+        this.m_ID = (short)0x45a;
         this.m_MsgLen = 0;
         this.m_Secret = 0x7b;
     }

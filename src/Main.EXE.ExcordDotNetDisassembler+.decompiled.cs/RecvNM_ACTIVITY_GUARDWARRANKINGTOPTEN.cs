@@ -8,7 +8,7 @@ public class RecvNM_ACTIVITY_GUARDWARRANKINGTOPTEN : NetMsg
 
     public RecvNM_ACTIVITY_GUARDWARRANKINGTOPTEN()
     {
-        this.m_ID = (ushort)0x458;
+        this.m_ID = (short)0x458;
         this.m_MsgLen = 0;
         this.m_Secret = 0x7b;
     }

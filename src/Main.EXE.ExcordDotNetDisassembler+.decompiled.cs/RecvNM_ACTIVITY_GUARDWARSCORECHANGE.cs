@@ -5,7 +5,7 @@ public class RecvNM_ACTIVITY_GUARDWARSCORECHANGE : NetMsg
 {
     public RecvNM_ACTIVITY_GUARDWARSCORECHANGE()
     {
-        this.m_ID = (ushort)0x45b;
+        this.m_ID = (short)0x45b;
         this.m_MsgLen = 0;
         this.m_Secret = 0x7b;
     }

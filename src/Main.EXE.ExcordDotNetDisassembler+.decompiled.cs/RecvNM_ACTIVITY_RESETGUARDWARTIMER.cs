@@ -5,7 +5,7 @@ public class RecvNM_ACTIVITY_RESETGUARDWARTIMERMsg : NetMsg
 {
     public RecvNM_ACTIVITY_RESETGUARDWARTIMERMsg()
     {
-        this.m_ID = (ushort)0x465;
+        this.m_ID = (short)0x465;
         this.m_MsgLen = 0;
         this.m_Secret = 0x7b;
     }

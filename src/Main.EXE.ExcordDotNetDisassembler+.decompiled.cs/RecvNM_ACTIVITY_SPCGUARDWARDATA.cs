@@ -5,7 +5,7 @@ public class RecvNM_ACTIVITY_SPCGUARDWARDATA : NetMsg
 {
     public RecvNM_ACTIVITY_SPCGUARDWARDATA()
     {
-        this.m_ID = (ushort)0x45e;
+        this.m_ID = (short)0x45e;
         this.m_MsgLen = 0;
         this.m_Secret = 0x7b;
     }

@@ -7,7 +7,7 @@ public class RecvNM_APPLY_CHALLENGEOFFLINERES : NetMsg
 
     public RecvNM_APPLY_CHALLENGEOFFLINERES()
     {
-        this.m_ID = (ushort)0x3e0;
+        this.m_ID = (short)0x3e0;
         this.m_MsgLen = 0;
         this.m_Secret = 0x7b;
     }

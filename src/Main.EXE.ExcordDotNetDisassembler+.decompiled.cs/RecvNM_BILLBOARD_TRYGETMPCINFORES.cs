@@ -7,7 +7,7 @@ public class RecvNM_BILLBOARD_TRYGETMPCINFORESMsg : NetMsg
 
     public RecvNM_BILLBOARD_TRYGETMPCINFORESMsg()
     {
-        this.m_ID = (ushort)960;
+        this.m_ID = (short)960;
         this.m_MsgLen = 0;
         this.m_Secret = 0x7b;
     }

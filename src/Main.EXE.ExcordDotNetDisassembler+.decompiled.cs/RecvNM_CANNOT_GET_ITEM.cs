@@ -7,7 +7,7 @@ public class RecvNM_CANNOT_GET_ITEM : NetMsg
 
     public RecvNM_CANNOT_GET_ITEM()
     {
-        this.m_ID = (ushort)780;
+        this.m_ID = (short)780;
         this.m_MsgLen = 0;
         this.m_Secret = 0x7b;
     }

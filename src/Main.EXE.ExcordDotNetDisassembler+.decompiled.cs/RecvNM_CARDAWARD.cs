@@ -11,7 +11,7 @@ public class RecvNM_CARDAWARD : NetMsg
 
     public RecvNM_CARDAWARD()
     {
-        this.m_ID = (ushort)0x31b;
+        this.m_ID = (short)0x31b;
         this.m_MsgLen = 0;
         this.m_Secret = 0x7b;
     }

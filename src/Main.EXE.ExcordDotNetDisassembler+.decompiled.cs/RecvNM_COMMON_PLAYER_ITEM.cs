@@ -10,7 +10,7 @@ public class RecvNM_COMMON_PLAYER_ITEM : NetMsg
 
     public RecvNM_COMMON_PLAYER_ITEM()
     {
-        this.m_ID = (ushort)0x135;
+        this.m_ID = (short)0x135;
         this.m_MsgLen = 0;
         this.m_Secret = 0x7b;
     }

@@ -15,7 +15,7 @@ public class RecvNM_CONTINUOUS_LOGIN_INFOMsg : NetMsg
 
     public RecvNM_CONTINUOUS_LOGIN_INFOMsg()
     {
-        this.m_ID = (ushort)0x3c1;
+        this.m_ID = (short)0x3c1;
         this.m_MsgLen = 0;
         this.m_Secret = 0x7b;
     }

@@ -8,7 +8,7 @@ public class RecvNM_DELETE_MAIL_RES : NetMsg
 
     public RecvNM_DELETE_MAIL_RES()
     {
-        this.m_ID = (ushort)0x391;
+        this.m_ID = (short)0x391;
         this.m_MsgLen = 0;
         this.m_Secret = 0x7b;
     }

@@ -7,7 +7,7 @@ public class RecvNM_DEL_ITEM : NetMsg
 {
     public RecvNM_DEL_ITEM()
     {
-        this.m_ID = (ushort)0xb2;
+        this.m_ID = (short)0xb2;
         this.m_MsgLen = 0;
         this.m_Secret = 0x7b;
     }

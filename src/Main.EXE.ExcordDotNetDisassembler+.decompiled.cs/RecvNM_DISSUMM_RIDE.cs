@@ -9,7 +9,7 @@ public class RecvNM_DISSUMM_RIDE : NetMsg
 
     public RecvNM_DISSUMM_RIDE()
     {
-        this.m_ID = (ushort)0x355;
+        this.m_ID = (short)0x355;
         this.m_MsgLen = 0;
         this.m_Secret = 0x7b;
     }

@@ -7,7 +7,7 @@ public class RecvNM_ERROR_MSG : NetMsg
 
     public RecvNM_ERROR_MSG()
     {
-        this.m_ID = (ushort)0x357;
+        this.m_ID = (short)0x357;
         this.m_MsgLen = 0;
         this.m_Secret = 0x7b;
     }

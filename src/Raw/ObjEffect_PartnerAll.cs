@@ -343,7 +343,7 @@ public class ObjEffect_PartnerAll : ObjEffect
 	
 	private	bool check()
 	{
-		PlayerSkill skill;
+		SkillAttr skill;
 		bool isPlayer = true;
 		if(m_FireObj.GetObjType() == OBJ_TYPE.OBJ_TYPE_MONSTER && m_FireObj.GetNPCType() == 5)
 		{

@@ -1,4 +1,5 @@
 using UnityEngine;
+using Games.GlobeDefine;
 
 public class NewComerGuideBroad : MonoBehaviour {
     private UISprite m_sprIcon;

@@ -1,5 +1,5 @@
 // Stand-in for NGUI's UIInput: keeps its text (shown on its label; the label's first text shows while it is empty),
-// selection and submit. Keys are not read here: the host sets text and calls Submit(), as typing and Return would.
+// selection and submit: Return on the selected input submits it.
 using UnityEngine;
 
 public class UIInput : MonoBehaviour
@@ -59,6 +59,14 @@ public class UIInput : MonoBehaviour
         if (!string.IsNullOrEmpty(functionName))
         {
             eventReceiver.SendMessage(functionName, mText, SendMessageOptions.DontRequireReceiver);
+        }
+    }
+
+    void Update()
+    {
+        if (selected && Input.GetKeyDown(KeyCode.Return))
+        {
+            Submit();
         }
     }
 

@@ -204,6 +204,8 @@ namespace UnityEngine
         }
     }
 
+    public class ScriptableObject : Object { }
+
     [Flags]
     public enum HideFlags
     {

@@ -107,7 +107,8 @@ namespace UnityEngine
             {
                 if (m_Bundle == null && isDone && m_Error == null)
                 {
-                    m_Bundle = AssetBundle.FromBytes(Path.GetFileNameWithoutExtension(new Uri(m_Url, UriKind.RelativeOrAbsolute).IsAbsoluteUri ? new Uri(m_Url).AbsolutePath : m_Url), m_Bytes);
+                    string path = m_Url.Split('?')[0];
+                    m_Bundle = AssetBundle.FromBytes(Path.GetFileNameWithoutExtension(path), m_Bytes);
                 }
                 return m_Bundle;
             }

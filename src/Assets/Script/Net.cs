@@ -5,6 +5,7 @@ using System.Net;
 using System.Net.Sockets;
 using System.Text;
 using ComponentAce.Compression.Libs.zlib;
+using Games.GlobeDefine;
 
 public class Net
 {

@@ -16,7 +16,7 @@ public class ObjEffect : MyObj
 		ActionState_SiWang s3 = new ActionState_SiWang(this);
 		m_StateMac.RegState(s3);
 		
-		m_StateMac.ChangeState((int)OBJ_STATE_ACTION.OBJ_STATE_ZHAN_LI);
+		m_StateMac.ChangeState((int)OBJ_ACTION.OBJ_STATE_ZHAN_LI);
 		m_Timer = new ETimer();
 		
 		if(m_ObjEffectFac == null)
@@ -50,18 +50,18 @@ public class ObjEffect : MyObj
 	
 	public override void DoPaoBu()
 	{
-		SetNextAction("jc_pao_bu",1,ActionState.ACT_MODE_ONCE);
+		SetNextAction("jc_pao_bu",1,(int)EACT_ACTION_MODE.ACT_MODE_ONCE);
 	}
 	
 	public override void OnPaoBu()
 	{
-		if (m_CurrentAction.m_ActMode == ActionState.ACT_MODE_ONCE && m_CurrentAction.m_IsOver)
+		if (m_CurrentAction.m_ActMode == (int)EACT_ACTION_MODE.ACT_MODE_ONCE && m_CurrentAction.m_IsOver)
 		{
 			Destroy();
 			return;
 		}
 		
-		if(m_EffectType == EffectType.EFF_TYPE_STATIC)
+		if(m_EffectType == EffectType.TYPE_POS)
 		{
 		}
 		else

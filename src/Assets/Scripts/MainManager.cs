@@ -1,4 +1,3 @@
-using Protocol;
 using System;
 using UnityEngine;
 
@@ -508,7 +507,7 @@ public class MainManager : UIBase
             if (GameMain.m_sGameMain.m_Me.GetLevel() >= DanGuardCoverManager.Get().m_danGuardData.activeLevel)
             {
                 if (GameMain.m_sGameMain.m_Me.m_Data.m_danGuardTimes > 0 ||
-                    (GameMain.m_sGameMain.m_Me.m_Data.m_danGuardTimes == 0 && GameMain.m_sGameMain.m_Me.m_Data.m_danStageState != BP_DANGUARD_STATE.DANGUARDSTATE_NONE))
+                    (GameMain.m_sGameMain.m_Me.m_Data.m_danGuardTimes == 0 && GameMain.m_sGameMain.m_Me.m_Data.m_danStageState != enumDanStageState.ACTIVITY_DANHOUSENORMAL))
                 {
                     m_Broad.m_goShou.SetActiveRecursively(true);
                 }

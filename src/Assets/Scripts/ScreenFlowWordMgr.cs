@@ -3,6 +3,12 @@ using System.Collections.Generic;
 
 public class ScreenFlowWordMgr
 {
+	// Add(content, index) 的 index: m_FontScale/m_Position/m_FontTime 的下标
+	public enum enumType
+	{
+		NORMAL = 0,
+	}
+
 	int m_iMaxCnt = 3;
 	public List<ScreenFlowWord> m_list;
 	public List<ScreenFlowWord> m_SortList;

@@ -2,9 +2,29 @@ using UnityEngine;
 using System;
 using System.Collections.Generic;
 using System.Text.RegularExpressions;
+using Games.GlobeDefine;
 
 public class WindowTaskManager:UIBase
 {
+	// A task's state as the task lists keep it (2 can be accepted, 3 accepted, 4 done with the reward waiting, 5 over).
+	public enum TASKSTATE
+	{
+		TS_CANTACCEPT = 3,
+		TS_ALREADYCANFINISH,
+		TS_FINISH,
+	}
+
+	public enum TASKTYPE
+	{
+		TT_YIJIE_SKY = 6,
+	}
+
+	// Task ids are read from the task table padded to this many digits.
+	public enum TableLenthStatic
+	{
+		TableNameLength = 4,
+	}
+
 	private static WindowTaskManager m_Manager;
 	public WindowTaskBroad m_windowTaskBroad = null;
 	public static int m_xunhuanNPCID = 21003010;
@@ -892,7 +912,7 @@ public class WindowTaskManager:UIBase
     //npc 身上的状态
     public void TaskNpcState(TaskStruct ts)
     {
-        if (ts.subTaskType == (int)Task_Type_Sub.PLAYER_TASK_TALK
+        if (ts.subTaskType == (int)SUB_TASK_TYPE.STT_NPC_SPEAK
             && ts.mapID == GameMain.m_sGameMain.m_NextSceneID)
         {
             for (int i = 0; i < ObjManager.Get().m_ObjArray.Count; i++)

@@ -1,6 +1,4 @@
 using Games.GlobeDefine;
-using Games.DataTable;
-using Games.AfficheData;
  
 
 public class RecvAfficheNewMsg : NetMsg

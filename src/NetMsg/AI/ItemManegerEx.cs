@@ -1,6 +1,4 @@
 using UnityEngine;
-using Games.Item;
-using GCGame;
 
 public class ItemManegerEx:MonoBehaviour
 {

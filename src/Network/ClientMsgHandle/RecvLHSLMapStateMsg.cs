@@ -23,7 +23,7 @@ public class RecvLHSLMapStateMsg : NetMsg
 
         LunHuiShiLianManager.Get().UpdateMapState(iMapId, (TeamWorkMapState)iMapState);
 
-        if (iMapState == (byte)TeamWorkMapState.LHSL_MAP_STATE_COMPLETED)
+        if (iMapState == (byte)TeamWorkMapState.PASSED)
         {
             ScreenFlowWordMgr.Get().Add(26056);
             ChatManager.Get().AddSysText(GameUI.Get().GetDicText(26056));

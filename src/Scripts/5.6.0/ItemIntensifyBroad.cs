@@ -271,7 +271,7 @@ public class ItemIntensifyBroad : MonoBehaviour
 	{
 		if (currentIndex == 0)
 		{
-			zhuangbeiqianghuaBroad zhuangbeiqianghuabd = intensifyMenuList[0].GetComponent("zhuangbeiqianghuaBroad") as zhuangbeiqianghuaBroad;
+			IntensifyitemManager zhuangbeiqianghuabd = intensifyMenuList[0].GetComponent("IntensifyitemManager") as IntensifyitemManager;
 			zhuangbeiqianghuabd.refresh();
 		}
 		else if (currentIndex == 1)

@@ -110,7 +110,7 @@ public class ResourceUpdateBoardManager : UIBase {
 		PlayerPrefs.SetString("clientResVersion", LoginData.remoteResVersion);//客户端资源版本号
 		Show(false);
 		
-		if(DownloadGameLevelDataBoardManager.Get().showType == DownloadGameLevelDataBoardManager.SHOWTYPE.ENTERGAMESCENE){
+		if(DownloadGameLevelDataBoardManager.Get().showType == DownloadGameLevelDataBoardManager.EShowType.StartGame){
 			GameMain.m_sGameMain.Init();
 			GameInitManager.Get().Load();
 		}else{

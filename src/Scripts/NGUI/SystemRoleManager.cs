@@ -63,9 +63,9 @@ public class SystemRoleManager : UIBase
             go = i_Label.gameObject;
 
             //添加血条披风
-            if (tempObj.GetNPCType() == (int)OB_NPC_TYPE.OB_NPC_ELITE
-            || tempObj.GetNPCType() == (int)OB_NPC_TYPE.OB_NPC_BOSS
-            || tempObj.GetNPCType() == (int)OB_NPC_TYPE.OB_NPC_NORMAL
+            if (tempObj.GetNPCType() == (int)NPC_TYPE.OB_NPC_ELITE
+            || tempObj.GetNPCType() == (int)NPC_TYPE.OB_NPC_BOSS
+            || tempObj.GetNPCType() == (int)NPC_TYPE.OB_NPC_NORMAL
             || tempObj.GetObjType() == OBJ_TYPE.OBJ_TYPE_SOLDIERs)
             {
                 i_Hp = NGUITools.AddWidget<UIFilledSprite>(go);

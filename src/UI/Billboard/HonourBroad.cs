@@ -2,8 +2,6 @@ using UnityEngine;
 using System;
 using System.Collections.Generic;
 using System.Collections;
-using code.google.protobuf;
-using pb = global::code.google.protobuf;
 
 
 /// <summary>

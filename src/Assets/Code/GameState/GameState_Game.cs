@@ -1,11 +1,12 @@
 using UnityEngine;
+using Games.GlobeDefine;
 //------------------------------------------------------------------------
 public class GameState_Game : GameState
 {
 	public GameState_Game( GameMain gm)
 	{
 		m_Game = gm;
-		m_StateType = GAMESTATE_ID.GAMESTATE_GAME;
+		m_StateType = (int)GAME_STATE.GAME_STATE_GAME;
 	}
 	
     ETimer timer = new ETimer();

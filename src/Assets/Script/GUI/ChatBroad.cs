@@ -221,11 +221,11 @@ public class MChatBroad : MonoBehaviour {
 		Color color = NGUITools.ParseColor(chatData.channelcolor[(int)rd.channel], 0);
 		string chatmsg = "Ф" + string.Format(GameUI.Get().GetDicText(10646), ChatManager.ChannelToString(rd.channel)) + "Г" + rd.fromuser + "{" + rd.sendid + "}Ф:" + rd.context;
 		
-		if (rd.channel == (short)ChatType.SYS || rd.channel == (short)ChatType.SYS2 || rd.channel == (short)ChatType.SYS3) {
+		if (rd.channel == (short)ChatChannels.CCT_SYSTEM || rd.channel == (short)ChatChannels.CCT_BOSS || rd.channel == (short)ChatChannels.CCT_NOTICE) {
 			chatmsg = chatmsg.Replace("Ф:","Ф");
 		}
 		
-		if (rd.channel == (short)ChatType.SYS || rd.channel == (short)ChatType.SYS2 || rd.channel == (short)ChatType.SYS3) {
+		if (rd.channel == (short)ChatChannels.CCT_SYSTEM || rd.channel == (short)ChatChannels.CCT_BOSS || rd.channel == (short)ChatChannels.CCT_NOTICE) {
 			if (chat_CurParagraphs == chat_SystemParagraphs) {
 				NewWord(color, chatmsg, true, chat_sysLabels, chat_SystemParagraphs, chatData.isysmsgcnt);
 			} else {

@@ -70,7 +70,7 @@ public class AutoDressManager : UIBase
                         m_fromtype = 2,
                         m_fromindex = (short)(GameMain.m_sGameMain.m_Me.m_ItemList[(int)eITEM_LIST.ITEM_BAG][i] as Item).index,
                         m_totype = 1,
-                        m_toindex = (short)((GameMain.m_sGameMain.m_Me.m_ItemList[(int)eITEM_LIST.ITEM_BAG][i] as Item).attribute_equ.attr_type-(int)EqType.EAIT_WEAPON)
+                        m_toindex = (short)((GameMain.m_sGameMain.m_Me.m_ItemList[(int)eITEM_LIST.ITEM_BAG][i] as Item).attribute_equ.attr_type-(int)eITEMTYPE.ITEM_EQU_WEAPON)
                     }.Send();
                     m_showList.RemoveAt(0);
                     UpdateList();

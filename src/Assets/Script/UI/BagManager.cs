@@ -127,7 +127,7 @@ public class BagManager : UIBase
                 BagItemBroad bb = obj.AddComponent<BagItemBroad>();
                 bb.Refresh(i);
                 bb.shiyong();
-                Destroy(obj);
+                GameObject.Destroy(obj);
                 return true;
             }
         }

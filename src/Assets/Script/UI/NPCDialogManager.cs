@@ -61,7 +61,7 @@ public class NPCDialogManager : UIBase
             if (m_BaseTalk != null)
             {
                 NPCDialogBroad.s_BaseDialog = m_BaseTalk;
-                if (NPCDialogBroad.s_BaseDialog.m_eDialogType == NPC_TALK_TYPE.NPC_TALK_1)
+                if (NPCDialogBroad.s_BaseDialog.m_eDialogType == eNPCDIALOGTYPE.NpcDialogType_Normal)
                 {
                     if (!isShow)
                     {

@@ -106,7 +106,7 @@ public class NewWanFaSimpleBoard : MonoBehaviour {
     void OnClick()
     {
         string title = temp.GetIniData(mOrder.ToString(), "order1Lv");
-        ScreenFlowWordMgr.Get().Add("[ff0000]" + mName + "[-]" + mOpenLevel + GameUI.Get().GetDicText(25022), MSGWITHICON.MSG_NORMAL);
+        ScreenFlowWordMgr.Get().Add("[ff0000]" + mName + "[-]" + mOpenLevel + GameUI.Get().GetDicText(25022), (int)ScreenFlowWordMgr.enumType.NORMAL);
         return;
     }
     void TiYan()

@@ -244,11 +244,11 @@ public class SystemSettingBoardManager : UIBase
                             if ((walkThings[i] as MyObj).GetObjType()
                                     == OBJ_TYPE.OBJ_TYPE_OTHER)
                                 (walkThings[i] as ObjOther).m_StateMac.ChangeState(
-                                                STATE_ANIM_TYPE.STATE_TYPE_STAND);
+                                                OBJ_ACTION.OBJ_STATE_ZHAN_LI);
                             else if ((walkThings[i] as MyObj).GetObjType()
                                     == OBJ_TYPE.OBJ_TYPE_FENSHEN)
                                 (walkThings[i] as ObjOther).m_StateMac.ChangeState(
-                                                STATE_ANIM_TYPE.STATE_TYPE_REBORN);
+                                                OBJ_ACTION.OBJ_STATE_DA_ZUO_1);
                         }
 
                         (walkThings[i] as ObjOther).Show();

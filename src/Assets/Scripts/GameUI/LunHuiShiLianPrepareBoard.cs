@@ -32,7 +32,7 @@ public class LunHuiShiLianPrepareBoard : MonoBehaviour {
 		{
 		case BP_INSTANCE_STATE.INSTANCESTATE_NORMAL:
 		{
-			if (LunHuiShiLianPrepareManager.Get().m_Data.m_spcState == TeamWorkMapSpcState.SPCSTATE_NULL)
+			if (LunHuiShiLianPrepareManager.Get().m_Data.m_spcState == TeamWorkMapSpcState.SPCSTATE_PREPARE)
 			{
 				PrepareObjs.SetActiveRecursively(false);
 				m_startObj.SetActiveRecursively(true);
@@ -56,7 +56,7 @@ public class LunHuiShiLianPrepareBoard : MonoBehaviour {
 			break;
 		case BP_INSTANCE_STATE.INSTANCESTATE_READY:
 		{
-			if (LunHuiShiLianPrepareManager.Get().m_Data.m_spcState == TeamWorkMapSpcState.SPCSTATE_NULL)
+			if (LunHuiShiLianPrepareManager.Get().m_Data.m_spcState == TeamWorkMapSpcState.SPCSTATE_PREPARE)
 			{
 				PrepareObjs.SetActiveRecursively(false);
 				m_startObj.SetActiveRecursively(true);

@@ -2,7 +2,6 @@ using UnityEngine;
 using System.Collections;
 using System;
 using Games.GlobeDefine;
-using Games.ItemEffect;
 using Games.LogicObj;
 
 public class BagItemBroad : MonoBehaviour
@@ -79,6 +78,12 @@ public class BagItemBroad : MonoBehaviour
         m_FaBaoSelectBroad = FaBaoSelectManager.Get().m_FaBaoSelectBroad;
 
         m_GeneralMainTable = TableManager.Get().GetTableFrom("general_main");
+    }
+
+    // Shows again the item of the cell's slot (m_iListIndex of its container).
+    public void Refresh()
+    {
+        Refresh(null);
     }
 
     public void Refresh(Item item)

@@ -1,5 +1,4 @@
 using UnityEngine;
-using UG;
 
 public class RideBroad : MonoBehaviour
 {

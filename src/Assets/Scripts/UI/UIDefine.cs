@@ -1,5 +1,6 @@
 using UnityEngine;
 using System.Collections;
+using Network.MsgStruct;
 
 /// <summary>
 /// UI界面定义（需要自动生成）
@@ -57,6 +58,11 @@ public enum eBroadType  //参看common.item.xml
 	WHERE_SHOP			= 80,//任务商店
 	WHERE_SKILL			= 100,//进技能背包
 	WHERE_SHORTCUT		= 101,//进快捷栏
+	TASK			= 15,//任务栏在m_ItemList中的下标(WHERE_TASK - 1)
+	WHERE_QUICKBAR		= 100,//从技能界面拖往快捷栏
+	WHERE_DEGREE		= 101,//从快捷栏拖出
+	WHERE_FABAO		= 200,//法宝
+	eBroadTypePreview	= 103,//商店预览
 }
 
 public enum eEQUTYPE
@@ -75,6 +81,7 @@ public enum eEQUTYPE
 
 public enum eITEMTYPE
 {
+	ITEM_NULL = -1,
 	ITEM_BAG = 0,
 	ITEM_JEWELRY,
 	ITEM_EQUEU,
@@ -102,6 +109,7 @@ public enum eITEMTYPE
 	ITEM_SKILL_SLOT,	// 技能槽位置
 	ITEM_SKILL_KEY,		//技能热键
 	ITEM_DanYao,		//丹药
+	ITEM_NORMAL,		//普通道具格
 
 	ITEM_JW_R = 101,// 红色宝石
 	ITEM_JW_B,		// 蓝色宝石
@@ -182,6 +190,7 @@ public enum eNPCDIALOGTYPE
 {
 	NpcDialogType_Normal = 0,
 	NpcDialogType_Function = 1,
+	NpcDialogType_no = NpcDialogType_Normal,
 }
 
 public struct itemMsgFromNet
@@ -261,6 +270,8 @@ public enum enumDanStageState
 	ACTIVITY_DANHOUSENORMAL,
 	ACTIVITY_DANHOUSEREADY,
 	ACTIVITY_DANHOUSEUNDERWAY,
+	ACTIVITY_DANHOUSECLOSED,
+	ACTIVITY_DANHOUSE = ACTIVITY_DANHOUSENORMAL,
 }
 public enum enumDanGuardState
 {
@@ -269,6 +280,8 @@ public enum enumDanGuardState
 	ACTIVITY_DANHOUSESTAGEINFO_STAGEFAIL,
 	ACTIVITY_DANHOUSESTAGEINFO_GUARDSUCCESS,
 	ACTIVITY_DANHOUSESTAGEINFO_RESETDATA,
+	DANGUARD_INSTANCE,
+	DANGUARD_COOLDOWN,
 }
 public enum enumDanGuardEffect
 {
@@ -406,6 +419,8 @@ public enum OBJ_TYPE
 	OBJ_TYPE_ME,//主角
 	OBJ_TYPE_EFFECT, //地图特效
 	OBJ_TYPE_SOLDIERs,//小怪
+	OBJ_TYPE_BASE,//未指定类型的对象
+	OBJ_TYPE_NULL,//无目标
 }
 
 public delegate void OnPathFindOverFunc(Vector3[] Vs);//寻路回调
@@ -428,6 +443,9 @@ public enum OBJ_AI_STATE
 	STATE_RIDEUP,//上坐骑
 	STATE_RIDEDOWN,//下坐骑
 	STATE_RIDE,//骑坐骑
+	STATE_MOVE,//移动
+	STATE_SKILL,//施法
+	STATE_SIWANG,//死亡
 	STATE_BUG,//修仙
 };
 
@@ -606,21 +624,13 @@ public enum NewTrainState
 {
 	NORMAL = 0,
 	TRAINING,
+	Untrain = NORMAL,
 }
 
 public enum NewTrainOperateType
 {
 	TRAINOPERATETYPE_NORMAL = 0,
 	TRAINOPERATETYPE_MONEY,
-}
-
-public enum UpgradeType
-{
-	TOTAL = 0,		//综合
-	ATTACK,			//攻击
-	DEFENSE,		//防御
-	HP,				//生命
-	ROAR,			//怒
 }
 
 public enum WeightType
@@ -831,6 +841,7 @@ public enum Task_Type
 	TASK_HUODONG = 4,		//活动
 	TASK_XUNHUAN = 5,		//循环
 	TASK_SKY = 6,			//封神榜
+	TASK_LOOP = TASK_XUNHUAN,
 }
 
 public enum SUB_TASK_TYPE
@@ -975,6 +986,8 @@ public enum Task_State
 	TASK_DONE_NOT_DRAWPRIZE,		//任务已完成未领取奖励
 	TASK_DONE,						//任务已完成
 	TASK_FAILED,					//任务失败
+	TASK_COMPLETED_UNCOMMITED = TASK_DONE_NOT_DRAWPRIZE,
+	TASK_COMMITED = TASK_DONE,
 }
 
 public enum TaskEffectType
@@ -1046,6 +1059,7 @@ public enum SkyActivityTag
 {
 	COVER = 0,
 	SHOP,
+	Show = COVER,
 }
 
 public enum SkyEnterTimeType

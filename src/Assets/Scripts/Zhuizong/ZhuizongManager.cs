@@ -799,7 +799,7 @@ public class ZhuizongManager:UIBase
 						}
 					}
 				}
-				if(ts.taskState == (int)TaskState.TASKSTATE_PREFINAL)
+				if(ts.taskState == (int)Task_State.TASK_DONE_NOT_DRAWPRIZE)
 				{
 					lastSection.curcount = lastSection.count;
 				}
@@ -1027,13 +1027,13 @@ public class NpcBaseTalk : MonoBehaviour
 		foreach(TaskStruct ts in tsList)
 		{
 			int id = ts.taskID;
-			if(ts.taskType == (int)TaskType.TASK_SIDE)
+			if(ts.taskType == (int)Task_Type.TASK_ZHIXIAN)
 			{
 				id = ts.taskID/100;
 			}
 			foreach (int taskid in temp.m_NpcTaskList)
 			{
-				if(id == taskid && ts.taskState != (int)TaskState.TASKSTATE_PREFINAL )
+				if(id == taskid && ts.taskState != (int)Task_State.TASK_DONE_NOT_DRAWPRIZE )
 				{
 					taskID = id;
 					m_TalkTouch.SetTaskTalkContent(temp.taskID,temp.m_NpcID,temp);

@@ -385,7 +385,7 @@ public class ZhuizongNewBroad : MonoBehaviour
 		}
 		zzg.m_TitleLabel.color = TaskTitleColor(zzg.ts);
 
-		if (zzg.ts.taskState == (int)TaskState.ALREADY_FINISH) 
+		if (zzg.ts.taskState == (int)Task_State.TASK_DONE_NOT_DRAWPRIZE) 
 		{
 			zzg.m_Lingqu.localScale = Vector3.one;
 			zzg.m_GoalPivot.transform.localScale = Vector3.zero;
@@ -484,7 +484,7 @@ public class ZhuizongNewBroad : MonoBehaviour
 			return Color.black;
 		if(ts.taskType == (int)TaskTypeDefine.TaskType_ZhuXian)
 		{
-			if (ts.taskState == (int)TaskState.ALREADY_FINISH) 
+			if (ts.taskState == (int)Task_State.TASK_DONE_NOT_DRAWPRIZE) 
 			{
 				return Color.green;
 			}

@@ -1,6 +1,7 @@
 using UnityEngine;
 using System.Collections;
 using System.Collections.Generic;
+using Network.MsgStruct;
 
 public class FaBaoBroad : MonoBehaviour {
 	public ArrayList m_seclectFaoBaolist;//选中的法宝列表

@@ -1,5 +1,6 @@
 using UnityEngine;
 using System.Collections.Generic;
+using Games.GlobeDefine;
 public class GameMain {
 	public GAME_STATE m_State;		// The current game state
     public StateMachine m_StateMac;
@@ -42,6 +43,11 @@ public class GameMain {
     public GameMain()
     {
         m_sGameMain = this;
+    }
+
+    public static ObjMe GetMe()
+    {
+        return m_sGameMain.m_Me;
     }
 
     public void PreInit()
@@ -179,6 +185,12 @@ public class GameMain {
             SendNM_DOWNLOAD_APP_FINISH msgInstrumentData = new SendNM_DOWNLOAD_APP_FINISH();
             msgInstrumentData.Send();
         }
+    }
+
+    // the arrive callbacks (ObjMonster.OnArriveFunc) take the scene id alone
+    public void RequestChangeScene(int id)
+    {
+        RequestChangeScene(id, true);
     }
 
     int id = 0;

@@ -1,5 +1,4 @@
 using System;
-using Games.Logic;
 using Games.GlobeDefine;
 
 /// <客户端请求看其他玩家的详细  894>

@@ -1,15 +1,5 @@
 using System;
-using Games.Logic;
 using Games.GlobeDefine;
-using Games.Parter;
-using DataCenter;
-using Games.Parter.Web;
-using Games.Events;
-using Games.Item;
-using Games.Miss.VIPMiss;
-using Games.ResourceManager;
-using Games.Teammate;
-using LoginPhaseData;
 
 /// <请求获得别人详细信息 896>
 public class SendSeeOtherDetailMsg : NetMsg

@@ -1,16 +1,5 @@
 using UnityEngine;
-using Games.ActorInfo;
 using Games.GlobeDefine;
-using Games.Effect;
-using Games.Events;
-using Games.Scene;
-using Games.Search;
-using Games.Logic;
-using Games.Global;
-using Games.Item;
-using Games.Scene.Collet;
-using Games.UI.WindowUI;
-using DataCenter;
 
 /// <定时同步 908>
 public class SendSyncOnTimerMsg : NetMsg

@@ -1,5 +1,4 @@
 using System;
-using Games.Skill;
 
 /// <知道请求快捷栏BUFF 799>
 public class SendSeeOtherBuffListMsg : NetMsg

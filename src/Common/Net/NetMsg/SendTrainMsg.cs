@@ -1,4 +1,3 @@
-using Games.ActorInfo;
 //历练请求 174
 public class SendTrainMsg:NetMsg
 {

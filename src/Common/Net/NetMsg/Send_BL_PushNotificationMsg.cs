@@ -2,20 +2,7 @@ using UnityEngine;					//Debug.Log
 using System;						//avilable for standard system functions
 using System.Collections;			//avilable for Collections(list and other base data structures)
 using System.Collections.Generic;	//avilable for Generic Collections(list<T> and other generic data structures)
-using Distribution;
-using Net;
-using Games.Scene;
-using Games.Skill.OtherActorSkillManager;
-using Games.Effect;
-using Games.Scene.Search;
-using Games.Scene.Advance;
-using Games.Shortcut;
-using Games.Role;
-using Games.Events;
-using Games.Global;
 using Games.GlobeDefine;
-using Games.Search;
-using DataCenter;
 
 
 /// <推送 500>

@@ -1,7 +1,4 @@
 using UnityEngine;
-using Games.Global;
-using DataCenter;
-using Games.Diaoxiang;
 
 /// <系列条件登录成功 1099>
 public class SendSERIESLOGINCONDITIONFINISH : NetMsg

@@ -1,9 +1,5 @@
 using System;
-using Games.Item;
 using Games.GlobeDefine;
-using Games.Events;
-using Games.Global;
-using LoginPhaseData;
 
 /// <分享装备到世界838>
 public class SendShareItemMsg : NetMsg

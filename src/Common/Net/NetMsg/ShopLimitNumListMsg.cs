@@ -1,5 +1,4 @@
 using System;
-using Games.LimitShop;
 using UnityEngine;
 
 /// <商城限购列表信息 821>

@@ -1,5 +1,4 @@
 using System;
-using Games.LimitShop;
 using UnityEngine;
 
 /// <商城成就限购信息825>

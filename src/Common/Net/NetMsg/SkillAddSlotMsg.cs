@@ -1,7 +1,4 @@
 using System;
-using Games.Skill;
-using DataCenter;
-using Games.Shortcut;
 
 /// <仙术添加快捷栏 697>
 public class SkillAddSlotMsg : NetMsg

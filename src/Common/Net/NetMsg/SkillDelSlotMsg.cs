@@ -1,7 +1,3 @@
-using Games.Skill;
-using DataCenter;
-using Games.ActorInfo;
-using Games.Shortcut;
 
 /// <删除快捷栏仙术位 699>
 public class SkillDelSlotMsg : NetMsg

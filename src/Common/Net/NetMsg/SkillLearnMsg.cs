@@ -1,5 +1,3 @@
-using Games.ActorInfo;
-using DataCenter;
 
 /// <客服端请求学习技能 312>
 public class SkillLearnMsg : NetMsg

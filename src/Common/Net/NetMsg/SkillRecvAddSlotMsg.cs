@@ -1,17 +1,6 @@
 using System;
 using UnityEngine;
-using Games.Skill;
-using Games.ActorInfo;
 using Games.GlobeDefine;
-using Games.Scene;
-using Games.Events;
-using Games.Effect;
-using Games.Thing;
-using Games.Scene.ObjectAi;
-using Games.Scene.Advance;
-using Games.Shortcut;
-using LoginPhaseData;
-using Games.Net;
 
 /// <仙术请求添加快捷栏操作结果 698>
 public class SkillRecvAddSlotMsg : NetMsg

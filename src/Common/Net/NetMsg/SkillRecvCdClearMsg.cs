@@ -1,12 +1,6 @@
 using System;
-using Games.ActorInfo;
-using Games.StateInfo;
-using Games.Item;
-using Games.Global;
 using Games.GlobeDefine;
-using Games.Events;
 
-using Games.Shortcut;
 
 /// <技能请求清CD 781>
 public class SkillRecvCdClearMsg : NetMsg

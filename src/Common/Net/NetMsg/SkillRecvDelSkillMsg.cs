@@ -1,5 +1,4 @@
 using System;
-using Games.ActorInfo;
 
 /// <服务器回应删除一个仙术 317>
 public class SkillRecvDelSkillMsg : NetMsg

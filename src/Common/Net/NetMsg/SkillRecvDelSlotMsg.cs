@@ -1,5 +1,4 @@
 using System;
-using Games.Shortcut;
 
 /// <仙术请求删除快捷栏操作结果 700>
 public class SkillRecvDelSlotMsg : NetMsg

@@ -1,15 +1,6 @@
 using System;
-using Games.ActorInfo;
 using Games.GlobeDefine;
 using UnityEngine;
-using Games.Effect;
-using Games.Helper;
-using Games.Skill;
-using Games.Events;
-using Games.Shortcut;
-using Games.StateInfo;
-using DataCenter;
-using Games.Global;
 
 /// <服务器回应学习仙术结果 313>//客户端接收的都是服务器告诉客户端的
 public class SkillRecvLearnMsg : NetMsg

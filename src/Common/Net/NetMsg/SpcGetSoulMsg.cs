@@ -1,13 +1,5 @@
 using System;
-using Games.ActorInfo;
-using Games.BuffState;
 using Games.GlobeDefine;
-using Games.Scene;
-using Games.Events;
-using Games.Effect;
-using Games.Logic;
-using Games.Global;
-using Games.Scene.ObjectAi;
 
 
 /// <特殊吸魂 787>

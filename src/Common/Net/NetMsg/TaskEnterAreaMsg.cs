@@ -1,11 +1,5 @@
 using UnityEngine;
-using Games.ActorInfo;
-using Games.Events;
 using Games.GlobeDefine;
-using Games.Search;
-using Games.Item;
-using Games.Scene;
-using LoginPhaseData;
 
 /// <客户端发送进入任务指定的区域 789>
 public class TaskEnterAreaMsg : NetMsg

@@ -1,11 +1,5 @@
 using UnityEngine;
-using Games.ActorInfo;
-using Games.Events;
 using Games.GlobeDefine;
-using Games.Scene;
-using Games.Search;
-using Games.Item;
-using LoginPhaseData;
 
 
 /// <玩家请求交任务得奖励>

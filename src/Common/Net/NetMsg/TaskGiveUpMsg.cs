@@ -1,19 +1,6 @@
 using UnityEngine;
 using System;
-using Distribution;
-using Games.ActorInfo;
-using Games.Events;
 using Games.GlobeDefine;
-using Games.Global;
-using Games.Shortcut;
-using Games.Skill;
-using Games.Scene;
-using Games.Effect;
-using Games.Item;
-using Games.Scene.Advance;
-using Games.Distribution;
-using DataCenter;
-using LoginPhaseData;
 
 /// <玩家放弃任务>
 public class TaskGiveUpMsg : NetMsg

@@ -1,23 +1,5 @@
 using UnityEngine;
 using Games.GlobeDefine;
-using Games.Events;
-using Games.Global;
-using Games.Item;
-using Games.ActorInfo;
-using Games.StateInfo;
-using Games.Effect;
-using Games.Tatics;
-using Games.Search;
-using Games.Skill;
-using Games.Shortcut;
-using Games.Logic;
-using Games.Thing;
-using Games.Role;
-using Games.Net;
-using Games.Http;
-using Games.Equip;
-using DataCenter;
-using LoginPhaseData;
 
 /// <玩家请求接取任务>
 public class TaskNpcDiglogMsg : NetMsg

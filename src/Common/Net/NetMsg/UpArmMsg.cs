@@ -1,13 +1,5 @@
 using UnityEngine;
-using Games.ActorInfo;
-using Games.Events;
 using Games.GlobeDefine;
-using Games.Scene;
-using Games.Search;
-using Games.Item;
-using LoginPhaseData;
-using Games.GoldenHand;
-using Games.Smith;
 
 /// <客户端发送请求升级灵兵 744>
 public class SendUpArmMsg : NetMsg

@@ -1,12 +1,6 @@
 using UnityEngine;
 
-using DataCenter;
-using Games.Global;
-using Games.Item;
 using Games.GlobeDefine;
-using Games.Events;
-using Games.ActorInfo;
-using LoginPhaseData;
 
 //翅膀升级==============================================================================
 /// <玩家发送给服务器进行翅膀升级 1077>

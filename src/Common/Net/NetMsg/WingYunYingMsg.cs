@@ -1,15 +1,5 @@
 using UnityEngine;
 using Games.GlobeDefine;
-using Games.Item;
-using Games.Parter;
-using Games.Parter.Web;
-using DataCenter;
-using Games.Events;
-using Games.Global;
-using Games.Wings;
-using Games.Scene;
-using Games.Helper;
-using Games.Logic;
 
 /// <运营奖励请求 973>
 public class SendYunYingQueryStateMsg : NetMsg

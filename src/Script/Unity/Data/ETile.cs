@@ -112,7 +112,7 @@ public class ETile
     	
 
     	
-    	if (m_Type == WALL_TYPE.WT_HARD)
+    	if (m_Type == WALL_TYPE.WALL_DB)
     	{
     		//处理碰撞体积
     		MeshCollider bc = m_GameObject.GetComponent<MeshCollider>() as MeshCollider;

@@ -69,4 +69,16 @@ public class DataGeneral
 	public byte m_bIsHuFa;
 	public byte m_bIsYuHua;
 	public int m_iWingId;
+
+	// 消息中的类型字段: 1 将领, 其余为兵魂
+	public enum SYSTEMTYPE
+	{
+		PARTNERTYPE = 1,
+	}
+
+	// m_byIsZhaoMu: 1 已招募
+	public enum ISRECRUIT
+	{
+		UNDONE = 0,
+	}
 }

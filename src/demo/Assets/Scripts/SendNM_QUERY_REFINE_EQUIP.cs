@@ -18,16 +18,16 @@ public class SendNM_QUERY_REFINE_EQUIP : NetMsg
 
 	public override byte[] FomatMsg()
 	{
-		base.BeginFormat();
+		BeginFormat();
 		base.FormatHead();
-		base.FormatInt64(this.guid);
+		FormatInt64(this.guid);
 		byte b = (byte)this.m_ItemID.Count;
-		base.FormatByte(b);
+		FormatByte(b);
 		for (byte b2 = 0; b2 < b; b2 = (byte)(b2 + 1))
 		{
-			base.FormatInt((int)this.m_ItemID[(int)b2]);
-			base.FormatInt((int)this.m_ItemCount[(int)b2]);
+			FormatInt((int)this.m_ItemID[(int)b2]);
+			FormatInt((int)this.m_ItemCount[(int)b2]);
 		}
-		return base.EndFormat();
+		return EndFormat();
 	}
 }

@@ -13,10 +13,10 @@ public class SendQueryFinishLoopTaskMsg : NetMsg
 
 	public override byte[] FomatMsg()
 	{
-		base.BeginFormat();
+		BeginFormat();
 		base.FormatHead();
-		base.FormatByte(this.finish);
-		return base.EndFormat();
+		FormatByte(this.finish);
+		return EndFormat();
 	}
 
 	public override NetMsg Clone()

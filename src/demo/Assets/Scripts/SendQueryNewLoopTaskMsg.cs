@@ -13,10 +13,10 @@ public class SendQueryNewLoopTaskMsg : NetMsg
 
 	public override byte[] FomatMsg()
 	{
-		base.BeginFormat();
+		BeginFormat();
 		base.FormatHead();
-		base.FormatByte(this.refresh);
-		return base.EndFormat();
+		FormatByte(this.refresh);
+		return EndFormat();
 	}
 
 	public override NetMsg Clone()

@@ -2,6 +2,7 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
+using Games.GlobeDefine;
 
 public class GameInput
 {
@@ -179,7 +180,7 @@ public class GameInput
             if (f > m_sfPingTime)
             {
                 m_LastKeyPressedTime = Time.realtimeSinceStartup;
-                if (Net.Get().m_ConnectType != eGameServerType.NULL)
+                if (Net.Get().m_ConnectType != CONNECT_TYPE.BILLING)
                 {
                     SendPingMsg msg = new SendPingMsg();
                     msg.m_ClientTime = 0;

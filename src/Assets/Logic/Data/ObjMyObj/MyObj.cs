@@ -103,7 +103,7 @@ public class MyObj
     public virtual void Init()
     {
         m_IsDead = false;
-        m_StateMac.ChangeState((int)OBJ_ACTION.OBJ_STATE_ZHANLI);
+        m_StateMac.ChangeState((int)OBJ_ACTION.OBJ_STATE_ZHAN_LI);
     }
 
     // 渲染时调用, 两次FixedTick之间只调用一次
@@ -1246,7 +1246,7 @@ public class ActionState_ZhanLi : ObjActionState
 {
     public ActionState_ZhanLi(MyObj Obj)
     {
-        m_StateType = (int)OBJ_ACTION.OBJ_STATE_ZHANLI;
+        m_StateType = (int)OBJ_ACTION.OBJ_STATE_ZHAN_LI;
         m_Obj = Obj;
     }
 
@@ -1289,7 +1289,7 @@ public class ActionState_XiuXian : ObjActionState
 {
     public ActionState_XiuXian(MyObj Obj)
     {
-        m_StateType = (int)OBJ_ACTION.OBJ_STATE_XIUXIAN;
+        m_StateType = (int)OBJ_ACTION.OBJ_STATE_XIU_XIAN;
         m_Obj = Obj;
     }
     public override void EnterState()
@@ -1327,7 +1327,7 @@ public class ActionState_TiaoYue1 : ObjActionState
 {
     public ActionState_TiaoYue1(MyObj Obj)
     {
-        m_StateType = (int)OBJ_ACTION.OBJ_STATE_TIAOYUE01;
+        m_StateType = (int)OBJ_ACTION.OBJ_STATE_TIAO_YUE_1;
         m_Obj = Obj;
     }
     public override void EnterState()
@@ -1346,7 +1346,7 @@ public class ActionState_TiaoYue2 : ObjActionState
 {
     public ActionState_TiaoYue2(MyObj Obj)
     {
-        m_StateType = (int)OBJ_ACTION.OBJ_STATE_TIAOYUE02;
+        m_StateType = (int)OBJ_ACTION.OBJ_STATE_TIAO_YUE_2;
         m_Obj = Obj;
     }
     public override void EnterState()
@@ -1365,7 +1365,7 @@ public class ActionState_TiaoYue3 : ObjActionState
 {
     public ActionState_TiaoYue3(MyObj Obj)
     {
-        m_StateType = (int)OBJ_ACTION.OBJ_STATE_TIAOYUE03;
+        m_StateType = (int)OBJ_ACTION.OBJ_STATE_TIAO_YUE_3;
         m_Obj = Obj;
     }
     public override void EnterState()
@@ -1384,7 +1384,7 @@ public class ActionState_CaiJi : ObjActionState
 {
     public ActionState_CaiJi(MyObj Obj)
     {
-        m_StateType = (int)OBJ_ACTION.OBJ_STATE_CAIJI;
+        m_StateType = (int)OBJ_ACTION.OBJ_STATE_CAI_JI;
         m_Obj = Obj;
     }
     public override void EnterState()
@@ -1408,7 +1408,7 @@ public class ActionState_ZhaoBing : ObjActionState
 {
     public ActionState_ZhaoBing(MyObj Obj)
     {
-        m_StateType = (int)OBJ_ACTION.OBJ_STATE_ZHAOBING;
+        m_StateType = (int)OBJ_ACTION.OBJ_STATE_ZHAO_BING;
         m_Obj = Obj;
     }
     public override void EnterState()
@@ -1434,7 +1434,7 @@ public class ActionState_XingLi : ObjActionState
 {
     public ActionState_XingLi(MyObj Obj)
     {
-        m_StateType = (int)OBJ_ACTION.OBJ_STATE_XINGLI;
+        m_StateType = (int)OBJ_ACTION.OBJ_STATE_XING_LI;
         m_Obj = Obj;
     }
     public override void EnterState()
@@ -1453,7 +1453,7 @@ public class ActionState_TiaoXin : ObjActionState
 {
     public ActionState_TiaoXin(MyObj Obj)
     {
-        m_StateType = (int)OBJ_ACTION.OBJ_STATE_TIAOXIN;
+        m_StateType = (int)OBJ_ACTION.OBJ_STATE_TIAO_XIN;
         m_Obj = Obj;
     }
     public override void EnterState()
@@ -1472,7 +1472,7 @@ public class ActionState_DaZuo1 : ObjActionState
 {
     public ActionState_DaZuo1(MyObj Obj)
     {
-        m_StateType = (int)OBJ_ACTION.OBJ_STATE_DAZUO01;
+        m_StateType = (int)OBJ_ACTION.OBJ_STATE_DA_ZUO_1;
         m_Obj = Obj;
     }
     public override void EnterState()
@@ -1491,7 +1491,7 @@ public class ActionState_DaZuo2 : ObjActionState
 {
     public ActionState_DaZuo2(MyObj Obj)
     {
-        m_StateType = (int)OBJ_ACTION.OBJ_STATE_DAZUO02;
+        m_StateType = (int)OBJ_ACTION.OBJ_STATE_DA_ZUO_2;
         m_Obj = Obj;
     }
     public override void EnterState()
@@ -1510,7 +1510,7 @@ public class ActionState_DaZuo3 : ObjActionState
 {
     public ActionState_DaZuo3(MyObj Obj)
     {
-        m_StateType = (int)OBJ_ACTION.OBJ_STATE_DAZUO03;
+        m_StateType = (int)OBJ_ACTION.OBJ_STATE_DA_ZUO_3;
         m_Obj = Obj;
     }
     public override void EnterState()
@@ -1529,7 +1529,7 @@ public class ActionState_PaoBu : ObjActionState
 {
     public ActionState_PaoBu(MyObj Obj)
     {
-        m_StateType = (int)OBJ_ACTION.OBJ_STATE_PAOBU;
+        m_StateType = (int)OBJ_ACTION.OBJ_STATE_PAO_BU;
         m_Obj = Obj;
     }
     public override void EnterState()
@@ -1597,7 +1597,7 @@ public class ActionState_JingJie : ObjActionState
 
     public ActionState_JingJie(MyObj Obj)
     {
-        m_StateType = (int)OBJ_ACTION.OBJ_STATE_JINGJIE;
+        m_StateType = (int)OBJ_ACTION.OBJ_STATE_JING_JIE;
         m_Obj = Obj;
     }
 
@@ -1623,7 +1623,7 @@ public class ActionState_ShouJi : ObjActionState
 {
     public ActionState_ShouJi(MyObj Obj)
     {
-        m_StateType = (int)OBJ_ACTION.OBJ_STATE_SHOUJI;
+        m_StateType = (int)OBJ_ACTION.OBJ_STATE_SHOU_JI;
         m_Obj = Obj;
     }
 
@@ -1649,7 +1649,7 @@ public class ActionState_GongJi1 : ObjActionState
 
     public ActionState_GongJi1(MyObj Obj)
     {
-        m_StateType = (int)OBJ_ACTION.OBJ_STATE_GONGJI01;
+        m_StateType = (int)OBJ_ACTION.OBJ_STATE_GONG_JI_1;
         m_Obj = Obj;
     }
 
@@ -1680,7 +1680,7 @@ public class ActionState_GongJi2 : ObjActionState
 {
     public ActionState_GongJi2(MyObj Obj)
     {
-        m_StateType = (int)OBJ_ACTION.OBJ_STATE_GONGJI02;
+        m_StateType = (int)OBJ_ACTION.OBJ_STATE_GONG_JI_2;
         m_Obj = Obj;
     }
 
@@ -1705,7 +1705,7 @@ public class ActionState_GongJi3 : ObjActionState
 {
     public ActionState_GongJi3(MyObj Obj)
     {
-        m_StateType = (int)OBJ_ACTION.OBJ_STATE_GONGJI03;
+        m_StateType = (int)OBJ_ACTION.OBJ_STATE_GONG_JI_3;
         m_Obj = Obj;
     }
 
@@ -1730,7 +1730,7 @@ public class ActionState_JiDao : ObjActionState
 {
     public ActionState_JiDao(MyObj Obj)
     {
-        m_StateType = (int)OBJ_ACTION.OBJ_STATE_JIDAO;
+        m_StateType = (int)OBJ_ACTION.OBJ_STATE_JI_DAO;
         m_Obj = Obj;
     }
 
@@ -1755,7 +1755,7 @@ public class ActionState_ShiFa : ObjActionState
 {
     public ActionState_ShiFa(MyObj Obj)
     {
-        m_StateType = (int)OBJ_ACTION.OBJ_STATE_SHIFA;
+        m_StateType = (int)OBJ_ACTION.OBJ_STATE_SHI_FA;
         m_Obj = Obj;
     }
 
@@ -1779,7 +1779,7 @@ public class ActionState_JiYun : ObjActionState
 {
     public ActionState_JiYun(MyObj Obj)
     {
-        m_StateType = (int)OBJ_ACTION.OBJ_STATE_JIYUN;
+        m_StateType = (int)OBJ_ACTION.OBJ_STATE_JI_YUN;
         m_Obj = Obj;
     }
 

@@ -106,7 +106,7 @@ public class RoadToWestBoardManager : UIBase
 		dayButtons [0] = m_Board.mDayButton;
 
 		for (int i = 2; i < 8; i++) {
-			GameObject dayBtn = Instantiate (m_Board.mDayButton.gameObject) as GameObject;
+			GameObject dayBtn = GameObject.Instantiate (m_Board.mDayButton.gameObject) as GameObject;
 			dayBtn.transform.parent = m_Board.mDayButton.parent;
 			dayBtn.transform.localScale = Vector3.one;
 			dayBtn.transform.localPosition = m_Board.mDayButton.localPosition - Vector3.up * 55 * (i - 1);
@@ -313,7 +313,7 @@ public class RoadToWestBoardManager : UIBase
 
 		public Condition (Transform root, Vector3 offset, string name)
 		{
-			GameObject condition = Instantiate (root.gameObject) as GameObject;
+			GameObject condition = GameObject.Instantiate (root.gameObject) as GameObject;
 			condition.transform.parent = root.parent;
 			condition.transform.localScale = Vector3.one;
 			condition.transform.localPosition = root.localPosition + offset;
@@ -399,7 +399,7 @@ public class RoadToWestBoardManager : UIBase
 
 		public ItemBox (Transform root, Vector3 offset)
 		{
-			GameObject item = Instantiate (root.gameObject) as GameObject;
+			GameObject item = GameObject.Instantiate (root.gameObject) as GameObject;
 			item.transform.parent = root.parent;
 			item.transform.localScale = Vector3.one;
 			item.transform.localPosition = root.localPosition + offset;

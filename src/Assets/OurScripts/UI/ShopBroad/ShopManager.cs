@@ -3,6 +3,12 @@ using System.Collections;
 using System.Collections.Generic;
 
 public class ShopManager : UIBase {
+	// The kinds of goods (DataShopGoods.m_iGoodsType: 1 item, 2 equipment, 3 partner); a partner takes no bag slot.
+	public enum EMSHOPOPTION
+	{
+		SHOPOPTION_REALSERVER = 3,
+	}
+
 	public ShopBroad m_Broad;
 	public Dictionary<int,List<DataShopGoods>> m_GoodsDictionary=new Dictionary<int, List<DataShopGoods>>();
 	public Dictionary<int,Goods> m_ServerLimitList = new Dictionary<int, Goods>();
@@ -142,7 +148,7 @@ public class ShopManager : UIBase {
 						{
 							good.m_iGoodsId=list[key2].m_iID;
 							good.m_ServerLimit=list[key2].m_iNum;
-							if(good.m_iGoodsType==(int)EMITEMTYPE.ITEM_EQUIPMENT)
+							if(good.m_iGoodsType==(int)EMGOODSTYPE.TYPE_FaBao)
 							{
 								good.m_sName=equipBase.GetIniData(good.m_iGoodsId.ToString(),"name");
 								good.m_sIconName=equipBase.GetIniData(good.m_iGoodsId.ToString(),"icon");

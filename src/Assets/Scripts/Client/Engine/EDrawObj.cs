@@ -1,5 +1,6 @@
 using System;
 using UnityEngine;
+using Games.GlobeDefine;
 
 
 public class EDrawObj
@@ -124,7 +125,7 @@ public class EDrawObj
 
     public void SendStartPos()
     {
-        if (GameMain.m_sGameMain.GetGameState() != (int)GameMain.GAME_STATE.GAME_STATE_PLAY)
+        if (GameMain.m_sGameMain.GetGameState() != (int)GAME_STATE.GAME_STATE_GAME)
         {
             return;
         }

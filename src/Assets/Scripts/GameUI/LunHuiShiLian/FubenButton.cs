@@ -147,7 +147,7 @@ public class FubenButton : MonoBehaviour
         
         if (LunHuiShiLianManager.Get().m_Data.m_curFB != null)
         {
-            if (LunHuiShiLianManager.Get().m_Data.m_curFB.m_fbstate == EMFUBENSTATE.FBSTATE_DONE)
+            if (LunHuiShiLianManager.Get().m_Data.m_curFB.m_fbstate == TeamWorkMapState.PASSED)
             {
                 ScreenFlowWordMgr.Get().Add(GameUI.Get().GetDicText(26052));
             }

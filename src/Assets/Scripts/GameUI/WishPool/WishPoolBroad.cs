@@ -2,6 +2,7 @@ using UnityEngine;
 using System;
 using System.Collections.Generic;
 using Games.GlobalDefine;
+using Games.GlobeDefine;
 using System.Collections;
 
 public class WishPoolBroad : MonoBehaviour {

@@ -44,12 +44,12 @@ public class RecvNPCLifeMsg : NetMsg
             ObjectManager.Get().UpdateNpcData(pNPC);
         }
 
-        if (pNPC.GetNPCType() == (int)eNpcType.NPCTYPE_DAN_GUEAD_STOVE)
+        if (pNPC.GetNPCType() == (int)NPC_TYPE.NPCTYPE_DAN_GUEAD_STOVE)
         {
             DanGuardStateManager.Get().UpdateStoveLife(((float)pNPC.GetHp()) / pNPC.GetMaxHp());
         }
 
-        if(pNPC.GetNPCType() == (int)eNpcType.NPCTYPE_GUARD_BASE)
+        if(pNPC.GetNPCType() == (int)NPC_TYPE.NPCTYPE_GUARD_BASE)
         {
             GuardWarSceneTipManager.Get().SetHpProgressBar(((float)pNPC.GetHp()) / pNPC.GetMaxHp());
         }

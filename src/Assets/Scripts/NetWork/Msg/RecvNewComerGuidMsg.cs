@@ -1,5 +1,4 @@
 using Games.GlobeDefine;
-using GameDefine;
 
 public class RecvNewComerGuidMsg : NetMsg
 {

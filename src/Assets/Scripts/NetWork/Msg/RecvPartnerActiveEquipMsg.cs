@@ -109,7 +109,7 @@ public class RecvPartnerChangeSoulMsg : NetMsg
 
         if (soulChangeCnt > 0)
         {
-            ScreenFlowWordMgr.Get().Add(GameUI.Get().GetDicText((int)PartnerDef.ADD_JINGHUN) + tempName + "X" + System.Math.Abs(soulChangeCnt), ((int)eSCREENFLOWWORD.SCREEN_CENTER));
+            ScreenFlowWordMgr.Get().Add(GameUI.Get().GetDicText((int)PartnerDef.ADD_JINGHUN) + tempName + "X" + System.Math.Abs(soulChangeCnt), ((int)ScreenFlowWordMgr.enumType.NORMAL));
             ChatManager.Get().AddSysText(GameUI.Get().GetDicText((int)PartnerDef.ADD_JINGHUN) + "Ж" + tempName + "{0}ФX" + System.Math.Abs(soulChangeCnt));
         }
         else if (soulChangeCnt < 0)

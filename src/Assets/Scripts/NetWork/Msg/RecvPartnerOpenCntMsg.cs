@@ -1,6 +1,5 @@
 using Games.LogicObj;
 using Games.GlobeDefine;
-using GameDefine;
 
 public class RecvPartnerOpenCntMsg : NetMsg
 {

@@ -1,11 +1,5 @@
 using System;
 using UnityEngine;
-using GM;
-using GM.Net;
-using GM.DataTable;
-using GM.CommandAndEvent;
-using GM.Main;
-using GM.Player;
 
 public class  RechargeBroad : MonoBehaviour
 {	
@@ -17,8 +11,8 @@ public class  RechargeBroad : MonoBehaviour
 	
 	public RechargeCellData[] m_RechargeCellDatas;
 	
-	private GM.DataTable.Table m_RechargeInfo;
-	private GM.DataTable.Table vipTable;
+	private Table m_RechargeInfo;
+	private Table vipTable;
 	
 	private string m_TipLabelStr;
 	private int m_AfterVip;

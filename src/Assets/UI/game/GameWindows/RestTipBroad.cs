@@ -1,11 +1,3 @@
-using GM;
-using GM.CommandAndEvent;
-using GM.DataTable;
-using GM.Main;
-using GM.Net;
-using GM.Player;
-using GM.Scene;
-using GM.Session;
 using UnityEngine;
 
 public class RestTipBroad : MonoBehaviour

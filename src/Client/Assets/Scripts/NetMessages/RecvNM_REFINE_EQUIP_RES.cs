@@ -37,7 +37,7 @@ public class RecvNM_REFINE_EQUIP_RES : NetMsg
                 {
                     EquipManager.Get().m_EquipBroad.ShowLianHuaBoomAni();
                 }
-                DataPerson dp = RoleManager.Get().m_Broad;
+                RoleBroad dp = RoleManager.Get().m_Broad;
 
                 if (dp != null && dp.gameObject.active)
                 {

@@ -1,5 +1,4 @@
 using UnityEngine;
-using Utility;
 //强化装备回应
 public class RecvNM_SPC_INTENSIFYITEMRES : NetMsg
 {

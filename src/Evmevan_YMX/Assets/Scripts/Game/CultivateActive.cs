@@ -1,7 +1,5 @@
 using Games.GlobeDefine;
 using Games.LogicObj;
-using Games.Item;
-using Games.RoleData;
 using Network;
 using Network.MsgStruct;
 using ProtoBuf;

@@ -1,12 +1,12 @@
 using System;
 using System.Collections.Generic;
 using UnityEngine;
-using Engine.Utility;
-using Engine;
 
 
 public class WishPoolManager : UIBase
 {
+    // The spirit (lingqi) bar is full at 100 (m_CurProgressValue is a percentage).
+    public const float WISHPOOL_VALUE_MAX = 100f;
     private static WishPoolManager m_Manager = null;
     public WishPoolBroad m_WishPoolBroad = null;
 

@@ -1,4 +1,3 @@
-using Games.StateMachine;
 using Games.GlobeDefine;
 
 namespace Games.LogicObj

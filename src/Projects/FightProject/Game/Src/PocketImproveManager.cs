@@ -2,7 +2,6 @@ using System.Runtime;
 using System.Runtime.InteropServices;
 using ProtoBuf;
 
-using Games.Item;
 
 namespace Network.MsgStruct
 {

@@ -128,9 +128,9 @@ public class VipAndLeiChongBoardManager : UIBase
         }
         this.vipTab = m_Board.vipTab.GetComponentInChildren<UICheckbox>();
         this.lcTab = m_Board.lcTab.GetComponentInChildren<UICheckbox>();
-        m_Board.closeButton.GetComponentInChildren<SystemSettingButtonMessage>().m_OnClickCallBack += new SystemSettingButtonMessage.CallBack(this.close);
-        m_Board.vipTab.GetComponentInChildren<SystemSettingButtonMessage>().m_OnClickCallBack += new SystemSettingButtonMessage.CallBack(this.vipClick);
-        m_Board.lcTab.GetComponentInChildren<SystemSettingButtonMessage>().m_OnClickCallBack += new SystemSettingButtonMessage.CallBack(this.lcClick);
+        m_Board.closeButton.GetComponentInChildren<SystemSettingButtonMessage>().m_OnClickCallBack += new CallBack(this.close);
+        m_Board.vipTab.GetComponentInChildren<SystemSettingButtonMessage>().m_OnClickCallBack += new CallBack(this.vipClick);
+        m_Board.lcTab.GetComponentInChildren<SystemSettingButtonMessage>().m_OnClickCallBack += new CallBack(this.lcClick);
         VipBoardManager.Get().initBoard(true);
         LeiChongBoardManager.Get().initBoard(true);
         this.switchTab(this.curOpenTab);

@@ -75,10 +75,10 @@ public class VipBoardManager : UIBase
         this.NeededCharge.text = string.Empty;
         this.DetailText.text = string.Empty;
         this.itemPool = new VipBoardItemPool(m_Board.item);
-        m_Board.rightButton.GetComponentInChildren<SystemSettingButtonMessage>().m_OnClickCallBack += new SystemSettingButtonMessage.CallBack(this.right);
-        m_Board.leftButton.GetComponentInChildren<SystemSettingButtonMessage>().m_OnClickCallBack += new SystemSettingButtonMessage.CallBack(this.left);
-        m_Board.takenButton.GetComponentInChildren<SystemSettingButtonMessage>().m_OnClickCallBackWithSender += new SystemSettingButtonMessage.CallBackWithSender(this.SendGetVipAward);
-        m_Board.chargeButton.GetComponentInChildren<SystemSettingButtonMessage>().m_OnClickCallBack += new SystemSettingButtonMessage.CallBack(this.chargeClick);
+        m_Board.rightButton.GetComponentInChildren<SystemSettingButtonMessage>().m_OnClickCallBack += new CallBack(this.right);
+        m_Board.leftButton.GetComponentInChildren<SystemSettingButtonMessage>().m_OnClickCallBack += new CallBack(this.left);
+        m_Board.takenButton.GetComponentInChildren<SystemSettingButtonMessage>().m_OnClickCallBackWithSender += new CallBackWithSender(this.SendGetVipAward);
+        m_Board.chargeButton.GetComponentInChildren<SystemSettingButtonMessage>().m_OnClickCallBack += new CallBack(this.chargeClick);
         UIAtlas bgAtlas = MainManager.Get().m_Broad.m_goTask.transform.FindChild("Background").GetComponent<UISlicedSprite>().atlas;
         this.rightAnim = NGUITools.AddChild<UISprite>(m_Board.rightButton.gameObject);
         this.leftAnim = NGUITools.AddChild<UISprite>(m_Board.leftButton.gameObject);

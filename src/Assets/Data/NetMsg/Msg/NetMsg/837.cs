@@ -26,7 +26,7 @@ public class RecvGetVipAwardMsg : NetMsg
             GameMain.m_sGameMain.m_Me.m_PlayerData.m_iVipFlag = m_Flag;
             VipBoardManager.Get().RecvGetVipAward();
         }
-        else if (m_err == (sbyte)SC_ERROR_CODE.SC_GETPAYAWARD_ERROR_HAVEGETALLAWARD)
+        else if (m_err == (sbyte)EMERROR.RECV_PAY_REWARD_HAS_GOT)
         {
             ScreenFlowWordMgr.Get().Add(20008);
         }

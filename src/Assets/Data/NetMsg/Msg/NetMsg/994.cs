@@ -26,7 +26,7 @@ public class RecvGetTotalPayAwardMsg : NetMsg
             GameMain.m_sGameMain.m_Me.m_PlayerData.m_iTotalPayFlag = m_Flag;
 			LeiChongBoardManager.Get().RecvGetTotalPayAward();
         }
-        else if (m_err == (sbyte)SC_ERROR_CODE.SC_GETPAYAWARD_ERROR_HAVEGETALLAWARD)
+        else if (m_err == (sbyte)EMERROR.RECV_PAY_REWARD_HAS_GOT)
         {
             ScreenFlowWordMgr.Get().Add(20008);//您已领取完所有累充奖励！
         }

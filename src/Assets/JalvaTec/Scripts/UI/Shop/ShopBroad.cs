@@ -1,14 +1,5 @@
 using UnityEngine;
 using System.Collections.Generic;
-public enum EMSHOPTAGTYPE
-{
-    SHOPTAG_NEW=1,
-    SHOPTAG_HOT=2,
-    SHOPTAG_LIMIT=4,
-    SHOPTAG_DISCOUNT=16,
-    SHOPTAG_YUANQI=8,
-    SHOPTAG_JIFENSHOP=32
-}
 public class ShopBroad : MonoBehaviour {
 
     #region 商城
@@ -142,12 +133,12 @@ public class ShopBroad : MonoBehaviour {
         //标签管理
         Tag tag;
         tag= new Tag();
-        tag.type = (int)EMSHOPTAGTYPE.SHOPTAG_HOT;
+        tag.type = (int)EMSHOPTAGTYPE.SHOPTAG_HOTSALE;
         tag.m_Checkmark = transform.FindChild("Tag/Checkbox(2hotsale)/Checkmark").GetComponent<UISprite>();
         tag.m_Checkmark2 = transform.FindChild("Tag/Checkbox(2hotsale)/SlicedSprite (tag2)").GetComponent<UISprite>();
         m_TagList.Add(tag);
         tag = new Tag();
-        tag.type = (int)EMSHOPTAGTYPE.SHOPTAG_LIMIT;
+        tag.type = (int)EMSHOPTAGTYPE.SHOPTAG_LIMTTIME;
         tag.m_Checkmark = transform.FindChild("Tag/Checkbox(4limittime)/Checkmark").GetComponent<UISprite>();
         tag.m_Checkmark2 = transform.FindChild("Tag/Checkbox(4limittime)/SlicedSprite (tag2)").GetComponent<UISprite>();
         m_TagList.Add(tag);

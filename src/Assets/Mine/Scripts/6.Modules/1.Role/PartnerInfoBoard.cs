@@ -34,7 +34,7 @@ public class PartnerInfoBoard : MonoBehaviour
 	private Table m_Table;
 	private Table m_equipTable;
 	
-	public EM_GENERALTAG m_eCurParOrSoulTag = EM_GENERALTAG.TAG_PARTNER;
+	public EM_GENERALTAG m_eCurParOrSoulTag = EM_GENERALTAG.TAG_GENERAL;
 	
 	private int m_iPartnerID;
 	
@@ -147,7 +147,7 @@ public class PartnerInfoBoard : MonoBehaviour
 				if(m_eCurParOrSoulTag!=EM_GENERALTAG.TAG_OTHER)
 				{
 					Dictionary<int,DataGeneral> temp = null;
-					if(m_eCurParOrSoulTag == EM_GENERALTAG.TAG_PARTNER)
+					if(m_eCurParOrSoulTag == EM_GENERALTAG.TAG_GENERAL)
 					{
 						temp = GameMain.m_sGameMain.m_Me.m_Data.m_GeneralDic;
 					}
@@ -184,7 +184,7 @@ public class PartnerInfoBoard : MonoBehaviour
 			
 			m_YuanList[3].text = string.Empty;
 			
-			if(m_eCurParOrSoulTag == EM_GENERALTAG.TAG_OTHER || (m_eCurParOrSoulTag == EM_GENERALTAG.TAG_PARTNER && GameMain.m_sGameMain.m_Me.m_Data.m_GeneralDic[PartnerId].m_byIsGetSpecialWeapon == 1))
+			if(m_eCurParOrSoulTag == EM_GENERALTAG.TAG_OTHER || (m_eCurParOrSoulTag == EM_GENERALTAG.TAG_GENERAL && GameMain.m_sGameMain.m_Me.m_Data.m_GeneralDic[PartnerId].m_byIsGetSpecialWeapon == 1))
 			{
 				m_YuanNameList[3].color = new Color(255/255f,189/255f,0/255f,255/255f);
 			}
@@ -218,7 +218,7 @@ public class PartnerInfoBoard : MonoBehaviour
 			tag.m_Checkmark.transform.parent.gameObject.SetActiveRecursively(true);
 			
 			int skill1id = Convert.ToInt32(m_Table.GetIniData(PartnerId.ToString(),"skill"))*1000;
-			if(m_eCurParOrSoulTag == EM_GENERALTAG.TAG_PARTNER)
+			if(m_eCurParOrSoulTag == EM_GENERALTAG.TAG_GENERAL)
 			{
 				skill1id += GameMain.m_sGameMain.m_Me.m_Data.m_GeneralDic[PartnerId].m_i16CurLevel;
 			}
@@ -245,7 +245,7 @@ public class PartnerInfoBoard : MonoBehaviour
 				m_sprSkill1.alpha = 1;
 			}
 			int skill2id = 0;
-			if(m_eCurParOrSoulTag == EM_GENERALTAG.TAG_PARTNER)
+			if(m_eCurParOrSoulTag == EM_GENERALTAG.TAG_GENERAL)
 			{
 				skill2id = GameMain.m_sGameMain.m_Me.m_Data.m_GeneralDic[PartnerId].m_iSpecialSkillId;
 			}
@@ -299,7 +299,7 @@ public class PartnerInfoBoard : MonoBehaviour
 				m_lblSkillAdd2.text = string.Empty;
 			}
 			
-			if(m_eCurParOrSoulTag == EM_GENERALTAG.TAG_GENERALSOUL||m_eCurParOrSoulTag == EM_GENERALTAG.TAG_OTHER || (m_eCurParOrSoulTag == EM_GENERALTAG.TAG_PARTNER && GameMain.m_sGameMain.m_Me.m_Data.m_GeneralDic[PartnerId].m_byIsGetSpecialSkill == 1))
+			if(m_eCurParOrSoulTag == EM_GENERALTAG.TAG_GENERALSOUL||m_eCurParOrSoulTag == EM_GENERALTAG.TAG_OTHER || (m_eCurParOrSoulTag == EM_GENERALTAG.TAG_GENERAL && GameMain.m_sGameMain.m_Me.m_Data.m_GeneralDic[PartnerId].m_byIsGetSpecialSkill == 1))
 			{
 				m_lblSkillName2.color = m_lblSkillAdd2.color = new Color(255/255f,189/255f,0/255f,255/255f);
 				m_lblSkillDes2.color = m_sprSkill2.color = Color.white;

@@ -4,6 +4,31 @@ using System.Collections.Generic;
 
 public class NewComerGuideManager: UIBase
 {
+    // Guide groups the server names (RecvNewComerGuidMsg) that first wait for a board: the first guide after the
+    // notice board closes, the map (group 10 on WorldMapBroad/MapTipsBroad), the reward draw (group 13 on
+    // RewardBroad), after the map is closed, after the countdown of the HUD.
+    public enum ISDOINGCODEWORD
+    {
+        DOINGNOTHING = 0,
+        DOINGANNOUNCEMENTEND = 1,
+        DOINGMAP = 10,
+        DOINGREWARD = 13,
+        DOINGCLOSEMAP = 16,
+        DOINGZHAOBINGOVER = 20,
+    }
+
+    // A guide named by the server starts at its first step.
+    public enum EGUIDESTATUS
+    {
+        UNDONE = 1,
+    }
+
+    // The skill guide (group 9) follows the lost boss fight of tasks 8 and 9.
+    public enum GuideType
+    {
+        G_bosslose = 9,
+    }
+
     static NewComerGuideManager m_Manager;
     public NewComerGuideBroad m_Broad = null;
 	public Dictionary<int,Dictionary<int,GameObject>> m_Dic = new Dictionary<int, Dictionary<int, GameObject>>();

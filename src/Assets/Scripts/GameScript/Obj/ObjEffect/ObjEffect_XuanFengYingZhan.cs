@@ -24,7 +24,7 @@ public class ObjEffect_XuanFengYingZhan : ObjEffect
 
     public override void DoPaoBu()
     {
-        m_FireObj.m_StateMac.ChangeState((int)EStateID.ESI_XuanFengYingZhan);
+        m_FireObj.m_StateMac.ChangeState((int)OBJ_ACTION.OBJ_STATE_XUAN_FENG_YING_ZHAN);
         m_bSkillMove = true;
     }
 

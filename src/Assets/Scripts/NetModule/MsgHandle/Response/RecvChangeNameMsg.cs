@@ -1,5 +1,6 @@
 using System;
 using LanlaLin;
+using Network.MsgStruct;
 
 public class RecvChangeNameMsg : NetMsg
 {

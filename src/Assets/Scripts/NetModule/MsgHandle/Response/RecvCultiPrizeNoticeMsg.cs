@@ -1,4 +1,5 @@
 using UnityEngine;
+using LanlaLin;
 
 public class RecvCultiPrizeNoticeMsg : NetMsg
 {

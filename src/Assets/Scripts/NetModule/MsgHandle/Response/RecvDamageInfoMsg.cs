@@ -1,4 +1,5 @@
 using UnityEngine;
+using LanlaLin;
 
 /// <summary>
 /// 接受杀伤消息

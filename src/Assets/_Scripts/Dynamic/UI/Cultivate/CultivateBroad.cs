@@ -2,7 +2,6 @@ using UnityEngine;
 using System;
 using System.Collections.Generic;
 
-using GCCsMsgPb;
 
 public class CultivateBroad : MonoBehaviour 
 {
@@ -105,7 +104,7 @@ public class CultivateBroad : MonoBehaviour
 			InitClose();
 		}
 		
-		if(m_CultiData != null && m_CultiData.m_cultiState == (int)CultiState.CULTI_STATE_START)
+		if(m_CultiData != null && m_CultiData.m_cultiState == (int)Games.CultivateData.CultivateState.STATE_START)
 		{
 			if(m_eTimer2.TimePass(m_decreasetime))
 			{

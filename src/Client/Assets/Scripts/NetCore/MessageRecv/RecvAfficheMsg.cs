@@ -1,6 +1,4 @@
 using Games.GlobeDefine;
-using Games.DataTable;
-using Games.AfficheData;	
  
 
 public class RecvAfficheMsg : NetMsg
@@ -42,7 +40,7 @@ public class RecvAfficheMsg : NetMsg
             int fubeniD = i4ContentID;//副本ID
             string name = para1; //玩家名字
 
-            Games.DataTable.Table fuben = TableManager.Get().GetTableFrom("fubentongguan");
+            Table fuben = TableManager.Get().GetTableFrom("fubentongguan");
 
             string fubengonggao = "[00ff00]" + name + "[-]" + fuben.GetIniData(fubeniD.ToString(),"AnnouncemenHit") + "[ffff00]" +
                                    fuben.GetIniData(fubeniD.ToString(), "AnnouncemenBoss") + "[-]" + fuben.GetIniData(fubeniD.ToString(), "AnnouncemenCross")

@@ -46,7 +46,7 @@ public class RecvSPCDieMsg : NetMsg
         // 死亡动作, 动作播放完毕后不会重复播放
         new ObjActionCommond_SiWang( sMonster );
         // 切换ai状态到死亡状态
-        sMonster.m_AIMac.ChangeState( (int)AI_MACHINE_STATE.AIMacSiWang );
+        sMonster.m_AIMac.ChangeState( (int)OBJ_AI_STATE.STATE_SIWANG );
 
         // 如果是目标清掉
         if ( GameMain.m_sGameMain.m_Me.m_Target == sMonster )

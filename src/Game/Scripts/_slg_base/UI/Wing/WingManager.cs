@@ -1,6 +1,4 @@
 using UnityEngine;
-using Engine;
-using Engine.Utility;
 
 public class WingData
 {

@@ -1,7 +1,5 @@
 using System;
-using Engine;
 using UnityEngine;
-using JaldeLio;
 
 //辅助显示注册界面
 public class ZhuceManager : UIBase

@@ -61,7 +61,7 @@ public class GuajiManager
     {
         if(m_bTaskGuaji)
         {
-            GameMain.m_sGameMain.m_Me.m_StateMac.ChangeState(OBJ_ACTION.OBJ_STATE_NORMAL);
+            GameMain.m_sGameMain.m_Me.m_StateMac.ChangeState(OBJ_ACTION.OBJ_STATE_ZHAN_LI);
         }
         m_bTaskGuaji = false;
 		m_bUseSKill1 = m_bUseSKill2 = m_bUseSKill3 = false;
@@ -79,7 +79,7 @@ public class GuajiManager
         int classtype = GameMain.m_sGameMain.m_Me.GetClass();
         if (GameMain.m_sGameMain.m_Me.m_Target == null)
         {
-            if (GameMain.m_sGameMain.m_Me.GetActionState() == OBJ_ACTION.OBJ_STATE_NORMAL ||
+            if (GameMain.m_sGameMain.m_Me.GetActionState() == OBJ_ACTION.OBJ_STATE_ZHAN_LI ||
                 GameMain.m_sGameMain.m_Me.GetActionState() == OBJ_ACTION.OBJ_STATE_JING_JIE||
 				GameMain.m_sGameMain.m_Me.m_bSkillMove)
             {
@@ -520,7 +520,7 @@ public class GuajiManager
             else
             {
                 //采集任务类型
-                if (npc.GetNPCType() == OBJ_NPC_TYPE.NPC_TYPE_WORK)
+                if (npc.GetNPCType() == (int)NPC_TYPE.NPC_TYPE_WORK)
                 {
                     GameMain.m_sGameMain.m_Me.m_Target = npc;
                     m_bCollecGuaji = true;
@@ -533,7 +533,7 @@ public class GuajiManager
                 }
 
                 //NPC对话类型
-                else if (npc.GetNPCType() == OBJ_NPC_TYPE.NPC_TYPE_TAKE)
+                else if (npc.GetNPCType() == (int)NPC_TYPE.NPC_TYPE_TAKE)
                 {
                     GameMain.m_sGameMain.m_Me.m_Target = npc;
                     GameInput.Get().SetAttackTarget(GameMain.m_sGameMain.m_Me.m_Target);

@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 using System.Collections;
 using UnityEngine;
+using Network.MsgStruct;
 
 public class FaBaoManager : UIBase
 {

@@ -45,7 +45,7 @@ public class Popbox1Manager : UIBase
         }
     }
 
-    public void Show(Deploy deploy, bool isShow)
+    public void Show(Deploy deploy, bool isShow = true)
     {
         m_dep = deploy;
         Show(isShow);

@@ -41,7 +41,7 @@ public class Popbox2Manager : UIBase
 	}
 	
 	
-	public void Show (Deploy deploy, bool isShow)
+	public void Show (Deploy deploy, bool isShow = true)
 	{
 		m_dep = deploy;
 		Show (isShow);

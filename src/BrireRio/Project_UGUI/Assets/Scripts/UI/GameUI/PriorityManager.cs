@@ -1,32 +1,5 @@
 using System.Collections.Generic;
 
-//每个ManagerUI的类型
-public enum PriorityType
-{
-    PRIOR_DEFAULT,//不受互斥影响
-    PRIOR_ROLE,
-    PRIOR_TECH,
-    PRIOR_GENERAL,
-    PRIOR_TUSHA,
-    PRIOR_ENHANCE,
-    PRIOR_GAIN,
-    PRIOR_FASHION,
-    PRIOR_TALISMAN,
-    PRIOR_PARTNER,
-    PRIOR_BATTLEARRAY,
-    PRIOR_MOUNT,
-    PRIOR_SHOP,
-    PRIOR_ONLINEAWARD,
-    PRIOR_STREAMUI,
-    PRIOR_TUJIAN,
-    PRIOR_VIP,
-    PRIOR_RANK,
-    PRIOR_FRIEND,
-    PRIOR_NEWBIE,
-    PRIOR_BAGUA,
-    PRIOR_NEWCOMERHELPER
-}
-
 //控制managerUI的优先级
 public class PriorityUI
 {

@@ -86,6 +86,11 @@ public class AfficheManager : UIBase
         AfficheQueue(affattr);
     }
 
+    public void AfficheQueue(string text)
+    {
+        AfficheQueue(text, 0);
+    }
+
     public void NewAffiche(int dictionaryid, int priority, string para1, byte type2, int para2, byte type3, int para3)
     {
         string afftext = GameUI.Get().GetDicText(dictionaryid);

@@ -3,6 +3,12 @@ using System.Collections;
 using System.Collections.Generic;
 
 public class RoleOtherBroad : MonoBehaviour {
+	public enum EM_OTHERTAG
+	{
+		OTHERTAG_YUAN,
+		OTHERTAG_SKILL,
+	}
+
 	
 	private List<UILabel> m_YuanNameList=new List<UILabel>();
 	private List<UISprite> m_YuaSprList=new List<UISprite>();
@@ -390,7 +396,7 @@ public class RoleOtherBroad : MonoBehaviour {
 	private void LookYuanDetial()
 	{
 	}
-	public void ChangeYuanAndSkillTag(int type)
+	public void ChangeYuanAndSkillTag(EM_OTHERTAG type)
 	{
 	}
    

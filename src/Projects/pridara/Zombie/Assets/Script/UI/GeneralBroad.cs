@@ -2,7 +2,6 @@ using UnityEngine;
 using System.Collections;
 using System.Collections.Generic;
 
-public enum EM_GENERALTAG {TAG_GENERAL,TAG_GENERALSOUL,TAG_TEAM};
 public class GeneralBroad : MonoBehaviour
 {
 	private UILabel m_lblName;
@@ -679,14 +678,14 @@ public class GeneralBroad : MonoBehaviour
         {
             if (GameMain.m_sGameMain.m_Me.m_Data.m_GeneralDic.ContainsKey(PartnerId))
             {
-                m_Texture.material = UICharacterManager.Get().getGeneralByIDForTorleLix(GameMain.m_sGameMain.m_Me.m_Data.m_GeneralDic[PartnerId]);
+                m_Texture.material = UICharacterManager.Get().getGeneralByIDForWenGuo(GameMain.m_sGameMain.m_Me.m_Data.m_GeneralDic[PartnerId]);
             }
         }
         else if (m_eCurParOrSoulTag == EM_GENERALTAG.TAG_GENERALSOUL)
         {
             if (GameMain.m_sGameMain.m_Me.m_Data.m_GeneralSoulDic.ContainsKey(PartnerId))
             {
-                m_Texture.material = UICharacterManager.Get().getGeneralByIDForTorleLix(GameMain.m_sGameMain.m_Me.m_Data.m_GeneralSoulDic[PartnerId]);
+                m_Texture.material = UICharacterManager.Get().getGeneralByIDForWenGuo(GameMain.m_sGameMain.m_Me.m_Data.m_GeneralSoulDic[PartnerId]);
             }
         }
     }

@@ -1,6 +1,7 @@
 using System;
 using System.Collections;
 using UnityEngine;
+using Games.GlobeDefine;
 
 public class LoginManager : UIBase
 {

@@ -60,7 +60,7 @@ public class LoopTaskManager : UIBase
 
 	public override void Update()
 	{
-		if (this.m_lptData.m_remainTime > 0 && this.m_eTimer.TimePass((double)this.refreshinterval))
+		if (this.m_lptData.m_remainTime > 0 && this.m_eTimer.TimePass((float)this.refreshinterval))
 		{
 			this.m_lptData.m_remainTime--;
 			if (this.m_lptData.m_remainTime == 0 && this.m_lptBroad.gameObject.active)

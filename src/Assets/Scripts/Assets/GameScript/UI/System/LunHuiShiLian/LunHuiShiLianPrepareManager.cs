@@ -126,7 +126,7 @@ public class LunHuiShiLianPrepareManager : UIBase
 			this.SendInvite();
 			this.m_etimer.Start();
 		}
-		else if (this.m_etimer.TimePass((double)this.m_Data.sendinviteinterval))
+		else if (this.m_etimer.TimePass((float)this.m_Data.sendinviteinterval))
 		{
 			this.SendInvite();
 			this.m_etimer.Stop();

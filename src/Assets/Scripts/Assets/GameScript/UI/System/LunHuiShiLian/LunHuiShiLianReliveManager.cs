@@ -61,7 +61,7 @@ public class LunHuiShiLianReliveManager : UIBase
 
 	public void ReliveJudge()
 	{
-		if (this.m_Data.m_curReliveType == EReliveType.NORMAL)
+		if (this.m_Data.m_curReliveType == RelivePartnerType.LOW)
 		{
 			if (GameMain.m_sGameMain.m_Me.GetYuanBao() < this.ReliveCostMoney(true))
 			{

@@ -1,0 +1,15 @@
+using UnityEngine;
+
+// The result box of a challenge (RecvChallengeOverMsg): the result code and the money won.
+public class TZOver : MonoBehaviour
+{
+	public UILabel m_ResultLabel;
+	public UILabel m_MoneyLabel;
+
+	public void Show(bool isShow, int type, int money)
+	{
+		m_ResultLabel.text = type.ToString();
+		m_MoneyLabel.text = money.ToString();
+		gameObject.SetActiveRecursively(isShow);
+	}
+}

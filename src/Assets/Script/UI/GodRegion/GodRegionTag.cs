@@ -1,0 +1,16 @@
+using UnityEngine;
+
+/// <summary>
+/// 仙域界面左侧的一个页签
+/// </summary>
+public class GodRegionTag : MonoBehaviour
+{
+	public EMGODREGIONTAG m_Tag;
+	public UISprite m_sprGray;
+	public UILabel m_lblOpen;
+
+	void OnClick()
+	{
+		GodRegionManager.Get().ProEvent(m_Tag);
+	}
+}

@@ -1,0 +1,5 @@
+// 0 is success (RecvSeeOtherDetailMsg).
+public enum EGoodsErrorCode
+{
+    ERROR_CANTSELL = 1,
+}

@@ -1,0 +1,7 @@
+namespace Games.GlobalDefine
+{
+    public enum ITEM
+    {
+        ITEM_QUALITY_2 = 2,
+    }
+}

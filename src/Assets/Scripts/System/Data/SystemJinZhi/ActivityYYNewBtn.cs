@@ -1,0 +1,6 @@
+using UnityEngine;
+
+// The button of one operating activity (ActivityYYNew.m_yyBtn).
+public class ActivityYYNewBtn : MonoBehaviour
+{
+}

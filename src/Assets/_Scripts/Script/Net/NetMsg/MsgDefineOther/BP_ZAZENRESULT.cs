@@ -1,0 +1,5 @@
+public enum BP_ZAZENRESULT
+{
+    BPZAZEN_OK,
+    BPZAZEN_NOENOUGHITEM,
+}

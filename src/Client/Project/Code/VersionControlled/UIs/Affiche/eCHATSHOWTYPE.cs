@@ -1,0 +1,5 @@
+// AfficheManager.AfficheQueue(text, affpri) 的优先级
+public enum eCHATSHOWTYPE
+{
+	SHOW_CENTER = 0,
+}

@@ -1,0 +1,4 @@
+// BagItemMsg keeps a static of this type and nothing reads it.
+public enum NetMsgType
+{
+}

@@ -220,7 +220,7 @@ namespace UnityEngine
 
         public static Object[] FindObjectsOfTypeAll(Type type)
         {
-            return Object.FindObjectsOfType(type);
+            return Object.Find(type, true);
         }
     }
 }

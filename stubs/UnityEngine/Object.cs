@@ -180,10 +180,16 @@ namespace UnityEngine
 
         public static Object[] FindObjectsOfType(Type type)
         {
+            return Find(type, false);
+        }
+
+        // Like Unity, the array is of the type asked for, so that `as UIFont[]` works.
+        internal static Object[] Find(Type type, bool includeInactive)
+        {
             List<Object> found = new List<Object>();
             foreach (GameObject go in EngineLoop.AllSceneObjects())
             {
-                if (!go.activeInHierarchy)
+                if (!includeInactive && !go.activeInHierarchy)
                 {
                     continue;
                 }
@@ -200,7 +206,12 @@ namespace UnityEngine
                     }
                 }
             }
-            return found.ToArray();
+            Array result = Array.CreateInstance(type, found.Count);
+            for (int i = 0; i < found.Count; i++)
+            {
+                result.SetValue(found[i], i);
+            }
+            return (Object[])result;
         }
     }
 

@@ -102,6 +102,17 @@ public class GameClient : MonoBehaviour
             }
             LoginData.m_updateChannel = m_localcfgtable.GetIniData("current_channel", "channeltype");
             LoginData.clientcfgsegpath = m_localcfgtable.GetIniData("clientcfgsegpath", "string");
+            // This player's own settings: where the config server is, and the login channel; absent, the defaults stay.
+            string cfgip = m_localcfgtable.GetIniData("clientcfgip", "string");
+            if (cfgip != "0" && cfgip != string.Empty)
+            {
+                LoginData.clientcfgip = cfgip;
+            }
+            string loginType = m_localcfgtable.GetIniData("logintype", "string");
+            if (loginType != "0" && loginType != string.Empty)
+            {
+                LoginData.m_LoginType = (Login_Type)Enum.Parse(typeof(Login_Type), loginType);
+            }
             Table.SetTableName();
             // clear
             m_localcfgLoader.Dispose();

@@ -1,0 +1,238 @@
+// The player host: builds what the game's first scene holds (the object with GameClient, whose m_UIRoot is the UI root
+// prefab), runs the frames at 30 a second, and carries out the player's commands: show, click, type, key, wait, quit.
+using System;
+using System.Collections.Generic;
+using System.Diagnostics;
+using System.IO;
+using System.Text;
+using System.Threading;
+using UnityEngine;
+using UnityEngine.Hosting;
+
+public class Host
+{
+    public const float FrameTime = 1f / 30f;
+
+    readonly List<string> m_Log = new List<string>();
+    readonly Stopwatch m_Clock = Stopwatch.StartNew();
+    double m_NextFrame;
+
+    public bool Quit;
+
+    public static string RepoRoot()
+    {
+        DirectoryInfo dir = new DirectoryInfo(AppContext.BaseDirectory);
+        while (dir != null && !File.Exists(Path.Combine(dir.FullName, "Game.sln")))
+        {
+            dir = dir.Parent;
+        }
+        return dir == null ? Directory.GetCurrentDirectory() : dir.FullName;
+    }
+
+    // dataDir is the player's own folder (PlayerPrefs, downloaded data); the client's StreamingAssets stay in src/.
+    public void Start(string dataDir)
+    {
+        EngineLoop.LogReceived += (message, stack, type) =>
+        {
+            lock (m_Log)
+            {
+                m_Log.Add(type == LogType.Log ? message : type + ": " + message + (type == LogType.Exception ? "\n" + stack : string.Empty));
+            }
+        };
+        Directory.CreateDirectory(dataDir);
+        Application.persistentDataPath = dataDir;
+        Application.dataPath = Path.Combine(dataDir, "Data");
+        Application.temporaryCachePath = Path.Combine(dataDir, "Temp");
+        Application.streamingAssetsPath = Path.Combine(RepoRoot(), "src", "Assets", "StreamingAssets");
+
+        GameObject uiRoot = Placeholder.FromText("UIRoot", string.Empty);
+        GameObject go = new GameObject("GameClient");
+        go.SetActive(false);
+        go.AddComponent<GameClient>().m_UIRoot = uiRoot;
+        go.SetActive(true);
+    }
+
+    public string[] Log()
+    {
+        lock (m_Log)
+        {
+            return m_Log.ToArray();
+        }
+    }
+
+    // One frame, waiting for its time so that the game's clock keeps to the wall clock.
+    public void Frame()
+    {
+        double wait = m_NextFrame - m_Clock.Elapsed.TotalSeconds;
+        if (wait > 0)
+        {
+            Thread.Sleep(TimeSpan.FromSeconds(wait));
+        }
+        m_NextFrame = Math.Max(m_NextFrame, m_Clock.Elapsed.TotalSeconds - FrameTime) + FrameTime;
+        EngineLoop.Step(FrameTime);
+        UnityThreadHelper.Pump();
+        if (EngineLoop.QuitRequested)
+        {
+            Quit = true;
+        }
+    }
+
+    public string Run(string line)
+    {
+        line = line.Trim();
+        int space = line.IndexOf(' ');
+        string verb = space < 0 ? line : line.Substring(0, space);
+        string rest = space < 0 ? string.Empty : line.Substring(space + 1).Trim();
+        switch (verb)
+        {
+            case "":
+                return string.Empty;
+            case "show":
+                return Show();
+            case "click":
+                return Click(rest);
+            case "type":
+                return Type(rest);
+            case "key":
+                return Key(rest);
+            case "wait":
+                return Wait(rest);
+            case "quit":
+                Application.Quit();
+                Quit = true;
+                return string.Empty;
+        }
+        return "unknown command: " + verb + " (show, click PATH, type PATH TEXT, key NAME, wait SECONDS, quit)";
+    }
+
+    string Show()
+    {
+        StringBuilder sb = new StringBuilder();
+        foreach (GameObject root in EngineLoop.Roots())
+        {
+            if (root.name == "UIRoot")
+            {
+                Show(root.transform, root.name, sb);
+            }
+        }
+        return sb.ToString().TrimEnd('\n');
+    }
+
+    static void Show(Transform t, string path, StringBuilder sb)
+    {
+        GameObject go = t.gameObject;
+        sb.Append(path);
+        if (!go.activeSelf)
+        {
+            sb.Append(" (inactive)\n");
+            return;
+        }
+        foreach (UILabel label in go.GetComponents<UILabel>())
+        {
+            sb.Append(" label=\"").Append(label.text.Replace("\n", "\\n")).Append('"');
+        }
+        foreach (UISprite sprite in go.GetComponents<UISprite>())
+        {
+            sb.Append(" sprite=").Append(sprite.spriteName);
+        }
+        foreach (UIInput input in go.GetComponents<UIInput>())
+        {
+            sb.Append(" input=\"").Append(input.text).Append('"');
+        }
+        sb.Append('\n');
+        for (int i = 0; i < t.childCount; i++)
+        {
+            Transform child = t.GetChild(i);
+            Show(child, path + "/" + child.name, sb);
+        }
+    }
+
+    // The active object at that path, looked up without creating anything on the way.
+    static GameObject Find(string path)
+    {
+        string[] parts = path.Split('/');
+        foreach (GameObject root in EngineLoop.Roots())
+        {
+            if (root.name != parts[0] || !root.activeSelf)
+            {
+                continue;
+            }
+            Transform t = root.transform;
+            for (int i = 1; i < parts.Length && t != null; i++)
+            {
+                Transform next = null;
+                for (int c = 0; c < t.childCount; c++)
+                {
+                    if (t.GetChild(c).name == parts[i])
+                    {
+                        next = t.GetChild(c);
+                        break;
+                    }
+                }
+                t = next;
+            }
+            if (t != null && t.gameObject.activeInHierarchy)
+            {
+                return t.gameObject;
+            }
+        }
+        return null;
+    }
+
+    string Click(string path)
+    {
+        GameObject go = Find(path);
+        if (go == null)
+        {
+            return "no active object at " + path;
+        }
+        UICamera.selectedObject = go;
+        go.SendMessage("OnPress", true, SendMessageOptions.DontRequireReceiver);
+        go.SendMessage("OnPress", false, SendMessageOptions.DontRequireReceiver);
+        go.SendMessage("OnClick", SendMessageOptions.DontRequireReceiver);
+        Frame();
+        return string.Empty;
+    }
+
+    string Type(string rest)
+    {
+        int space = rest.IndexOf(' ');
+        string path = space < 0 ? rest : rest.Substring(0, space);
+        GameObject go = Find(path);
+        UIInput[] inputs = go == null ? new UIInput[0] : go.GetComponents<UIInput>();
+        if (inputs.Length == 0)
+        {
+            return "no active input at " + path;
+        }
+        inputs[0].selected = true;
+        inputs[0].text = space < 0 ? string.Empty : rest.Substring(space + 1);
+        Frame();
+        return string.Empty;
+    }
+
+    string Key(string name)
+    {
+        KeyCode key;
+        if (!Enum.TryParse(name, true, out key))
+        {
+            return "no key " + name;
+        }
+        HostInput.Press(key);
+        Frame();
+        return string.Empty;
+    }
+
+    string Wait(string seconds)
+    {
+        double s;
+        if (!double.TryParse(seconds, System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out s))
+        {
+            return "wait SECONDS";
+        }
+        for (int i = 0; i < Math.Max(1, (int)Math.Round(s / FrameTime)); i++)
+        {
+            Frame();
+        }
+        return string.Empty;
+    }
+}

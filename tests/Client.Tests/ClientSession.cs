@@ -1,0 +1,122 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Runtime.Loader;
+using System.Threading;
+using GameServer;
+using Xunit;
+
+// The client started as the Player starts it, in a load context of its own so that the game's statics begin afresh,
+// with the stand-in servers in this process. A test drives it with the Player's commands (show, click, type, key, wait).
+public sealed class ClientSession : IDisposable
+{
+    sealed class ClientContext : AssemblyLoadContext
+    {
+        static readonly HashSet<string> Own = new HashSet<string> { "Player", "Assembly-CSharp", "UnityEngine", "NGUI", "Sdk" };
+
+        public ClientContext() : base("client", true)
+        {
+        }
+
+        protected override Assembly Load(AssemblyName name)
+        {
+            return Own.Contains(name.Name) ? LoadFromAssemblyPath(Path.Combine(AppContext.BaseDirectory, name.Name + ".dll")) : null;
+        }
+    }
+
+    readonly StandInServer m_Server;
+    readonly ClientContext m_Context = new ClientContext();
+    readonly object m_Host;
+    readonly MethodInfo m_Run;
+    readonly MethodInfo m_Log;
+    readonly string m_Data = Path.Combine(Path.GetTempPath(), "client-test-" + Guid.NewGuid().ToString("N"));
+
+    // Scripts are names of files in stubs/GameServer/scripts, loaded after the default one.
+    public ClientSession(params string[] scripts)
+    {
+        ServerOptions options = new ServerOptions();
+        foreach (string s in scripts)
+        {
+            options.Scripts.Add(Path.Combine(ServerOptions.RepoRoot(), "stubs", "GameServer", "scripts", s));
+        }
+        m_Server = new StandInServer(options);
+        m_Server.Start();
+        Type host = m_Context.LoadFromAssemblyName(new AssemblyName("Player")).GetType("Host");
+        m_Host = Activator.CreateInstance(host);
+        m_Run = host.GetMethod("Run");
+        m_Log = host.GetMethod("Log");
+        host.GetMethod("Start").Invoke(m_Host, new object[] { m_Data });
+    }
+
+    public StandInServer Server
+    {
+        get { return m_Server; }
+    }
+
+    public string Run(string command)
+    {
+        return (string)m_Run.Invoke(m_Host, new object[] { command });
+    }
+
+    public string[] Log
+    {
+        get { return (string[])m_Log.Invoke(m_Host, null); }
+    }
+
+    public string[] Errors
+    {
+        get { return Log.Where(l => l.StartsWith("Exception") || l.StartsWith("Error")).ToArray(); }
+    }
+
+    // Runs frames until `show` holds the text; fails with what the screen and the log hold.
+    public string WaitFor(string text, double seconds = 30)
+    {
+        DateTime end = DateTime.UtcNow.AddSeconds(seconds);
+        string screen = string.Empty;
+        while (DateTime.UtcNow < end)
+        {
+            Run("wait 0.2");
+            screen = Run("show");
+            if (screen.Contains(text))
+            {
+                return screen;
+            }
+        }
+        throw new Xunit.Sdk.XunitException("the screen never showed \"" + text + "\"\n--- screen ---\n" + screen
+            + "\n--- log ---\n" + string.Join("\n", Log.Reverse().Take(40).Reverse())
+            + "\n--- server ---\n" + string.Join("\n", m_Server.Log.Reverse().Take(20).Reverse()));
+    }
+
+    // Runs frames until the server has logged a line holding the text.
+    public string WaitForServer(string text, double seconds = 30)
+    {
+        DateTime end = DateTime.UtcNow.AddSeconds(seconds);
+        while (DateTime.UtcNow < end)
+        {
+            string line = m_Server.Log.FirstOrDefault(l => l.Contains(text));
+            if (line != null)
+            {
+                return line;
+            }
+            Run("wait 0.2");
+        }
+        throw new Xunit.Sdk.XunitException("the server never logged \"" + text + "\"\n--- log ---\n"
+            + string.Join("\n", Log.Reverse().Take(40).Reverse()) + "\n--- server ---\n" + string.Join("\n", m_Server.Log));
+    }
+
+    public void Dispose()
+    {
+        Run("quit");
+        m_Server.Stop();
+        m_Context.Unload();
+        try
+        {
+            Directory.Delete(m_Data, true);
+        }
+        catch (IOException)
+        {
+        }
+    }
+}

@@ -1,5 +1,5 @@
-// The player host: builds what the game's first scene holds (the object with GameClient, whose m_UIRoot is the UI root
-// prefab), runs the frames at 30 a second, and carries out the player's commands: show, click, type, key, wait, quit.
+// The player host: builds what the game's first scene holds (its main camera, and the object with GameClient, whose
+// m_UIRoot is the UI root prefab), runs the frames at 30 a second, and carries out the player's commands: show, click, type, key, wait, quit.
 using System;
 using System.Collections.Generic;
 using System.Diagnostics;
@@ -45,7 +45,9 @@ public class Host
         Application.temporaryCachePath = Path.Combine(dataDir, "Temp");
         Application.streamingAssetsPath = Path.Combine(RepoRoot(), "src", "Assets", "StreamingAssets");
 
-        GameObject uiRoot = Placeholder.FromText("UIRoot", string.Empty);
+        EngineLoop.NewSceneCamera();
+        // The UI root prefab carries the game's script that keeps it across level loads.
+        GameObject uiRoot = Placeholder.FromText("UIRoot", "DontDistroyObj");
         GameObject go = new GameObject("GameClient");
         go.SetActive(false);
         go.AddComponent<GameClient>().m_UIRoot = uiRoot;

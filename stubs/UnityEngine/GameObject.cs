@@ -407,20 +407,22 @@ namespace UnityEngine
             }
             if (name.IndexOf('/') >= 0)
             {
+                // As in Unity, a path with a leading '/' starts at a root; without it, at any object.
+                bool fromRoot = name[0] == '/';
                 string path = name.TrimStart('/');
                 int slash = path.IndexOf('/');
-                string rootName = slash < 0 ? path : path.Substring(0, slash);
-                foreach (GameObject root in EngineLoop.Roots())
+                string first = slash < 0 ? path : path.Substring(0, slash);
+                foreach (GameObject go in fromRoot ? new List<GameObject>(EngineLoop.Roots()) : EngineLoop.AllSceneObjects())
                 {
-                    if (root.m_Name != rootName || !root.activeInHierarchy)
+                    if (go.m_Name != first || !go.activeInHierarchy)
                     {
                         continue;
                     }
                     if (slash < 0)
                     {
-                        return root;
+                        return go;
                     }
-                    Transform t = root.m_Transform.Find(path.Substring(slash + 1));
+                    Transform t = go.m_Transform.Find(path.Substring(slash + 1));
                     if (t != null && t.gameObject.activeInHierarchy)
                     {
                         return t.gameObject;

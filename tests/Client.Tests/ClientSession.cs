@@ -106,6 +106,27 @@ public sealed class ClientSession : IDisposable
             + string.Join("\n", Log.Reverse().Take(40).Reverse()) + "\n--- server ---\n" + string.Join("\n", m_Server.Log));
     }
 
+    public const string Anchor = "UIRoot/Camera/Anchor/";
+
+    // What a new player does from the start: choose the server, type a name and a password, create the role with the
+    // random name; the default script then enters the town. Returns the screen once the main HUD shows.
+    public string LoginToHud(string account = "alice", string password = "secret")
+    {
+        WaitFor("LoginBroad(Clone)/Denglu/Name input=");
+        WaitForServer("-> 19 ");
+        Run("wait 0.2");
+        Run("click " + Anchor + "LoginBroad(Clone)/Denglu/Server");
+        WaitFor("Pivot TopLeft/Server0_0/Label label=\"Test Server\"");
+        Run("click " + Anchor + "LoginBroad(Clone)/FuwuqiXuanze_PP/Pivot TopLeft/Server0_0");
+        Run("type " + Anchor + "LoginBroad(Clone)/Denglu/Name " + account);
+        Run("type " + Anchor + "LoginBroad(Clone)/Denglu/Password " + password);
+        WaitForServer("-> 5 ");
+        WaitFor("CreateRoleNewBoard(Clone)/InputPanel/Name input=\"");
+        Run("wait 0.2");
+        Run("click " + Anchor + "CreateRoleNewBoard(Clone)/Create Role Button");
+        return WaitFor("MusterBroad(Clone)/Mustername label=\"hero\"");
+    }
+
     public void Dispose()
     {
         Run("quit");

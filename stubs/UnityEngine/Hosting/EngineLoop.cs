@@ -469,6 +469,8 @@ namespace UnityEngine.Hosting
                     root.DestroyNow();
                 }
             }
+            // Scenes are not in the tree: a level is blank, holding what a new scene holds, its main camera.
+            NewSceneCamera();
             int level = Application.LevelLoaded(name);
             foreach (Behaviour b in s_Behaviours.ToArray())
             {
@@ -481,6 +483,14 @@ namespace UnityEngine.Hosting
                     }
                 }
             }
+        }
+
+        public static GameObject NewSceneCamera()
+        {
+            GameObject cam = new GameObject("Main Camera");
+            cam.tag = "MainCamera";
+            cam.AddComponent<Camera>();
+            return cam;
         }
 
         // Sends a message to every live behaviour, as the player does on quit.

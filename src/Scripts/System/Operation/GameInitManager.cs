@@ -76,16 +76,4 @@ public class GameInitManager : UIBase
 			gameInitBroad.gameObject.SetActiveRecursively(isShow);
 		}
 	}
-
-	public override void Update()
-	{
-		if (gameInitBroad == null || !m_isOpen)
-		{
-			return;
-		}
-		if (GameMain.m_sGameMain.m_State == GAME_STATE.GAME_STATE_CSCENE)
-		{
-			gameInitBroad.UpdateFileSlider();
-		}
-	}
 }

@@ -1,5 +1,6 @@
 // Part of the stand-in game servers: a small HTTP/1.1 responder (GET/HEAD, one request a connection) serving the files
-// of www/ and, at any path under /table/ ending in table.unity3d, the table bundle: a zip with one entry per table file.
+// of www/ (a `Range: bytes=N-` request gets the rest from N, as the level-pack download asks) and, at any path under
+// /table/ ending in table.unity3d, the table bundle: a zip with one entry per table file.
 using System;
 using System.Globalization;
 using System.IO;
@@ -77,7 +78,35 @@ namespace GameServer
                 return;
             }
             string type = file.EndsWith(".txt", StringComparison.OrdinalIgnoreCase) ? "text/plain; charset=utf-8" : "application/octet-stream";
-            Respond(c, method, target, 200, type, File.ReadAllBytes(file), null);
+            byte[] body = File.ReadAllBytes(file);
+            long from = RangeStart(head);
+            if (from >= 0 && from < body.Length)
+            {
+                byte[] rest = new byte[body.Length - from];
+                Array.Copy(body, from, rest, 0, rest.Length);
+                Respond(c, method, target, 206, type, rest, "bytes " + from + "-", "Content-Range: bytes " + from + "-" + (body.Length - 1) + "/" + body.Length + "\r\n");
+                return;
+            }
+            Respond(c, method, target, 200, type, body, null);
+        }
+
+        // N of a `Range: bytes=N-` header, or -1 when there is none (other range forms get the whole file).
+        static long RangeStart(string head)
+        {
+            foreach (string line in head.Split(new string[] { "\r\n" }, StringSplitOptions.None))
+            {
+                if (line.StartsWith("Range:", StringComparison.OrdinalIgnoreCase))
+                {
+                    string v = line.Substring(6).Trim();
+                    long n;
+                    if (v.StartsWith("bytes=", StringComparison.Ordinal) && v.EndsWith("-", StringComparison.Ordinal)
+                        && long.TryParse(v.Substring(6, v.Length - 7), NumberStyles.None, CultureInfo.InvariantCulture, out n))
+                    {
+                        return n;
+                    }
+                }
+            }
+            return -1;
         }
 
         // The request line and headers (up to the blank line), or null if the client closed first.
@@ -143,14 +172,15 @@ namespace GameServer
             return ms.ToArray();
         }
 
-        void Respond(Connection c, string method, string target, int status, string type, byte[] body, string note)
+        void Respond(Connection c, string method, string target, int status, string type, byte[] body, string note, string extraHeaders = "")
         {
-            string reason = status == 200 ? "OK" : status == 404 ? "Not Found" : status == 405 ? "Method Not Allowed" : "Bad Request";
+            string reason = status == 200 ? "OK" : status == 206 ? "Partial Content" : status == 404 ? "Not Found" : status == 405 ? "Method Not Allowed" : "Bad Request";
             StringBuilder h = new StringBuilder();
             h.Append("HTTP/1.1 ").Append(status).Append(' ').Append(reason).Append("\r\n");
             h.Append("Content-Type: ").Append(type).Append("\r\n");
             h.Append("Content-Length: ").Append(body.Length.ToString(CultureInfo.InvariantCulture)).Append("\r\n");
             h.Append("Cache-Control: no-cache\r\n");
+            h.Append(extraHeaders);
             h.Append("Connection: close\r\n\r\n");
             m_Server.Write("[" + c.Name + "] " + method + " " + target + " -> " + status + " (" + body.Length + " bytes)" + (note != null ? " " + note : ""));
             c.Send(Encoding.ASCII.GetBytes(h.ToString()));

@@ -1,5 +1,5 @@
-// The player host: builds what the game's first scene holds (its main camera, and the object with GameClient, whose
-// m_UIRoot is the UI root prefab), runs the frames at 30 a second, and carries out the player's commands: show, click, type, key, wait, quit.
+// The player host: builds what the game's first scene holds (its main camera with the role-selection models, and the
+// object with GameClient, whose m_UIRoot is the UI root prefab), runs the frames at 30 a second, and carries out the player's commands: show, click, type, key, wait, quit.
 using System;
 using System.Collections.Generic;
 using System.Diagnostics;
@@ -45,7 +45,12 @@ public class Host
         Application.temporaryCachePath = Path.Combine(dataDir, "Temp");
         Application.streamingAssetsPath = Path.Combine(RepoRoot(), "src", "Assets", "StreamingAssets");
 
-        EngineLoop.NewSceneCamera();
+        // The first scene's camera carries the role-selection script, which turns to the scene's four models.
+        EngineLoop.NewSceneCamera().AddComponent<XuanrenBroad>();
+        foreach (string model in new string[] { "F000_C", "F000_H", "M000_C", "M000_H" })
+        {
+            Placeholder.Create(model);
+        }
         // The UI root prefab carries the game's script that keeps it across level loads.
         GameObject uiRoot = Placeholder.FromText("UIRoot", "DontDistroyObj");
         GameObject go = new GameObject("GameClient");
@@ -187,6 +192,11 @@ public class Host
         if (go == null)
         {
             return "no active object at " + path;
+        }
+        Collider[] colliders = go.GetComponents<Collider>();
+        if (colliders.Length > 0 && Array.TrueForAll(colliders, c => !c.enabled))
+        {
+            return "the object at " + path + " takes no clicks (its collider is off)";
         }
         UICamera.selectedObject = go;
         go.SendMessage("OnPress", true, SendMessageOptions.DontRequireReceiver);

@@ -34,8 +34,18 @@ public sealed class ClientSession : IDisposable
     readonly string m_Data = Path.Combine(Path.GetTempPath(), "client-test-" + Guid.NewGuid().ToString("N"));
 
     // Scripts are names of files in stubs/GameServer/scripts, loaded after the default one.
-    public ClientSession(params string[] scripts)
+    public ClientSession(params string[] scripts) : this(null, scripts)
     {
+    }
+
+    // prefs: the PlayerPrefs.txt the player's data folder holds before the start (`s\tkey\tvalue` lines), or null.
+    public ClientSession(string prefs, string[] scripts)
+    {
+        if (prefs != null)
+        {
+            Directory.CreateDirectory(m_Data);
+            File.WriteAllText(Path.Combine(m_Data, "PlayerPrefs.txt"), prefs);
+        }
         ServerOptions options = new ServerOptions();
         foreach (string s in scripts)
         {
@@ -48,6 +58,12 @@ public sealed class ClientSession : IDisposable
         m_Run = host.GetMethod("Run");
         m_Log = host.GetMethod("Log");
         host.GetMethod("Start").Invoke(m_Host, new object[] { m_Data });
+    }
+
+    // The player's own folder (PlayerPrefs.txt, downloaded data under GameData/).
+    public string DataDir
+    {
+        get { return m_Data; }
     }
 
     public StandInServer Server
@@ -104,6 +120,16 @@ public sealed class ClientSession : IDisposable
         }
         throw new Xunit.Sdk.XunitException("the server never logged \"" + text + "\"\n--- log ---\n"
             + string.Join("\n", Log.Reverse().Take(40).Reverse()) + "\n--- server ---\n" + string.Join("\n", m_Server.Log));
+    }
+
+    // Runs frames until the server has logged n lines holding the text.
+    public void WaitForServerCount(string text, int n)
+    {
+        for (int i = 0; i < 150 && m_Server.Log.Count(l => l.Contains(text)) < n; i++)
+        {
+            Run("wait 0.2");
+        }
+        Assert.Equal(n, m_Server.Log.Count(l => l.Contains(text)));
     }
 
     public const string Anchor = "UIRoot/Camera/Anchor/";

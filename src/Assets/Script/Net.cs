@@ -427,7 +427,8 @@ public class Net
     //接收Socket数据--game
     public void ProcRecvData()
     {
-        if (m_Socket.Connected == false)
+        // Called when Poll says readable: nothing to read then means the server closed it (Connected stays true).
+        if (m_Socket.Connected == false || m_Socket.Available == 0)
         {
             string sReason = string.Empty;
             if (LoginManager.Get().m_isOpen)

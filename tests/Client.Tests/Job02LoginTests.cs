@@ -26,7 +26,6 @@ public class Job02LoginTests
         c.WaitForServer("-> 245 ");
     }
 
-    // Runs frames until the server has logged the text n times.
     // A toast that the login board's own every-frame check may push out after three frames: look at every frame.
     static void WaitForToast(ClientSession c, string text)
     {

@@ -21,12 +21,7 @@ public class Host
 
     public static string RepoRoot()
     {
-        DirectoryInfo dir = new DirectoryInfo(AppContext.BaseDirectory);
-        while (dir != null && !File.Exists(Path.Combine(dir.FullName, "Game.sln")))
-        {
-            dir = dir.Parent;
-        }
-        return dir == null ? Directory.GetCurrentDirectory() : dir.FullName;
+        return GameServer.ServerOptions.RepoRoot();
     }
 
     // dataDir is the player's own folder (PlayerPrefs, downloaded data); the client's StreamingAssets stay in src/.

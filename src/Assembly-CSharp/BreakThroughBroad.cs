@@ -19,6 +19,12 @@ public class BreakThroughBroad : MonoBehaviour
 		GameUI.Get().m_GameList.Add(BreakThroughManager.Get());
 	}
 
+	// The bundle comes a frame after BreakThroughManager asked for it: show it now, as the other boards do.
+	void Start()
+	{
+		BreakThroughManager.Get().Show(true);
+	}
+
 	public void SetValue()
 	{
 		m_goEffect.SetActiveRecursively(false);

@@ -1,13 +1,16 @@
 using UnityEngine;
 
-// The arena (斗法场) board, and the challenge requests that other boards and items send (SendApplyChallengeMsg 918;
-// the answer is RecvApplayChallengeMsg 919).
+// The arena (斗法场) page of the activity hub, and the challenge requests that other boards and items send
+// (SendApplyChallengeMsg 918: type 0 a challenge to all comers, 1 a challenge to the player named; the answer is
+// RecvApplayChallengeMsg 919). The page issues a challenge to all comers and leads to the offline arena.
 public class ChallengeBoard : MonoBehaviour
 {
 	void Start()
 	{
 		ChallengeManager.Get().m_Broad = this;
 		GameUI.Get().m_GameList.Add(ChallengeManager.Get());
+		// A page of the hub as its others are: the hub hides it when another tab opens.
+		GodRegionManager.Get().SetParent(transform, Vector3.zero, ChallengeManager.Get());
 		// The arena step of the newcomer guide (NewComerGuideBroad.LoadJingJi) points at this board.
 		NewComerGuideManager.Get().m_Dic[29].Add(3, gameObject);
 		ChallengeManager.Get().Show(ChallengeManager.Get().m_isOpen);
@@ -17,6 +20,17 @@ public class ChallengeBoard : MonoBehaviour
 	public void Reset()
 	{
 		transform.localPosition = Vector3.zero;
+	}
+
+	// The page's buttons (UIButtonMessage on the prefab).
+	void ChallengeAll()
+	{
+		ChallengeServer();
+	}
+
+	void OpenAthletics()
+	{
+		MainButton.ButPaiHangBang();
 	}
 
 	public static void ApplyChallenge(byte type, long guid, string name)

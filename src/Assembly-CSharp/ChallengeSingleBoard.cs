@@ -13,5 +13,20 @@ public class ChallengeSingleBoard : MonoBehaviour
 	{
 		ChallengeSingleManager.Get().m_Board = this;
 		GameUI.Get().m_GameList.Add(ChallengeSingleManager.Get());
+		// Each part shows when the manager asks for it (the load's callback asks for the first).
+		m_TZZhaoHuan.gameObject.SetActiveRecursively(false);
+		m_TZDingXiang.gameObject.SetActiveRecursively(false);
+		m_TZTishi.gameObject.SetActiveRecursively(false);
+		m_TZOver.gameObject.SetActiveRecursively(false);
+	}
+
+	// A part that shows brings the board up with it, but not the other parts.
+	public void ShowPart(GameObject part, bool isShow)
+	{
+		if (isShow)
+		{
+			gameObject.active = true;
+		}
+		part.SetActiveRecursively(isShow);
 	}
 }

@@ -1,6 +1,6 @@
 using UnityEngine;
 
-// The result box of a challenge (RecvChallengeOverMsg): the result code and the money won.
+// The result box of a challenge (RecvChallengeOverMsg): the result code and the money won; its button closes it.
 public class TZOver : MonoBehaviour
 {
 	public UILabel m_ResultLabel;
@@ -10,6 +10,12 @@ public class TZOver : MonoBehaviour
 	{
 		m_ResultLabel.text = type.ToString();
 		m_MoneyLabel.text = money.ToString();
-		gameObject.SetActiveRecursively(isShow);
+		ChallengeSingleManager.Get().m_Board.ShowPart(gameObject, isShow);
+	}
+
+	// The box's button (UIButtonMessage on the prefab).
+	void Close()
+	{
+		gameObject.SetActiveRecursively(false);
 	}
 }

@@ -1,7 +1,7 @@
 using UnityEngine;
 
-// The in-fight part of the challenge board: the count of fighters left on each side and the countdown before the
-// fight starts (RecvChallengeEnterCDMsg).
+// The in-fight part of the challenge board: the count of fighters left on each side, the countdown before the
+// fight starts (RecvChallengeEnterCDMsg) and the button that leaves the fight (SendChallengeExitMsg 925).
 public class TZZhaoHuan : MonoBehaviour
 {
 	public UILabel m_ScoreLabel;
@@ -11,7 +11,7 @@ public class TZZhaoHuan : MonoBehaviour
 
 	public void Show(bool isShow)
 	{
-		gameObject.SetActiveRecursively(isShow);
+		ChallengeSingleManager.Get().m_Board.ShowPart(gameObject, isShow);
 		if (isShow)
 		{
 			Score(ChallengeSingleManager.Get().m_iCurMeCnt, ChallengeSingleManager.Get().m_iCurEnemyCnt);
@@ -36,5 +36,12 @@ public class TZZhaoHuan : MonoBehaviour
 			m_CD -= Time.deltaTime;
 			m_CDLabel.text = m_CD > 0f ? Mathf.CeilToInt(m_CD).ToString() : string.Empty;
 		}
+	}
+
+	// The exit button (UIButtonMessage on the prefab).
+	void Exit()
+	{
+		SendChallengeExitMsg msg = new SendChallengeExitMsg();
+		msg.Send();
 	}
 }

@@ -390,6 +390,7 @@ public class Item
             t.attribute_equ.jingliancastid = Convert.ToInt32(table.GetIniData(numberStr, "upItemID"));
             t.attribute_equ.jingliancastcount = Convert.ToInt32(table.GetIniData(numberStr, "upItemCost"));
             t.attribute_equ.jinglianmaxlevel = Convert.ToInt32(table.GetIniData(numberStr, "upMaxLv"));
+            t.attribute_equ.profession = Convert.ToInt32(table.GetIniData(numberStr, "profession"));
             t.attribute_equ.suit = false;
             t.attribute_equ.attr_type = (eITEMTYPE)Convert.ToInt32(table.GetIniData(numberStr, "type")) + 7;
 

@@ -317,6 +317,10 @@ public class Table_Info
 			g_TableCfg.Add("fabaocombinitem");
 			g_TableCfg.Add("loop_task_require_num");
 			g_TableCfg.Add("teamintroduction");
+			// read first inside a furnace message, in the frame the table would start loading
+			g_TableCfg.Add("bagualu");
+			// read inside the player's main data (its mounts), in the frame the table would start loading
+			g_TableCfg.Add("ride");
 			foreach(string temp in g_TableCfg)
 			{
 				GetTableFrom(temp);

@@ -93,10 +93,14 @@ public class Host
                 return Show();
             case "click":
                 return Click(rest);
+            case "drag":
+                return Drag(rest);
             case "type":
                 return Type(rest);
             case "key":
                 return Key(rest);
+            case "tap":
+                return Tap(rest);
             case "wait":
                 return Wait(rest);
             case "quit":
@@ -104,7 +108,7 @@ public class Host
                 Quit = true;
                 return string.Empty;
         }
-        return "unknown command: " + verb + " (show, click PATH, type PATH TEXT, key NAME, wait SECONDS, quit)";
+        return "unknown command: " + verb + " (show, click PATH, drag PATH -> PATH, type PATH TEXT, key NAME, tap X Y, wait SECONDS, quit)";
     }
 
     string Show()
@@ -115,6 +119,10 @@ public class Host
             if (root.name == "UIRoot")
             {
                 Show(root.transform, root.name, sb);
+            }
+            else
+            {
+                ShowWorld(root.transform, root.name, sb);
             }
         }
         return sb.ToString().TrimEnd('\n');
@@ -141,11 +149,45 @@ public class Host
         {
             sb.Append(" input=\"").Append(input.text).Append('"');
         }
+        // how full a bar is drawn (HP, experience)
+        foreach (UISlider slider in go.GetComponents<UISlider>())
+        {
+            sb.Append(" slider=").Append(slider.sliderValue.ToString("0.##", System.Globalization.CultureInfo.InvariantCulture));
+        }
+        foreach (UIFilledSprite filled in go.GetComponents<UIFilledSprite>())
+        {
+            sb.Append(" fill=").Append(filled.fillAmount.ToString("0.##", System.Globalization.CultureInfo.InvariantCulture));
+        }
         sb.Append('\n');
         for (int i = 0; i < t.childCount; i++)
         {
             Transform child = t.GetChild(i);
             Show(child, path + "/" + child.name, sb);
+        }
+    }
+
+    // The world is on the screen too: its models and effects (what plays an animation or is drawn) by their paths, and
+    // its labels (the damage numbers floating over a model).
+    static void ShowWorld(Transform t, string path, StringBuilder sb)
+    {
+        GameObject go = t.gameObject;
+        if (!go.activeSelf)
+        {
+            return;
+        }
+        UILabel[] labels = go.GetComponents<UILabel>();
+        foreach (UILabel label in labels)
+        {
+            sb.Append(path).Append(" label=\"").Append(label.text.Replace("\n", "\\n")).Append("\"\n");
+        }
+        if (labels.Length == 0 && (go.GetComponents<Animation>().Length > 0 || go.GetComponents<Renderer>().Length > 0))
+        {
+            sb.Append(path).Append('\n');
+        }
+        for (int i = 0; i < t.childCount; i++)
+        {
+            Transform child = t.GetChild(i);
+            ShowWorld(child, path + "/" + child.name, sb);
         }
     }
 
@@ -201,18 +243,49 @@ public class Host
         return string.Empty;
     }
 
+    // A touch that presses one object, moves and lets go over another: NGUI's press, drag, release, then the drop on
+    // the object under the finger.
+    string Drag(string rest)
+    {
+        int arrow = rest.IndexOf(" -> ", StringComparison.Ordinal);
+        if (arrow < 0)
+        {
+            return "drag PATH -> PATH";
+        }
+        GameObject from = Find(rest.Substring(0, arrow).Trim());
+        GameObject to = Find(rest.Substring(arrow + 4).Trim());
+        if (from == null || to == null)
+        {
+            return "no active object at " + (from == null ? rest.Substring(0, arrow).Trim() : rest.Substring(arrow + 4).Trim());
+        }
+        UICamera.selectedObject = from;
+        from.SendMessage("OnPress", true, SendMessageOptions.DontRequireReceiver);
+        from.SendMessage("OnDrag", Vector2.zero, SendMessageOptions.DontRequireReceiver);
+        from.SendMessage("OnPress", false, SendMessageOptions.DontRequireReceiver);
+        to.SendMessage("OnDrop", from, SendMessageOptions.DontRequireReceiver);
+        Frame();
+        return string.Empty;
+    }
+
     string Type(string rest)
     {
-        int space = rest.IndexOf(' ');
-        string path = space < 0 ? rest : rest.Substring(0, space);
+        // the path may hold spaces ("AddFriend/Input Label"): the longest one naming an input is the path
+        int space = rest.Length;
+        string path = rest;
         GameObject go = Find(path);
+        while ((go == null || go.GetComponents<UIInput>().Length == 0) && rest.LastIndexOf(' ', space - 1) > 0)
+        {
+            space = rest.LastIndexOf(' ', space - 1);
+            path = rest.Substring(0, space);
+            go = Find(path);
+        }
         UIInput[] inputs = go == null ? new UIInput[0] : go.GetComponents<UIInput>();
         if (inputs.Length == 0)
         {
             return "no active input at " + path;
         }
         inputs[0].selected = true;
-        inputs[0].text = space < 0 ? string.Empty : rest.Substring(space + 1);
+        inputs[0].text = space >= rest.Length ? string.Empty : rest.Substring(space + 1);
         Frame();
         return string.Empty;
     }
@@ -227,6 +300,21 @@ public class Host
         HostInput.Press(key);
         Frame();
         return string.Empty;
+    }
+
+    // A tap on the screen (the world under the UI): the pointer goes to that screen point and its button goes down
+    // for one frame, as the mouse does on the desktop player.
+    string Tap(string rest)
+    {
+        string[] xy = rest.Split(' ');
+        float x, y;
+        if (xy.Length != 2 || !float.TryParse(xy[0], System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out x)
+            || !float.TryParse(xy[1], System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out y))
+        {
+            return "tap X Y (screen pixels, 0 0 at the bottom left of 960x640)";
+        }
+        Input.mousePosition = new Vector3(x, y, 0f);
+        return Key("Mouse0");
     }
 
     string Wait(string seconds)

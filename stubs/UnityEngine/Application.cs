@@ -55,7 +55,7 @@ namespace UnityEngine
 
         public static bool isLoadingLevel
         {
-            get { return false; }
+            get { return EngineLoop.LoadingLevel; }
         }
 
         public static string loadedLevelName

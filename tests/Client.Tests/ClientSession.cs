@@ -4,6 +4,7 @@ using System.IO;
 using System.Linq;
 using System.Reflection;
 using System.Runtime.Loader;
+using System.Text.RegularExpressions;
 using System.Threading;
 using GameServer;
 using Xunit;
@@ -89,18 +90,29 @@ public sealed class ClientSession : IDisposable
     // Runs frames until `show` holds the text; fails with what the screen and the log hold.
     public string WaitFor(string text, double seconds = 30)
     {
+        return WaitFor(screen => screen.Contains(text), "\"" + text + "\"", seconds);
+    }
+
+    // Runs frames until `show` matches the regular expression.
+    public string WaitForMatch(string pattern, double seconds = 30)
+    {
+        return WaitFor(screen => Regex.IsMatch(screen, pattern), "/" + pattern + "/", seconds);
+    }
+
+    string WaitFor(Func<string, bool> shown, string what, double seconds)
+    {
         DateTime end = DateTime.UtcNow.AddSeconds(seconds);
         string screen = string.Empty;
         while (DateTime.UtcNow < end)
         {
             Run("wait 0.2");
             screen = Run("show");
-            if (screen.Contains(text))
+            if (shown(screen))
             {
                 return screen;
             }
         }
-        throw new Xunit.Sdk.XunitException("the screen never showed \"" + text + "\"\n--- screen ---\n" + screen
+        throw new Xunit.Sdk.XunitException("the screen never showed " + what + "\n--- screen ---\n" + screen
             + "\n--- log ---\n" + string.Join("\n", Log.Reverse().Take(40).Reverse())
             + "\n--- server ---\n" + string.Join("\n", m_Server.Log.Reverse().Take(20).Reverse()));
     }
@@ -147,7 +159,7 @@ public sealed class ClientSession : IDisposable
         Run("type " + Anchor + "LoginBroad(Clone)/Denglu/Name " + account);
         Run("type " + Anchor + "LoginBroad(Clone)/Denglu/Password " + password);
         WaitForServer("-> 5 ");
-        WaitFor("CreateRoleNewBoard(Clone)/InputPanel/Name input=\"");
+        WaitForMatch("CreateRoleNewBoard\\(Clone\\)/InputPanel/Name input=\"[^\"]+\"");
         Run("wait 0.2");
         Run("click " + Anchor + "CreateRoleNewBoard(Clone)/Create Role Button");
         return WaitFor("MusterBroad(Clone)/Mustername label=\"hero\"");

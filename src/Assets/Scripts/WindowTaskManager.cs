@@ -72,6 +72,13 @@ public class WindowTaskManager:UIBase
    }
    public override void Show(bool isShow)
    {
+       // The board is loaded on its first opening; its Start shows it then (m_isOpen).
+       if (isShow && !m_is_SendLoad)
+       {
+           m_is_SendLoad = true;
+           m_isOpen = true;
+           EUI.Get().Load(m_SrcName);
+       }
        if(m_is_SendLoad)
            PrioritySet(isShow);
 

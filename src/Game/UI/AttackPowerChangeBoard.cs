@@ -43,6 +43,8 @@ public class AttackPowerChangeBoard : MonoBehaviour
         GameObject obj = (GameObject)Instantiate(m_noticeTemplate);
         obj.transform.parent = m_noticeTemplate.transform.parent;
         obj.transform.localScale = Vector3.one;
+        // the template is kept hidden (InitClose), so its copy starts hidden too
+        obj.SetActiveRecursively(true);
         int num = Random.Range(1, v3List.Length);
         obj.transform.localPosition = v3List[num];
         AttackPowerChangeSingle ap = obj.GetComponent<AttackPowerChangeSingle>();

@@ -34,6 +34,12 @@ public class AutoDressBroad : MonoBehaviour
             AutoDressManager.Get().FlyToBag();
         }
     }
+    // The prefab's wear button.
+    void DressUp()
+    {
+        AutoDressManager.Get().DressUp();
+    }
+
     /// <summary>
     /// 物品显示隐藏
     /// </summary>

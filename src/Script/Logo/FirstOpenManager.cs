@@ -50,6 +50,11 @@ public class FirstOpenManager
 		ModuleCell cell = m_CellList[0];
 		GameObject go = Object.Instantiate(cell.gameObject) as GameObject;
 		Object.DestroyImmediate(go.GetComponent<ModuleCell>());
+		// the newcomer guide pointing at the button stays with the button, not with its flying copy
+		foreach (NewComerGuideBroad guide in go.GetComponentsInChildren<NewComerGuideBroad>(true))
+		{
+			Object.DestroyImmediate(guide.gameObject);
+		}
 		go.transform.parent = cell.transform.parent;
 		go.transform.localPosition = new Vector3(0f, 0f, -5f);
 		go.transform.localScale = Vector3.one;

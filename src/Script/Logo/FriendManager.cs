@@ -152,7 +152,7 @@ public class FriendManager : UIBase
 		FriendNotice notice = tempNotice.GetComponent<FriendNotice>();
 		notice.m_dealName = rolename;
 		notice.m_noticeType = NoticeType.ADDFRIEND;
-		notice.m_contextLabel.text = string.Format("确定添加{0}为好友吗？", rolename);
+		notice.m_contextLabel.text = string.Format("Add {0} as a friend?", rolename);
 		tempNotice.SetActiveRecursively(true);
 		PrioritySet(true);
 	}
@@ -198,19 +198,19 @@ public class FriendManager : UIBase
 		switch (reason)
 		{
 			case 0:
-				text = "{0}同意了你的好友请求";
+				text = "{0} accepted your friend request";
 				break;
 			case 1:
-				text = "{0}拒绝了你的好友请求";
+				text = "{0} declined your friend request";
 				break;
 			case 2:
-				text = "{0}不存在或不在线";
+				text = "{0} does not exist or is offline";
 				break;
 			case 4:
-				text = "{0}的好友已满";
+				text = "{0} has no room for more friends";
 				break;
 			default:
-				text = "添加{0}为好友失败";
+				text = "Could not add {0} as a friend";
 				break;
 		}
 		ScreenFlowWordMgr.Get().Add(string.Format(text, rolename), 0);
@@ -259,7 +259,7 @@ public class FriendManager : UIBase
 		}
 		if (isnew == 1)
 		{
-			ScreenFlowWordMgr.Get().Add(string.Format("{0}成为你的好友", rolename), 0);
+			ScreenFlowWordMgr.Get().Add(string.Format("{0} is now your friend", rolename), 0);
 		}
 	}
 

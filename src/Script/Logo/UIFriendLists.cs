@@ -8,7 +8,9 @@ public class UIFriendLists : MonoBehaviour
 	public GameObject m_ItemTemplate;
 	public int m_PageSize = 8;
 	public float m_RowHeight = 40f;
+	[System.NonSerialized]
 	public List<UIFriend> onlinefriendlist = new List<UIFriend>();
+	[System.NonSerialized]
 	public List<UIFriend> offlinefriendlist = new List<UIFriend>();
 
 	private int m_FirstRow = 0;

@@ -34,6 +34,8 @@ public class JieDuanZhuiQiuBroad : MonoBehaviour
         for (int i = 1; i <= m_ItemList.Length; i++)
         {
             JieDuanZhuiQiuItem item = transform.Find("zhuiqiu" + i).GetComponent<JieDuanZhuiQiuItem>();
+            // Unity wakes this board before its goal items, and its first OnEnable fills them
+            item.SendMessage("Awake");
             m_ItemList[i - 1] = item;
         }
 

@@ -37,6 +37,12 @@ namespace UnityEngine.Hosting
         static int s_Suspended;
         static string s_PendingLevel;
 
+        // A level asked for is loaded at the end of the frame (Application.isLoadingLevel until then).
+        internal static bool LoadingLevel
+        {
+            get { return s_PendingLevel != null; }
+        }
+
         public static event Action<string, string, LogType> LogReceived;
 
         public static bool QuitRequested;
@@ -469,8 +475,10 @@ namespace UnityEngine.Hosting
                     root.DestroyNow();
                 }
             }
-            // Scenes are not in the tree: a level is blank, holding what a new scene holds, its main camera.
+            // Scenes are not in the tree: a level is blank, holding what a new scene holds, its main camera, and flat
+            // ground at height 0 to stand and walk on (the game's scenes name their walk surface "..._xzm").
             NewSceneCamera();
+            new GameObject(name + "_xzm").AddComponent<BoxCollider>().size = new Vector3(10000f, 0f, 10000f);
             int level = Application.LevelLoaded(name);
             foreach (Behaviour b in s_Behaviours.ToArray())
             {

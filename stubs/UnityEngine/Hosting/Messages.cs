@@ -51,10 +51,20 @@ namespace UnityEngine.Hosting
                     continue;
                 }
                 MethodInfo m = Find(c.GetType(), name, -1);
+                // as in Unity, a value the one-parameter overload cannot take goes to the overload without one
+                if (m != null && value != null && m.GetParameters().Length == 1 && !Fits(m.GetParameters()[0].ParameterType, value))
+                {
+                    m = Find(c.GetType(), name, 0) ?? m;
+                }
                 if (m != null)
                 {
                     received = true;
-                    EngineLoop.Invoke(c, m, Args(m, value));
+                    // a method that is a coroutine is started, as in Unity
+                    System.Collections.IEnumerator routine = EngineLoop.Invoke(c, m, Args(m, value)) as System.Collections.IEnumerator;
+                    if (routine != null)
+                    {
+                        ((MonoBehaviour)c).StartCoroutine(routine);
+                    }
                 }
             }
             return received;
@@ -69,6 +79,11 @@ namespace UnityEngine.Hosting
                 return null;
             }
             return EngineLoop.Invoke(target, m, Args(m, value));
+        }
+
+        static bool Fits(Type pt, object value)
+        {
+            return pt.IsInstanceOfType(value) || (value is IConvertible && typeof(IConvertible).IsAssignableFrom(pt));
         }
 
         static object[] Args(MethodInfo m, object value)

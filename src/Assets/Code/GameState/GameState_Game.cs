@@ -91,6 +91,8 @@ public class GameState_Game : GameState
         SendLoadOkSceneMsg sendLoadMsg = new SendLoadOkSceneMsg();
             sendLoadMsg.m_i64RoleID = m_Game.m_Me.GetGUID();
         sendLoadMsg.Send();
+        // the maps open to the player, for the world map (nothing else asks for them)
+        m_Game.QueryValidMap((int)m_Game.m_CurAreaType);
         ItemManegerEx.Get().clear();
 	}
 	// 状态操作

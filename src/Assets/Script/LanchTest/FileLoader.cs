@@ -25,8 +25,14 @@ public class FileLoader
 		m_File.m_UseCount++;
 		if (m_LoadFunc != null)
 		{
-			new LoadCommond(m_LoadFunc);
+			new LoadCommond(Tick);
 		}
+	}
+
+	// A loader given up (Clear) before its file came stops calling its LoadFunc.
+	bool Tick()
+	{
+		return m_File == null || m_LoadFunc();
 	}
 
 	public bool IsLoadOK()

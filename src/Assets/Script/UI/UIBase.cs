@@ -35,6 +35,7 @@ public class UIBase
 	// Opening a window closes the others of its priority type; closing it gives the type up unless another still shows.
 	public void PrioritySet(bool isShow)
 	{
+		m_isOpen = isShow;
 		if (isShow)
 		{
 			PriorityManager.Get().SetCurrentOpenUI(this);

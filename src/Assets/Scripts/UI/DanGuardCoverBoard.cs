@@ -223,6 +223,12 @@ public class DanGuardCoverBoard : MonoBehaviour
         }
     }
 
+    // the skip button: the skip-award board shows what skipping to the pass level gives, and skips
+    void ShowSkipAward()
+    {
+        DanGuardSkipAwardManager.Get().Show(true);
+    }
+
     void SendChallengeMsg()
     {
         SeReDanGuardChallengeMsg msg = new SeReDanGuardChallengeMsg();

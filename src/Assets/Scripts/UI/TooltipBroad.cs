@@ -107,7 +107,7 @@ public class TooltipBroad : MonoBehaviour
         }
         component.gameObject.transform.localScale = GameUI.Get().m_DefaultFontScale;
         this.m_SellTipPanel.transform.localScale = Vector3.zero;
-        if ((this.m_bibFrom != null) && (this.m_bibFrom.itemType == eITEMTYPE.ITEM_BAG))
+        if ((this.m_bibFrom != null) && (this.m_bibFrom.itemType == eITEMTYPE.ITEM_NORMAL))
         {
             if (item.attribute_normal.canBagUse)
             {

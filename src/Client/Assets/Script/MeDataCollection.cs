@@ -178,6 +178,13 @@ public class MeDataCollection
         m_ItemList.Add(list11);
         System.Collections.ArrayList list12 = new System.Collections.ArrayList();
         m_ItemList.Add(list12);
+        // eCONTAINER_TYPE: the furnace's pills (13), the boss tower (14), the wish pool (15)
+        System.Collections.ArrayList list13 = new System.Collections.ArrayList();
+        m_ItemList.Add(list13);
+        System.Collections.ArrayList list14 = new System.Collections.ArrayList();
+        m_ItemList.Add(list14);
+        System.Collections.ArrayList list15 = new System.Collections.ArrayList();
+        m_ItemList.Add(list15);
     }
 
     /// <summary>

@@ -737,6 +737,7 @@ public class MainButton : MonoBehaviour
 	
 	private void ButTask()
 	{
+		WindowTaskManager.Get().Show(true);
 	}
 	
 	private void ButChat()
@@ -897,6 +898,8 @@ public class MainButton : MonoBehaviour
 		}
 		else if (GameMain.m_sGameMain.GetMapType() == BP_MAP_TYPE.MAP_TYPE_MYHOME)
 		{
+			// in the own training ground: its pill furnace (the furnace messages carry the ground's owner)
+			BagualuManager.Get().Show();
 		}else
 		{
 			GoToXiulianchang(true);

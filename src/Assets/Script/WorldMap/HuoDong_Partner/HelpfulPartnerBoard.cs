@@ -81,6 +81,12 @@ public class HelpfulPartnerBoard : MonoBehaviour {
 		}
 	}
 
+	// The start button (UIButtonMessage on the prefab): the manager goes on with the chosen helper, if any.
+	void StartButton()
+	{
+		HelpfulPartnerManager.Get().StartButton();
+	}
+
 	public void MoveClickSprite(Transform clickPartner)
 	{
 		m_clickSpriteObj.SetActiveRecursively(true);

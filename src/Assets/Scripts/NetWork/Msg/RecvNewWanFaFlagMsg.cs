@@ -25,6 +25,7 @@ public class RecvNewWanFaFlagMsg : NetMsg
         this.UnFomatMsg(Data, Index, Cnt);
 
         bool newWanFaOnOff = (m_type == (int)EMM.GUIDE_STATUS_OPEN) ? true : false;
+        NewWanFaSimpleManager.Get().Show(m_Order, newWanFaOnOff);
 
     }
 

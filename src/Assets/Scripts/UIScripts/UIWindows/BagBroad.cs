@@ -105,7 +105,7 @@ public class BagBroad : MonoBehaviour
     {
         if (GameMain.m_sGameMain != null && GameMain.m_sGameMain.m_Me != null)
         {
-            ArrayList allItemList = GameMain.m_sGameMain.m_Me.m_ItemList[(int)eITEMTYPE.ITEM_BAG];
+            ArrayList allItemList = GameMain.m_sGameMain.m_Me.m_ItemList[(int)eITEM_LIST.ITEM_BAG];
             foreach (GameObject go in bagItemList)
             {
                 BagItemBroad bib = go.GetComponent<BagItemBroad>();
@@ -345,7 +345,7 @@ public class BagBroad : MonoBehaviour
             return;
         if (m_iCurrentSign == 0)
         {
-            showWhatIWant(eITEMTYPE.ITEM_BAG, false);
+            showWhatIWant(eITEMTYPE.ITEM_NULL, false);
         }
         else if (m_iCurrentSign == 1)
         {

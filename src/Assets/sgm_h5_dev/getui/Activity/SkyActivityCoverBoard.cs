@@ -126,6 +126,12 @@ public class SkyActivityCoverBoard : MonoBehaviour{
 		InitClose();
 	}
 
+	// the sign-up button: its checks are the manager's
+	void SignUp()
+	{
+		SkyActivityCoverManager.Get().SignUp();
+	}
+
 	public void ShowSkyCoverBoard(bool isshow){
 		if (isshow)
 		{

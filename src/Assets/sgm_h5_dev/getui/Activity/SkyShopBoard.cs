@@ -129,7 +129,7 @@ public class SkyShopBoard : MonoBehaviour
         }
         Item lItem = Item.GetItem(System.Convert.ToInt32(m_shopTable.GetIniData(shopindex.ToString(),"product")),0);
         lItem.attribute_normal.price = 0;
-        BagItemBroad.ShowTooltip(lItem,true,this.gameObject);
+        BagItemBroad.ShowTooltip(lItem,true,this.gameObject,eBroadType.eBroadTypePreview,false,true);
 	}
 	
 	public void ShowBuyNoticeUI(){

@@ -40,6 +40,12 @@ public class DengluManager : UIBase
     {
         PrioritySet(isShow);
 
+        if (!m_is_SendLoad)
+        {
+            m_is_SendLoad = true;
+            EUI.Get().Load(m_SrcName);
+        }
+
         if (mbd != null)
         {
             UIPanel panel = mbd.GetComponent<UIPanel>();

@@ -56,6 +56,7 @@ public class WindowTaskBroad : MonoBehaviour
 	void Start () 
 	{
 		GameUI.Get().m_GameList.Add(WindowTaskManager.Get() as object);
+		bool opening = WindowTaskManager.Get().m_isOpen;
 		
 		WindowTaskManager.Get().m_windowTaskBroad = this;
 		
@@ -91,7 +92,7 @@ public class WindowTaskBroad : MonoBehaviour
 			WindowTaskManager.Get().recvMsgList.Clear();
 		}
 		
-		if(WindowTaskManager.Get().m_zzShowTask != null)
+		if(WindowTaskManager.Get().m_zzShowTask != null || opening)
 		{
 			WindowTaskManager.Get().Show(true);
 		}

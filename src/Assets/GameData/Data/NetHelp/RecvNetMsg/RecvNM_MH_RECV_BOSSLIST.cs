@@ -61,7 +61,11 @@ public class RecvNM_MH_RECV_BOSSLIST : NetMsg
                 m_userBagItem.Add(item1);
             }
             BossTowerManager.Get().Show(true);
-            BossTowerManager.Get().mbd.setCruntSign(0);
+            // the first list only loads the board, which asks for it again once loaded
+            if (BossTowerManager.Get().mbd != null)
+            {
+                BossTowerManager.Get().mbd.setCruntSign(0);
+            }
             GameMain.m_sGameMain.m_Me.SendBroadChangeMSG(eBroadType.WHERE_BOSSTOWER);
         }
         EndUnFormat();

@@ -3,6 +3,7 @@ using UnityEngine;
 public class ChangeNameBroad : MonoBehaviour 
 {
 	public UISprite m_closespr;
+	public UIInput m_Input;
 	public System.Collections.Generic.List<UISprite> m_PubList = new System.Collections.Generic.List<UISprite>();
 	// Use this for initialization
 	void Start () 
@@ -30,5 +31,16 @@ public class ChangeNameBroad : MonoBehaviour
 	void SetFont()
 	{
 		gameObject.BroadcastMessage("SetLabel",GameUI.Get().m_MyFont,SendMessageOptions.DontRequireReceiver);
+	}
+
+	// The prefab's OK button: the typed name goes to the server, which answers whether it is taken.
+	void Sure()
+	{
+		ChangeNameManager.Get().SendNewName(m_Input.text);
+	}
+
+	void Close()
+	{
+		ChangeNameManager.Get().Show(false);
 	}
 }

@@ -24,6 +24,12 @@ public class RecvUpArmMsg : NetMsg
 
 	public override void Execute(byte[] Data, int Index, int Cnt)
 	{
+		// read and kept as RecvUpScienceMsg keeps its soul value
+		UnFomatMsg(Data, Index, Cnt);
+		if(m_byUpRes == 0)
+		{
+			GameMain.m_sGameMain.m_Me.m_PlayerData.m_iCurSoul = m_Soul;
+		}
 	}
 
 	public override void UnFomatMsg(byte[] Data, int Index, int Cnt)

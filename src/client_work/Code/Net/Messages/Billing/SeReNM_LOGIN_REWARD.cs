@@ -67,6 +67,7 @@ public class SeReNM_LOGIN_REWARD : NetMsg
         UnFomatMsg(Data, Index, Cnt);
         InitList();
         DengluManager.Get().errcode = errcode;
+        DengluManager.Get().ShowDenglu();
         if (errcode == 1 || errcode == 2)
         {
             if (DengluManager.Get().mbd != null)

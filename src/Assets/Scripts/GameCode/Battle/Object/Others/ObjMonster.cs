@@ -132,6 +132,8 @@ public class ObjMonster : MyObj
         m_AvrDeltaTime = Mathf.Lerp(m_AvrDeltaTime, Time.deltaTime, 0.1f);
         base.Tick();
         BossCDManager.Tick();
+        // one damage number a frame: the ones waiting (DamageDisplayCommond) come out in the next frames
+        BeAttackForBloodBar = false;
         if (m_BillBorad != null)
         {
             m_BillBorad.SetPosition(Util.getUINameScreenPosition(GetPosition() + new Vector3(0, GetModelHeight(), 0)));
@@ -245,6 +247,44 @@ public class ObjMonster : MyObj
             return string.Empty;
         }
         return name;
+    }
+
+    //=======================================================================
+    // buffs (RecvAddBuff, RecvDelBuffMsg): kinds from the buff table as RecvSeeOtherBuffListMsg reads them; a buff
+    // already on is started again with the new time
+
+    public override bool AddBuff(int id, int TimeSpan)
+    {
+        foreach (BuffObj buff in m_BuffDataList)
+        {
+            if (buff.m_iBuffID == id)
+            {
+                buff.m_TimeSpan = TimeSpan;
+                buff.Reset();
+                return true;
+            }
+        }
+        Table table = TableManager.Get().GetTableFrom("buff");
+        int motivate = System.Convert.ToInt32(table.GetIniData(id.ToString(), "motivation"));
+        int disWhenDie = System.Convert.ToInt32(table.GetIniData(id.ToString(), "disWhenDie"));
+        BuffObj added = new BuffObj(this, id, motivate, disWhenDie, TimeSpan);
+        m_BuffDataList.Add(added);
+        added.Start();
+        return true;
+    }
+
+    public override bool DelBuf(int id)
+    {
+        foreach (BuffObj buff in m_BuffDataList)
+        {
+            if (buff.m_iBuffID == id)
+            {
+                m_BuffDataList.Remove(buff);
+                buff.Destory();
+                return true;
+            }
+        }
+        return false;
     }
 
     //=======================================================================

@@ -1,0 +1,102 @@
+using System.Linq;
+using Xunit;
+
+// Job 64: the login rewards. The daily reward board (MainButton "But(2login)" asks, 872; the server's answer opens
+// it with the day's rewards; its partner-soul page asks 873) and the cumulative-login board (MainButton
+// "Button(leijilogin)", shown once the server told the days, 1096; rewards from accumulateaward, taken by 1094 ->
+// 1095). The golden-egg sign-in's state (961, 963) shows the HUD's sign-in button, which goes home to the egg.
+// job64_login.txt: a shared map (not the main town), 3 days logged in (day 1 taken), today's sign-in open.
+public class Job64LoginRewardTests
+{
+    const string Daily = ClientSession.Anchor + "Denglujianglibroad(Clone)/";
+    const string Cumulative = ClientSession.Anchor + "LeiJiLoginBoard(Clone)/";
+
+    [Fact]
+    public void TheDailyRewardOpensWithTheServersRewardsAndIsTaken()
+    {
+        using (ClientSession c = new ClientSession("job64_login.txt"))
+        {
+            c.LoginToHud();
+            c.Run("click " + ClientSession.Anchor + "MainBroad(Clone)/M_top/t_r_but/But(2login)");
+            c.WaitForServer("<- 872 byte:0");
+            string screen = c.WaitFor("Denglujianglibroad(Clone)/Qiandao/m_curBIBS0/m_NameLabel label=\"[FFFFFF]Lucky Coin\"");
+            Assert.Contains("Denglujianglibroad(Clone)/Qiandao/m_curBIBS0/m_countLabel label=\"5\"", screen);
+            Assert.Contains("Denglujianglibroad(Clone)/Qiandao/m_curBIBS1/m_NameLabel label=\"[00EA00]Sign-in Charm\"", screen);
+
+            c.Run("click " + Daily + "Qiandao/Button(lingqu)");
+            c.WaitForServer("<- 872 byte:1");
+            c.Server.Push("send 872 byte:1 byte:0 int:64001 int:5 int:64002 int:1 int:0 int:0 int:0 int:0");
+            c.WaitFor("Denglujianglibroad(Clone) (inactive)");
+            Assert.Empty(c.Errors);
+        }
+    }
+
+    [Fact]
+    public void ThePartnerSoulPageShowsTheServersLevelAndSouls()
+    {
+        using (ClientSession c = new ClientSession("job64_login.txt"))
+        {
+            c.LoginToHud();
+            c.Run("click " + ClientSession.Anchor + "MainBroad(Clone)/M_top/t_r_but/But(2login)");
+            c.WaitFor("Denglujianglibroad(Clone)/Qiandao/m_curBIBS0/m_countLabel label=\"5\"");
+            c.Run("click " + Daily + "Page2");
+            c.WaitForServer("<- 873 byte:0");
+            string screen = c.WaitFor("Denglujianglibroad(Clone)/Shenjiang/m_lingqi label=\"15\"");
+            Assert.Contains("Denglujianglibroad(Clone)/Qiandao (inactive)", screen);
+            Assert.Contains("Denglujianglibroad(Clone)/Shenjiang/m_uisYangcheng slider=0.17", screen);
+            Assert.Empty(c.Errors);
+        }
+    }
+
+    // Each day shows its accumulateaward rewards; a day not reached is refused with the server's reason, a day
+    // taken hides its take button.
+    [Fact]
+    public void TheCumulativeLoginDaysShowTheirRewardsAndTheServerDecides()
+    {
+        using (ClientSession c = new ClientSession("job64_login.txt"))
+        {
+            c.LoginToHud();
+            c.Run("click " + ClientSession.Anchor + "MainBroad(Clone)/M_top/Top/top/Button(leijilogin)");
+            string screen = c.WaitFor("LeiJiLoginBoard(Clone)/Progress Bar label=\"Logged in 3 days\"");
+            Assert.Contains("LeiJiLoginBoard(Clone)/Days/day3/Label label=\"Day 4\"", screen);
+            Assert.Contains("LeiJiLoginBoard(Clone)/Button(lingqu) (inactive)", screen);
+
+            c.Run("click " + Cumulative + "Days/day3");
+            screen = c.WaitFor("LeiJiLoginBoard(Clone)/Award/item0/m_countLabel label=\"8\"");
+            Assert.Contains("LeiJiLoginBoard(Clone)/Award/item0/m_NameLabel label=\"[FFFFFF]Lucky Coin\"", screen);
+            c.Run("click " + Cumulative + "Button(lingqu)");
+            c.WaitForServer("<- 1094 byte:4");
+            c.WaitFor(" label=\"You have not logged in on enough days\"");
+
+            c.Run("click " + Cumulative + "Days/day1");
+            c.WaitFor("LeiJiLoginBoard(Clone)/Award/item0/m_countLabel label=\"4\"");
+            c.Run("click " + Cumulative + "Button(lingqu)");
+            c.WaitForServer("<- 1094 byte:2");
+            c.Server.Push("send 1095 byte:0 int:3");
+            c.WaitFor("LeiJiLoginBoard(Clone)/Button(lingqu) (inactive)");
+            Assert.Empty(c.Errors);
+        }
+    }
+
+    // While today's sign-in is open the HUD's sign-in button shows and asks to go home (259: map 9001), where the
+    // golden egg is; once the server says today is signed (963: 1, days in all, days signed) it goes.
+    [Fact]
+    public void TheSignInButtonShowsWhileTodaysSignInIsOpen()
+    {
+        using (ClientSession c = new ClientSession("job64_login.txt"))
+        {
+            c.LoginToHud();
+            c.WaitFor("MainBroad(Clone)/M_top/Top/But(5qiandao)\n");
+            // the first 3 s of a session count as just out of a fight: the client does not leave the map then
+            for (int i = 0; i < 20 && !c.Server.Log.Any(l => l.Contains("<- 259 int:9001")); i++)
+            {
+                c.Run("click " + ClientSession.Anchor + "MainBroad(Clone)/M_top/Top/But(5qiandao)");
+                c.Run("wait 0.5");
+            }
+            c.WaitForServer("<- 259 int:9001");
+            c.Server.Push("send 963 byte:1 int:7 int:3");
+            c.WaitFor("MainBroad(Clone)/M_top/Top/But(5qiandao) (inactive)");
+            Assert.Empty(c.Errors);
+        }
+    }
+}

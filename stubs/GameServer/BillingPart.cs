@@ -84,7 +84,7 @@ namespace GameServer
 
         void Answer(Connection c, string msgId)
         {
-            List<Reply> replies = m_Server.Rules(Script.BillingTrigger(msgId));
+            List<Reply> replies = m_Server.Rules(Script.BillingTrigger(msgId), null);
             if (replies == null)
             {
                 m_Server.Write("[" + c.Name + "] (no rule for billing " + msgId + ")");
@@ -92,6 +92,11 @@ namespace GameServer
             }
             foreach (Reply r in replies)
             {
+                if (!r.IsBilling)
+                {
+                    System.Threading.Thread.Sleep(TimeSpan.FromSeconds(r.WaitSeconds));
+                    continue;
+                }
                 Send(c, r);
             }
         }

@@ -12,7 +12,7 @@ namespace GameServer
 
         protected override void Serve(Connection c)
         {
-            Answer(c, Script.ConnectTrigger(Kind), null);
+            Answer(c, Script.ConnectTrigger(Kind), null, null);
             byte[] buf = new byte[65536];
             int count = 0;
             while (true)
@@ -42,18 +42,19 @@ namespace GameServer
                     {
                         break;
                     }
-                    m_Server.Write("[" + c.Name + "] <- " + id + GameCodec.Describe(buf, p, p + size));
+                    string fields = GameCodec.Describe(buf, p, p + size);
+                    m_Server.Write("[" + c.Name + "] <- " + id + fields);
                     p += size;
-                    Answer(c, Script.GameTrigger(id), id.ToString());
+                    Answer(c, Script.GameTrigger(id), id.ToString(), fields);
                 }
                 Array.Copy(buf, p, buf, 0, count - p);
                 count -= p;
             }
         }
 
-        void Answer(Connection c, string trigger, string id)
+        void Answer(Connection c, string trigger, string id, string fields)
         {
-            List<Reply> replies = m_Server.Rules(trigger);
+            List<Reply> replies = m_Server.Rules(trigger, fields);
             if (replies == null)
             {
                 if (id != null)
@@ -64,6 +65,11 @@ namespace GameServer
             }
             foreach (Reply r in replies)
             {
+                if (r.Fields == null)
+                {
+                    System.Threading.Thread.Sleep(TimeSpan.FromSeconds(r.WaitSeconds));
+                    continue;
+                }
                 Send(c, r);
             }
         }

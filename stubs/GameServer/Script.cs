@@ -12,6 +12,9 @@ namespace GameServer
     {
         public bool IsBilling { get; private set; }
 
+        // A `wait SECONDS` line: the replies after it go that much later (the client is loading a map, say).
+        public double WaitSeconds { get; private set; }
+
         // Billing: the JSON text and its _msg_id (as written, or "?" when it has none).
         public string Json { get; private set; }
 
@@ -33,6 +36,10 @@ namespace GameServer
                 {
                     return BillingId + " " + Json;
                 }
+                if (Fields == null)
+                {
+                    return "(wait " + WaitSeconds.ToString(CultureInfo.InvariantCulture) + " s)";
+                }
                 List<string> parts = new List<string>();
                 parts.Add(Id.ToString(CultureInfo.InvariantCulture));
                 foreach (Field f in Fields)
@@ -48,6 +55,12 @@ namespace GameServer
         {
             string t = line.Trim();
             Reply r = new Reply();
+            double seconds;
+            if (t.StartsWith("wait ", StringComparison.Ordinal) && double.TryParse(t.Substring(5), NumberStyles.Float, CultureInfo.InvariantCulture, out seconds))
+            {
+                r.WaitSeconds = seconds;
+                return r;
+            }
             if (t.StartsWith("billing ", StringComparison.Ordinal) || t.StartsWith("billing\t", StringComparison.Ordinal))
             {
                 r.IsBilling = true;
@@ -97,7 +110,14 @@ namespace GameServer
 
     public class Script
     {
-        readonly Dictionary<string, List<Reply>> m_Rules = new Dictionary<string, List<Reply>>();
+        // A rule: the replies to a trigger whose first fields, as the log shows them, begin with the condition.
+        class Rule
+        {
+            public string m_Condition;
+            public List<Reply> m_Replies;
+        }
+
+        readonly Dictionary<string, List<Rule>> m_Rules = new Dictionary<string, List<Rule>>();
 
         public static string BillingTrigger(string msgId)
         {
@@ -119,11 +139,26 @@ namespace GameServer
             get { return m_Rules.Count; }
         }
 
-        // The replies for a trigger, or null when no rule has it.
-        public List<Reply> Find(string trigger)
+        // The replies for a trigger, or null when no rule has it; of the rules whose condition the fields meet, the one
+        // with the longest condition.
+        public List<Reply> Find(string trigger, string fields)
         {
-            List<Reply> replies;
-            return m_Rules.TryGetValue(trigger, out replies) ? replies : null;
+            List<Rule> rules;
+            if (!m_Rules.TryGetValue(trigger, out rules))
+            {
+                return null;
+            }
+            Rule best = null;
+            string shown = (fields ?? string.Empty).Trim();
+            foreach (Rule r in rules)
+            {
+                bool meets = r.m_Condition.Length == 0 || shown == r.m_Condition || shown.StartsWith(r.m_Condition + " ", StringComparison.Ordinal);
+                if (meets && (best == null || r.m_Condition.Length > best.m_Condition.Length))
+                {
+                    best = r;
+                }
+            }
+            return best == null ? null : best.m_Replies;
         }
 
         public void LoadFile(string path)
@@ -131,7 +166,8 @@ namespace GameServer
             Load(File.ReadAllText(path), path);
         }
 
-        // Reads rules; a rule replaces an earlier one for the same trigger. Throws FormatException naming source and line.
+        // Reads rules; a rule replaces an earlier one for the same trigger and condition. Throws FormatException naming
+        // source and line.
         public void Load(string text, string source)
         {
             string[] lines = text.Replace("\r\n", "\n").Split('\n');
@@ -148,9 +184,17 @@ namespace GameServer
                 {
                     if (line.StartsWith("on ", StringComparison.Ordinal))
                     {
-                        trigger = ParseTrigger(line);
+                        string condition;
+                        trigger = ParseTrigger(line, out condition);
                         replies = new List<Reply>();
-                        m_Rules[trigger] = replies;
+                        List<Rule> rules;
+                        if (!m_Rules.TryGetValue(trigger, out rules))
+                        {
+                            rules = new List<Rule>();
+                            m_Rules[trigger] = rules;
+                        }
+                        rules.RemoveAll(r => r.m_Condition == condition);
+                        rules.Add(new Rule { m_Condition = condition, m_Replies = replies });
                         continue;
                     }
                     if (trigger == null)
@@ -159,7 +203,7 @@ namespace GameServer
                     }
                     Reply r = Reply.Parse(line);
                     bool billingRule = trigger.StartsWith("billing ", StringComparison.Ordinal);
-                    if (r.IsBilling != billingRule)
+                    if (r.IsBilling != billingRule && (r.IsBilling || r.Fields != null))
                     {
                         throw new FormatException(billingRule ? "an `on billing` rule takes `billing` replies only" : "a game rule takes `send` replies only");
                     }
@@ -172,9 +216,10 @@ namespace GameServer
             }
         }
 
-        static string ParseTrigger(string line)
+        static string ParseTrigger(string line, out string condition)
         {
             string[] w = line.Split((char[])null, StringSplitOptions.RemoveEmptyEntries);
+            condition = string.Empty;
             int id;
             if (w.Length == 3 && w[1] == "billing" && int.TryParse(w[2], NumberStyles.Integer, CultureInfo.InvariantCulture, out id))
             {
@@ -184,11 +229,12 @@ namespace GameServer
             {
                 return ConnectTrigger(w[2]);
             }
-            if (w.Length == 2 && int.TryParse(w[1], NumberStyles.Integer, CultureInfo.InvariantCulture, out id) && id >= short.MinValue && id <= ushort.MaxValue)
+            if (w.Length >= 2 && int.TryParse(w[1], NumberStyles.Integer, CultureInfo.InvariantCulture, out id) && id >= short.MinValue && id <= ushort.MaxValue)
             {
+                condition = string.Join(" ", w, 2, w.Length - 2);
                 return GameTrigger(id < 0 ? id + 65536 : id);
             }
-            throw new FormatException("expected `on billing N`, `on N`, `on connect login` or `on connect gateway`: " + line);
+            throw new FormatException("expected `on billing N`, `on N [fields]`, `on connect login` or `on connect gateway`: " + line);
         }
     }
 }

@@ -121,6 +121,10 @@ namespace GameServer
         public int Push(string line)
         {
             Reply r = Reply.Parse(line);
+            if (!r.IsBilling && r.Fields == null)
+            {
+                throw new FormatException("push takes `send` or `billing` lines: " + line);
+            }
             int sent = 0;
             if (r.IsBilling)
             {
@@ -168,12 +172,12 @@ namespace GameServer
             }
         }
 
-        // The replies for a trigger, or null.
-        internal List<Reply> Rules(string trigger)
+        // The replies for a trigger (and the message's fields as the log shows them), or null.
+        internal List<Reply> Rules(string trigger, string fields)
         {
             lock (m_RulesLock)
             {
-                return m_Script == null ? null : m_Script.Find(trigger);
+                return m_Script == null ? null : m_Script.Find(trigger, fields);
             }
         }
 

@@ -62,11 +62,17 @@ public class UIButtonMessage : MonoBehaviour
         }
         if (includeChildren)
         {
-            target.BroadcastMessage(functionName, gameObject, SendMessageOptions.DontRequireReceiver);
+            target.BroadcastMessage(functionName, Parameter(), SendMessageOptions.DontRequireReceiver);
         }
         else
         {
-            target.SendMessage(functionName, gameObject, SendMessageOptions.DontRequireReceiver);
+            target.SendMessage(functionName, Parameter(), SendMessageOptions.DontRequireReceiver);
         }
+    }
+
+    // What the target's method gets: the button.
+    protected virtual object Parameter()
+    {
+        return gameObject;
     }
 }

@@ -6,23 +6,6 @@ using Xunit;
 // The game's data as its messages fill it: a message's partner type field says which roster it is about.
 public class GameDataTests
 {
-    // 8-byte header (int16 id, int16 total length, int32 secret), then each field as int16 length + little-endian bytes.
-    static byte[] Message(short id, params byte[][] fields)
-    {
-        List<byte> body = new List<byte>();
-        foreach (byte[] f in fields)
-        {
-            body.AddRange(BitConverter.GetBytes((short)f.Length));
-            body.AddRange(f);
-        }
-        List<byte> msg = new List<byte>();
-        msg.AddRange(BitConverter.GetBytes(id));
-        msg.AddRange(BitConverter.GetBytes((short)(8 + body.Count)));
-        msg.AddRange(BitConverter.GetBytes(123));
-        msg.AddRange(body);
-        return msg.ToArray();
-    }
-
     [Fact]
     public void APartnerDeleteOfTypeOneTakesTheGeneralOffTheRosterAndItsSoulIsNoLongerRecruited()
     {
@@ -35,14 +18,14 @@ public class GameDataTests
         data.m_GeneralSoulDic[710002] = new DataGeneral();
 
         RecvPartnerDeleteMsg msg = new RecvPartnerDeleteMsg();
-        byte[] partner = Message(msg.m_ID, new byte[] { 1 }, BitConverter.GetBytes(710001));
+        byte[] partner = UiWidgetTests.Message(msg.m_ID, new byte[] { 1 }, BitConverter.GetBytes(710001));
         msg.Execute(partner, 0, partner.Length);
 
         Assert.False(data.m_GeneralDic.ContainsKey(710001));
         Assert.Equal(0, data.m_GeneralSoulDic[710001].m_byIsZhaoMu);
 
         // any other type is about the souls
-        byte[] soul = Message(msg.m_ID, new byte[] { 0 }, BitConverter.GetBytes(710002));
+        byte[] soul = UiWidgetTests.Message(msg.m_ID, new byte[] { 0 }, BitConverter.GetBytes(710002));
         msg.Execute(soul, 0, soul.Length);
 
         Assert.False(data.m_GeneralSoulDic.ContainsKey(710002));

@@ -30,6 +30,32 @@ public class Job08TargetTests
         }
     }
 
+    // A tap on another player picks him: the frame shows him and asks for his buffs. A tap on a monster (the Wolf King
+    // of job18_combat.txt) closes the frame and attacks it (81 at its guid). bob stands 2 units west and 3 north.
+    [Fact]
+    public void ATapPicksAPlayerForTheFrameAndAMonsterForTheAttack()
+    {
+        using (ClientSession c = new ClientSession("job18_combat.txt"))
+        {
+            c.LoginToHud();
+            c.WaitFor("BloodBarBoard(Clone)/Wolf King/Name label=\"Wolf King\"");
+            c.Server.Push("send 262 long:10002 string:bob int:0 byte:0 byte:0 short:12 int:0 int:300 int:400 int:1 int:20 int:20 int:0 int:100 int:0 int:0 int:0 int:0 int:0 int:0 int:0 int:49152 int:54272 int:0 int:0 int:49152 int:54272 int:0 int:0 int:0 int:0 short:0 int:0 byte:0 byte:0");
+            c.WaitFor("BloodBarBoard(Clone)/bob/");
+            c.Run(Job13MovingTests.Tap(-2f, 0.25f, 3f));
+            c.WaitForServer("<- 799 long:10002");
+            string s = c.WaitFor(Frame + "Objectname label=\"bob\"");
+            Assert.Contains(Frame + "FloatLabel (Blood) label=\"300/400\"", s);
+
+            // the player closes in on bob (78, 903); from where he stopped, the Wolf King stands at 2, 0
+            float[] at = Job13MovingTests.Where(c.WaitForServer("<- 903 long:10001"));
+            c.Run("wait 2");
+            c.Run(Job13MovingTests.Tap(52f - at[0], 0.25f, 50f - at[1]));
+            c.WaitForServer("<- 81 long:10001 int:11011001 byte:2 long:18002 ");
+            c.WaitFor(ClientSession.Anchor + "ObjectBroad(Clone) (inactive)");
+            Assert.Empty(c.Errors);
+        }
+    }
+
     // A monster's blow leaves the frame on bob (the target is taken only when there is none).
     [Fact]
     public void OthersInSightDoNotTakeTheFrame()

@@ -1,11 +1,12 @@
+using System;
+using System.Globalization;
 using System.Text.RegularExpressions;
 using Xunit;
 
-// Job 13: moving. A tap on the ground (the mouse button, at the mouse position: the host has no command to move
-// the mouse, so the tap lands at the screen's bottom left) walks the player there: 78 with the point, 903 on
-// arriving. A teleport from the world map walks to the teleporter first (job13_move.txt). The virtual stick needs
-// touches, which the host does not give. The maps carry no walk grid in this version, so PathFind leaves the
-// walk straight.
+// Job 13: moving. A tap on the ground (the tap command: the mouse at a screen point, its button down for a frame)
+// walks the player there: 78 with the point, 903 on arriving. A teleport from the world map walks to the teleporter
+// first (job13_move.txt). The virtual stick needs touches, which the host does not give. The maps carry no walk grid
+// in this version, so PathFind leaves the walk straight.
 public class Job13MovingTests
 {
     // x and z of a 78 or 903 of the player, in map units from the map's corner.
@@ -16,6 +17,20 @@ public class Job13MovingTests
         return new float[] { int.Parse(m.Groups[1].Value) / 1024f, int.Parse(m.Groups[2].Value) / 1024f };
     }
 
+    // The tap on the screen pixel where the camera (ECamera: 12 units behind and above the player's chest at 45
+    // degrees, 60 degrees of view over 960x640) sees the world point at this offset from the player standing.
+    public static string Tap(float dx, float dy, float dz)
+    {
+        float s = (float)Math.Sqrt(0.5);
+        float ry = dy - 1f - 12f * s;
+        float rz = dz + 12f * s;
+        float depth = (rz - ry) * s;
+        float half = depth * (float)Math.Tan(Math.PI / 6);
+        float x = (dx / (half * 1.5f) + 1f) * 480f;
+        float y = ((ry + rz) * s / half + 1f) * 320f;
+        return "tap " + x.ToString("0.#", CultureInfo.InvariantCulture) + " " + y.ToString("0.#", CultureInfo.InvariantCulture);
+    }
+
     [Fact]
     public void ATapOnTheGroundWalksThePlayerThere()
     {
@@ -23,12 +38,12 @@ public class Job13MovingTests
         {
             c.LoginToHud();
             c.WaitForServer("<- 771 ");
-            c.Run("key Mouse0");
+            // the ground 3 units east and 5 north of the player, who stands at 50, 50
+            c.Run(Tap(3f, 0f, 5f));
             float[] to = Where(c.WaitForServer("<- 78 long:10001"));
             Assert.Matches(@"<- 78 long:10001 string:hero int:\d+ int:\d+ int:0 int:5120 int:10$", c.WaitForServer("<- 78 "));
-            // the ground seen at the screen's bottom left lies behind and left of the player, who stands at 50, 50
-            Assert.InRange(to[0], 40f, 49f);
-            Assert.InRange(to[1], 40f, 49f);
+            Assert.InRange(to[0], 52.95f, 53.05f);
+            Assert.InRange(to[1], 54.95f, 55.05f);
             float[] at = Where(c.WaitForServer("<- 903 long:10001"));
             Assert.InRange(at[0], to[0] - 0.05f, to[0] + 0.05f);
             Assert.InRange(at[1], to[1] - 0.05f, to[1] + 0.05f);
@@ -47,7 +62,7 @@ public class Job13MovingTests
             c.Server.Push("send 82 long:10001 short:1 string:Wolf");
             c.WaitForServer("-> 82 ");
             c.Run("wait 0.5");
-            c.Run("key Mouse0");
+            c.Run(Tap(3f, 0f, 5f));
             c.Run("wait 1");
             Assert.DoesNotContain(c.Server.Log, l => l.Contains("<- 78 "));
             Assert.Empty(c.Errors);

@@ -3,7 +3,7 @@ using Xunit;
 // Job 23: the stage-clear board. Killing the Wolf King clears the stage (794, job23_reward.txt over job18_combat.txt):
 // the board shows the rating's stars, the money, the player's experience and level; the draw shuffles four reward
 // cards face down and a picked card (796) turns up what the server gives (0x31b); more cards cost ingots (globalconf
-// choosecardN).
+// choosecardN). A tap on a caravan asks for the grade award (798).
 public class Job23RewardTests
 {
     const string Board = ClientSession.Anchor + "RewardBroad(Clone)/";
@@ -47,6 +47,25 @@ public class Job23RewardTests
             // leaving goes back to the town's map 8100 (change scene 259)
             c.Run("click " + Cards + "CloseButton");
             c.WaitForServer("<- 259 int:8100 long:0");
+            Assert.Empty(c.Errors);
+        }
+    }
+
+    // A tap on a caravan (NPC type 15) in the world asks for the grade award (798); the server's rating opens the board.
+    [Fact]
+    public void ATapOnTheCaravanAsksForTheGradeAward()
+    {
+        using (ClientSession c = new ClientSession("job23_reward.txt"))
+        {
+            c.LoginToHud();
+            c.WaitForServer("<- 771 ");
+            // the caravan 1 unit west and 4 north of the player (50, 50)
+            c.Server.Push("send 199 long:2301001 int:23010 byte:15 short:1 int:50176 int:55296 int:0 int:1024 int:100 int:0 int:100 int:0 byte:0");
+            c.WaitFor("BloodBarBoard(Clone)/Caravan/");
+            c.Run(Job13MovingTests.Tap(-1f, 0.25f, 4f));
+            c.WaitForServer("<- 798");
+            string s = c.WaitFor(Board + "GuDing/Item0/Text label=\"500\"");
+            Assert.Contains(Board + "Stars/3 sprite=xingxing\n", s);
             Assert.Empty(c.Errors);
         }
     }

@@ -38,10 +38,9 @@ public class Job25OtherTests
             Assert.Contains(Other + "Equip/item0/m_NameLabel label=\"[FFFFFF]Bronze Sword\"", s);
             Assert.Contains(Other + "Tag/Yuan/YuanDetail/Label1 label=\"HP+5\"", s);
             Assert.Contains(ClientSession.Anchor + "OtherDetailBroad(Clone) (inactive)", s);
-            // His partner's head: its sheet (the name comes from general_main).
+            // His partner's head: its sheet (897; the name comes from general_main).
             Click(c, Other + "Heads/head1");
             c.WaitForServer("<- 896 long:10002 int:710241");
-            c.Server.Push("send 897 byte:0 long:10002 int:710241 string: int:150 short:5 int:300 int:30 int:20 int:5 byte:0 byte:0 byte:0 byte:0 byte:0 int:10024003 short:2 int:0 short:0 int:0 short:0 int:0 short:0 int:0 short:0 int:0");
             s = c.WaitFor(Other + "Label(name) label=\"Nezha\"");
             Assert.Contains(Other + "Label(hp) label=\"300\"", s);
             Assert.Contains(Other + "Equip/item0/m_NameLabel label=\"[00EA00]Iron Spear\"", s);

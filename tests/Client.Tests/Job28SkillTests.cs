@@ -48,8 +48,6 @@ public class Job28SkillTests
             Click(c, Fali + "ShortCutBtn2");
             c.WaitForServer("<- 699 int:2 int:1 int:0 int:22801001");
             c.WaitForServer("<- 697 int:2 int:1 int:1 int:22801001");
-            c.Server.Push("send 700 byte:0 int:2 int:1 int:0 int:22801001");
-            c.Server.Push("send 698 byte:0 int:2 int:1 int:1 int:22801001");
             s = c.WaitFor(Bar + "Shortcut2/m_shortcutSprite sprite=22801");
             Assert.Empty(c.Errors);
         }

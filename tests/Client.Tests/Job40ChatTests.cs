@@ -37,7 +37,7 @@ public class Job40ChatTests
             c.Run("click " + Board + "Anchor/Send");
             Assert.Contains("short:4 string:hero", c.WaitForServer("\"hi bob\""));
             Assert.Contains("MChatBroad(Clone)/m_input label=\"@bob \" input=\"@bob \"", c.WaitFor("input=\"@bob \""));
-            c.Server.Push("send 34 long:10002 long:10001 short:4 string:bob string:hero string:\"hi hero\"");
+            // bob answers (34).
             screen = c.WaitFor("label=\"[Private]bob says:hi hero\"");
             Assert.Contains("[FF00FF][Private]bob says: hi hero[-]\"", screen);
             Assert.Empty(c.Errors);

@@ -43,7 +43,6 @@ public class Job44QuestLogTests
 
             c.Run("click " + Log + "Claim");
             c.WaitForServer("<- 421 int:44002");
-            c.Server.Push("send 422 byte:0 int:44002");
             c.WaitFor(Log + "List/Side/Titles\n");
             Assert.DoesNotContain("Wild Boars", c.Run("show"));
             c.Run("click " + Log + "Close");
@@ -56,7 +55,7 @@ public class Job44QuestLogTests
     [Fact]
     public void ARefusedClaimSaysTheBagIsFullAndKeepsTheQuest()
     {
-        using (ClientSession c = new ClientSession("job44_quests.txt"))
+        using (ClientSession c = new ClientSession("job44_quests.txt", "job44_bagfull.txt"))
         {
             c.LoginToHud();
             c.Server.Push("send 420 byte:0 int:1");
@@ -64,7 +63,6 @@ public class Job44QuestLogTests
             c.WaitFor(Log + "Claim/Gray (inactive)");
             c.Run("click " + Log + "Claim");
             c.WaitForServer("<- 421 int:1");
-            c.Server.Push("send 422 byte:14 int:1");
             string screen = c.WaitFor(" label=\"Your bag is full: make room to claim the reward\"");
             Assert.Contains(Log + "List/Main/Titles/Visit Shimei/Visit Shimei label=\"Visit Shimei\"", screen);
             Assert.Empty(c.Errors);

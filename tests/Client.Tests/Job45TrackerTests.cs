@@ -38,7 +38,6 @@ public class Job45TrackerTests
             slot = Slot(c, "0");
             c.Run("click " + slot + "/m_Lingqu/Claim");
             c.WaitForServer("<- 421 int:1");
-            c.Server.Push("send 422 byte:0 int:1");
             c.WaitFor(slot + "/m_TitleLabel label=\"\"");
             Assert.Empty(c.Errors);
         }

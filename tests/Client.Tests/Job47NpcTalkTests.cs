@@ -4,9 +4,10 @@ using Xunit;
 
 // Job 47: talking to NPCs. A talking NPC (type 2 in the NPC message 199) carries the NpcBaseTalk script npc_main names
 // (T1ShiMei ... T54TianGong); the player reaches it through the tracker (a "talk to" goal walks there and calls the
-// script's ShowUIBoard on arriving). Most scripts open the dialogue board (NPCDialogBroad): the NPC's name from
-// npc_main, and the lines of npctalk, the quest's (task_main Talk_ID) when the NPC has the player's quest, else one
-// of the ten everyday ones (200001-200010). The end of the talk tells the server (236).
+// script's ShowUIBoard on arriving) or by tapping it in the world. Most scripts open the dialogue board
+// (NPCDialogBroad): the NPC's name from npc_main, and the lines of npctalk, the quest's (task_main Talk_ID) when the
+// NPC has the player's quest, else one of the ten everyday ones (200001-200010). The end of the talk tells the server
+// (236).
 public class Job47NpcTalkTests
 {
     const string Dialog = ClientSession.Anchor + "NPCDialogBroad(Clone)/";
@@ -51,6 +52,26 @@ public class Job47NpcTalkTests
             c.Run("click " + Dialog + "buttomLabel/ButtomLabel");
             c.WaitForServer("<- 236 int:1 int:47001");
             c.WaitFor(ClientSession.Anchor + "NPCDialogBroad(Clone) (inactive)");
+            Assert.Empty(c.Errors);
+        }
+    }
+
+    // A tap on the NPC in the world (its model's collider, under the game's raycast) walks there and opens its talk.
+    [Fact]
+    public void ATapOnTheNpcWalksThereAndOpensItsTalk()
+    {
+        using (ClientSession c = new ClientSession())
+        {
+            c.LoginToHud();
+            c.WaitForServer("<- 771 ");
+            // the Senior Brother 2 units east and 4 north of the player (50, 50)
+            c.Server.Push("send 199 long:4700201 int:47002 byte:2 short:1 int:53248 int:55296 int:0 int:1024 int:100 int:0 int:100 int:0 byte:0");
+            c.WaitFor("BloodBarBoard(Clone)/Senior Brother/Name label=\"Senior Brother\"");
+            c.Run(Job13MovingTests.Tap(2f, 0.25f, 4f));
+            c.WaitForServer("<- 78 long:10001 string:hero int:53248 int:55296 ");
+            c.WaitFor(Dialog + "buttomLabel/Label(Title) label=\"" + string.Join("\\n", "Senior Brother".ToCharArray()) + "\"");
+            c.Run("click " + Dialog + "buttomLabel/ButtomLabel");
+            c.WaitForServer("<- 236 int:0 int:47002");
             Assert.Empty(c.Errors);
         }
     }
@@ -107,7 +128,7 @@ public class Job47NpcTalkTests
         using (ClientSession c = new ClientSession())
         {
             c.LoginToHud();
-            c.Server.Push("send 961 byte:1 int:7 int:2 int:0 int:0 int:0 int:0 int:0 int:0");
+            c.Server.Push("send 961 byte:1 int:7 int:2 int:64001 int:3 int:64002 int:1 int:64003 int:1");
             foreach (int n in order)
             {
                 c.Server.Push(Npc(47000 + n));

@@ -75,9 +75,8 @@ public class Job51DanGuardTests
             c.WaitForServer("<- 938 byte:0");
             c.WaitFor("MainBroad(Clone)/M_top/Map/Label label=\"Furnace Hall\"");
 
-            // Stage 5's preview: furnace 80%, hero 90%, rage 50%, 5 supply points, supplies 1 (free), 2 (placed),
-            // 3 (free), the boss 51003, waves of 10 Furnace Imps and 6 Cinder Fiends.
-            c.Server.Push("send 936 int:5 int:80 int:90 int:50 int:5 byte:1 byte:0 byte:2 byte:1 byte:3 byte:0 int:51003 int:2 int:51001 int:10 int:51002 int:6");
+            // In the hall, stage 5's preview (936): furnace 80%, hero 90%, rage 50%, 5 supply points, supplies 1
+            // (free), 2 (placed), 3 (free), the boss 51003, waves of 10 Furnace Imps and 6 Cinder Fiends.
             string screen = c.WaitFor(Prepare + "m_stageLabel label=\"5\"");
             Assert.Contains(Prepare + "m_danLifeLabel label=\"80%\"", screen);
             Assert.Contains(Prepare + "m_supplyLabel label=\"5\"", screen);
@@ -102,15 +101,11 @@ public class Job51DanGuardTests
             c.WaitForServer("<- 938 byte:1");
             c.WaitForServerCount("-> 71 ", 3);
             c.WaitForServerCount("<- 771 ", 3);
-            c.Server.Push("send 967 int:1 int:5");
             screen = c.WaitFor("DanGuardStateBoard(Clone)/m_monsterLabel label=\"1/5\"");
             Assert.Contains("DanGuardStateBoard(Clone)/m_stageLabel label=\"5\"", screen);
 
             // The stage is won (935: furnace, hero, rage, supply points); its award (933: stage 5, award level 1)
             // and, stage 5 ending a cycle, the cycle's award (934) wait.
-            c.Server.Push("send 935 int:70 int:85 int:40 int:3");
-            c.Server.Push("send 933 int:5 int:1");
-            c.Server.Push("send 934 int:5 int:1");
             screen = c.WaitFor("DanGuardSuccessBoard(Clone)/m_danLifeLabel label=\"70%\"");
             Assert.Contains("DanGuardSuccessBoard(Clone)/m_supplyLabel label=\"3\"", screen);
             Click(c, "DanGuardSuccessBoard(Clone)/Close Button");

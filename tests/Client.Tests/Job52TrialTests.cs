@@ -47,8 +47,7 @@ public class Job52TrialTests
     {
         using (ClientSession c = EnterTrial())
         {
-            // 1059: the instance's state, 0 = normal (getting ready).
-            c.Server.Push("send 1059 byte:0");
+            // Loaded in the trial, its state (1059): 0 = normal (getting ready).
             string screen = c.WaitFor(Prepare + "m_tipsLabel label=\"Start when your team is ready, or invite friends\"");
             Assert.Contains(Prepare + "PrepareObjs (inactive)", screen);
             Assert.Contains(Prepare + "m_inviteLabel label=\"Invite friends\"", screen);
@@ -66,10 +65,8 @@ public class Job52TrialTests
             screen = c.WaitFor(Prepare + "m_tipsLabel label=\"Ready: waiting for the others\"");
             Assert.Contains(Prepare + "Start (inactive)", screen);
 
-            // All ready (1): the count-down; fighting (2): the board goes.
-            c.Server.Push("send 1059 byte:1");
+            // All ready (1059: 1): the count-down; fighting (2): the board goes.
             c.WaitFor(Prepare + "m_daojishiLabel label=\"2");
-            c.Server.Push("send 1059 byte:2");
             c.WaitFor(Prepare.TrimEnd('/') + " (inactive)");
             Assert.Empty(c.Errors);
         }
@@ -91,15 +88,14 @@ public class Job52TrialTests
             c.WaitFor("label=\"hero got Furnace Ember\"");
             c.WaitFor(Roll.TrimEnd('/') + " (inactive)");
 
-            // Drop 2 with a second to choose: passed when it ends.
-            c.Server.Push("send 1057 int:2 int:51101 int:1 int:1");
+            // Drop 2 (1057) with a second to choose: passed when it ends.
             c.WaitForServer("<- 1056 int:2 byte:1");
 
             // The trial is cleared (1067: 1): a notice whose button leaves.
-            c.Server.Push("send 1067 byte:1");
             c.WaitFor("Popbox1Broad(Clone)/Label(noticeCenter) label=\"Trial cleared!\"");
             Click(c, "Popbox1Broad(Clone)/Button(center)");
             c.WaitForServer("<- 259 ");
+            c.WaitFor("MainBroad(Clone)/M_top/Map/Label label=\"Town\"");
             Assert.Empty(c.Errors);
         }
     }

@@ -43,22 +43,21 @@ public class Job53HellTests
             c.WaitForServer("<- 1030 byte:1");
             c.WaitFor("MainBroad(Clone)/M_top/Map/Label label=\"Hell Gate\"");
 
-            c.Server.Push("send 1028 byte:2");
+            // In hell, the levels passed (1028: 2).
             screen = c.WaitFor(JiSha + "ChuangGuanInfo/Label(chuangguo) label=\"2\"");
             Assert.Contains(JiSha + "ChuangGuanInfo/Label(shengyu) label=\"8\"", screen);
 
-            // A boss killed: kills, name, seconds used, exp, the boss's npc id.
-            c.Server.Push("send 1029 byte:3 string: int:95 int:1200 int:53001");
+            // A boss killed (1029): kills, name, seconds used, exp, the boss's npc id.
             screen = c.WaitFor(JiSha + "JiSha/Label(cnt) label=\"3/10\"");
             Assert.Contains(JiSha + "JiSha/Label(name) label=\"Ox-Head Demon\"", screen);
             Assert.Contains(JiSha + "JiSha/Label(exp) label=\"1200\"", screen);
             Assert.Contains(JiSha + "JiSha/Label(yongshi) label=\"00:01:35\"", screen);
 
             // The end (1032: 1 = in time, seconds used): a notice whose button leaves hell.
-            c.Server.Push("send 1032 byte:1 int:600");
             c.WaitFor("Popbox1Broad(Clone)/Label(noticeCenter) label=\"Hell is over. Time used:00:10:00\"");
             c.Run("click " + ClientSession.Anchor + "Popbox1Broad(Clone)/Button(center)");
             c.WaitForServer("<- 259 ");
+            c.WaitFor("MainBroad(Clone)/M_top/Map/Label label=\"Town\"");
             Assert.Empty(c.Errors);
         }
     }

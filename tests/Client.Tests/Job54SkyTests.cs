@@ -40,17 +40,15 @@ public class Job54SkyTests
             Assert.Contains(Shop + "Goods/Item3 (inactive)", screen);
             Assert.Contains(Cover + "Cover (inactive)", screen);
 
-            // No tokens: the buy box says so and buys nothing.
-            c.Run("click " + ClientSession.Anchor + Shop + "Goods/Item1");
+            // Five tokens in the bag (the script's 309), ten wanted: the buy box says so and buys nothing.
+            c.Run("click " + ClientSession.Anchor + Shop + "Goods/Item2");
             c.Run("click " + ClientSession.Anchor + "TooltipBroad(Clone)/m_StoreTipBuy");
-            screen = c.WaitFor(Shop + "BuyNotice/m_noticeLabel label=\"You have 0 Star Token\"");
-            Assert.Contains(Shop + "BuyNotice/m_costNumLabel label=\"3\"", screen);
+            screen = c.WaitFor(Shop + "BuyNotice/m_noticeLabel label=\"You have 5 Star Token\"");
+            Assert.Contains(Shop + "BuyNotice/m_costNumLabel label=\"10\"", screen);
             c.Run("click " + ClientSession.Anchor + Shop + "BuyNotice/Buy");
             c.WaitFor("label=\"Not enough items to exchange\"");
 
-            // Five tokens in the bag: the peach is bought.
-            c.Server.Push("send 309 long:54101 int:54010 string: byte:2 short:5 short:2 short:0 short:0 int:0");
-            c.Run("wait 0.3");
+            // The peach wants three: it is bought.
             c.Run("click " + ClientSession.Anchor + Shop + "Goods/Item1");
             c.Run("click " + ClientSession.Anchor + "TooltipBroad(Clone)/m_StoreTipBuy");
             c.WaitFor(Shop + "BuyNotice/m_noticeLabel label=\"You have 5 Star Token\"");

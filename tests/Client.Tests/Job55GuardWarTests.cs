@@ -46,18 +46,14 @@ public class Job55GuardWarTests
 			c.Run("click " + Page + "TipPanel/EnterButton");
 			c.WaitForServer("<- 1110 int:2001");
 			c.WaitForServerCount("<- 771 ", 2);
-			c.Server.Push("send 1113 byte:1 int:90");
-			c.Server.Push("send 1114 int:30");
-			c.Server.Push("send 1115 int:1200");
+			// At the gate: the war's state (1113), the demons left (1114), the score (1115).
 			s = c.WaitFor(Tip + "HurtLabel label=\"1200\"");
 			Assert.Contains(Tip + "MonosterLabel label=\"30\"", s);
 			Assert.Contains(Tip + "TimeLabel label=\"00:01:", s);
 			Assert.Contains(Tip + "HPPanel/CitySprite sprite=shou0", s);
 
-			// The end: the player's rank and the top ten, then the city is saved and the player goes back to the hall.
-			c.Server.Push("send 1112 int:2 long:55001 string:Aria long:3000 long:55002 string:Borin long:2500");
-			c.Server.Push("send 1118 int:3 int:1200");
-			c.Server.Push("send 1121 byte:2");
+			// The end: the player's rank and the top ten (1118, 1112), then the city is saved (1121) and the player goes
+			// back to the hall.
 			c.WaitFor("Popbox1Broad(Clone)/Label(noticeCenter) label=\"The city is saved!\"");
 			c.Run("click " + ClientSession.Anchor + "Popbox1Broad(Clone)/Button(center)");
 			c.WaitForServer("<- 259 int:0 long:0");

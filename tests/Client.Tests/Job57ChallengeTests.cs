@@ -25,7 +25,7 @@ public class Job57ChallengeTests
 	{
 		using (ClientSession c = Login())
 		{
-			c.Server.Push("send 920 byte:0 long:57001 string:Aria");
+			// A few seconds into the hall, Aria challenges all comers (920).
 			c.WaitFor("AfficheBroad(Clone)/m_affLabel label=\"Aria challenges all comers!\"");
 			c.WaitFor(Hud + "Button(challenge)\n");
 			c.Run("click " + Hud + "Button(challenge)");
@@ -33,13 +33,11 @@ public class Job57ChallengeTests
 			c.Run("click " + ClientSession.Anchor + "Popbox2Broad(Clone)/Button(cancel)");
 			c.WaitForServer("<- 923 byte:0 long:57001 byte:0");
 
-			// The Duel Ring: one fighter a side, the countdown, then the result and its money.
-			c.WaitForServerCount("<- 771 ", 2);
+			// The Duel Ring: one fighter a side, the countdown (968), then the result and its money (931).
+			c.WaitForServerCount("<- 75 ", 2);
 			string s = c.WaitFor(Shown + "ZhaoHuan/Score label=\"1:1\"");
 			Assert.Contains(Shown + "Tishi (inactive)", s);
-			c.Server.Push("send 968 int:5");
 			c.WaitFor(Shown + "ZhaoHuan/CD label=\"5\"");
-			c.Server.Push("send 931 byte:1 int:500");
 			s = c.WaitFor(Shown + "Over/Money label=\"500\"");
 			Assert.Contains(Shown + "Over/Result label=\"1\"", s);
 			c.Run("click " + Single + "Over/OK");
@@ -69,6 +67,10 @@ public class Job57ChallengeTests
 			// The page also leads to the offline arena (the great hall is a base).
 			c.Run("click " + ClientSession.Anchor + "GodRegionBoard(Clone)/Play/ChallengeBoard(Clone)/AthleticsButton");
 			c.WaitFor("AthleticsHonourBroad(Clone)/TopPanel/RemainTime");
+			// Aria's challenge (920, a few seconds into the hall) is withdrawn first (203): its button goes.
+			c.WaitFor(Hud + "Button(challenge)\n");
+			c.Server.Push("send 203 long:57001");
+			c.WaitFor(Hud + "Button(challenge) (inactive)");
 			c.Run("click " + ClientSession.Anchor + "GodRegionBoard(Clone)/Play/ChallengeBoard(Clone)/ChallengeButton");
 			c.WaitForServer("<- 918 byte:0 long:0 ");
 			// The player's own challenge is announced, but its button is for the others.
@@ -91,8 +93,7 @@ public class Job57ChallengeTests
 			c.WaitForServer("<- 926 long:57002");
 			c.WaitFor(Shown + "Tishi (inactive)");
 
-			// The other player's challenge is withdrawn (203): its button goes.
-			c.Server.Push("send 920 byte:0 long:57001 string:Aria");
+			// The other player's challenge (920, a few seconds into the hall) is withdrawn (203): its button goes.
 			c.WaitFor(Hud + "Button(challenge)\n");
 			c.Server.Push("send 203 long:57001");
 			c.WaitFor(Hud + "Button(challenge) (inactive)");

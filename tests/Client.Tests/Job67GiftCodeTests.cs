@@ -2,7 +2,7 @@ using Xunit;
 
 // Job 67: the gift-code exchange, on the gift-code tab of the newcomer helper (MainButton "Button(search)"): a code
 // is sent (917) and the server's result shown (917). ExchangeManager's own board has no opener in the game's code.
-// job67_giftcode.txt answers every code as not valid.
+// job67_giftcode.txt answers every code but WELCOME2014 as not valid.
 public class Job67GiftCodeTests
 {
     const string Helper = ClientSession.Anchor + "NewComerHelperBroad(Clone)/";

@@ -14,7 +14,7 @@ public class UiWidgetTests
     static byte[] Str(string s) { return Encoding.UTF8.GetBytes(s + "\0"); }
 
     // 8-byte header (int16 id, int16 total length, int32 secret), then each field as int16 length + little-endian bytes.
-    static byte[] Message(short id, params byte[][] fields)
+    internal static byte[] Message(short id, params byte[][] fields)
     {
         List<byte> body = new List<byte>();
         foreach (byte[] f in fields)

@@ -26,11 +26,6 @@ namespace GameServer
             m_Options = options;
         }
 
-        public ServerOptions Options
-        {
-            get { return m_Options; }
-        }
-
         // Raised once per log line, on the thread that logged it (a connection's thread, or the caller's).
         public event Action<string> LineLogged;
 

@@ -8,11 +8,6 @@ public class IgnoreTimeScale : MonoBehaviour
     float mActual = 0f;
     bool mTimeStarted = false;
 
-    public float realTimeDelta
-    {
-        get { return mTimeDelta; }
-    }
-
     protected virtual void OnEnable()
     {
         mTimeStarted = true;

@@ -126,16 +126,6 @@ namespace UnityEngine
             return s == null ? null : s.m_Clip;
         }
 
-        public void AddClip(AnimationClip clip, string newName)
-        {
-            if (clip == null)
-            {
-                Debug.LogError("AddClip: the clip is null");
-                return;
-            }
-            AddState(clip, newName);
-        }
-
         public void AddClip(AnimationClip clip, string newName, int firstFrame, int lastFrame)
         {
             AddClip(clip, newName, firstFrame, lastFrame, false);
@@ -200,11 +190,6 @@ namespace UnityEngine
             return true;
         }
 
-        public void CrossFade(string animation)
-        {
-            Play(animation);
-        }
-
         public void CrossFade(string animation, float fadeLength)
         {
             Play(animation);
@@ -241,16 +226,6 @@ namespace UnityEngine
                 s.time = 0f;
             }
             m_Queue.Clear();
-        }
-
-        public void Stop(string name)
-        {
-            AnimationState s = this[name];
-            if (s != null)
-            {
-                s.enabled = false;
-                s.time = 0f;
-            }
         }
 
         public void Rewind()

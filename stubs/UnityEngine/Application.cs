@@ -39,14 +39,7 @@ namespace UnityEngine
         public static string persistentDataPath = ".";
         public static string temporaryCachePath = ".";
         public static int targetFrameRate = -1;
-        public static bool runInBackground;
         public static ThreadPriority backgroundLoadingPriority = ThreadPriority.Normal;
-        public static string unityVersion = "4.3.4f1";
-
-        public static bool isEditor
-        {
-            get { return false; }
-        }
 
         public static bool isPlaying
         {
@@ -58,24 +51,9 @@ namespace UnityEngine
             get { return EngineLoop.LoadingLevel; }
         }
 
-        public static string loadedLevelName
-        {
-            get { return s_LoadedLevelName; }
-        }
-
-        public static int loadedLevel
-        {
-            get { return s_LoadedLevel; }
-        }
-
         public static void LoadLevel(string name)
         {
             EngineLoop.LoadLevel(name);
-        }
-
-        public static void LoadLevel(int index)
-        {
-            EngineLoop.LoadLevel("level" + index);
         }
 
         internal static int LevelLoaded(string name)

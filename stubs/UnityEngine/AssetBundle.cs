@@ -54,21 +54,6 @@ namespace UnityEngine
             return b;
         }
 
-        public static AssetBundle CreateFromFile(string path)
-        {
-            return FromBytes(Path.GetFileNameWithoutExtension(path), File.Exists(path) ? File.ReadAllBytes(path) : null);
-        }
-
-        public static AssetBundleCreateRequest CreateFromMemory(byte[] binary)
-        {
-            return new AssetBundleCreateRequest(FromBytes("bundle", binary));
-        }
-
-        public static AssetBundle CreateFromMemoryImmediate(byte[] binary)
-        {
-            return FromBytes("bundle", binary);
-        }
-
         public bool Contains(string name)
         {
             return m_Art || m_Assets.ContainsKey(name);
@@ -112,16 +97,6 @@ namespace UnityEngine
             return new AssetBundleRequest(Load(name, type));
         }
 
-        public Object[] LoadAll()
-        {
-            return new List<Object>(m_Assets.Values).ToArray();
-        }
-
-        public Object[] LoadAll(Type type)
-        {
-            return new List<Object>(m_Assets.Values).FindAll(o => type.IsInstanceOfType(o)).ToArray();
-        }
-
         public void Unload(bool unloadAllLoadedObjects)
         {
             if (unloadAllLoadedObjects)
@@ -149,7 +124,6 @@ namespace UnityEngine
         }
 
         public int priority;
-        public bool allowSceneActivation = true;
     }
 
     public sealed class AssetBundleRequest : AsyncOperation

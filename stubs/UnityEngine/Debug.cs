@@ -15,14 +15,7 @@ namespace UnityEngine
 
     public static class Debug
     {
-        public static bool isDebugBuild = true;
-
         public static void Log(object message)
-        {
-            Write(message, LogType.Log, null);
-        }
-
-        public static void Log(object message, Object context)
         {
             Write(message, LogType.Log, null);
         }
@@ -32,17 +25,7 @@ namespace UnityEngine
             Write(message, LogType.Warning, null);
         }
 
-        public static void LogWarning(object message, Object context)
-        {
-            Write(message, LogType.Warning, null);
-        }
-
         public static void LogError(object message)
-        {
-            Write(message, LogType.Error, Environment.StackTrace);
-        }
-
-        public static void LogError(object message, Object context)
         {
             Write(message, LogType.Error, Environment.StackTrace);
         }
@@ -50,18 +33,6 @@ namespace UnityEngine
         public static void LogException(Exception exception)
         {
             Write(exception.GetType().Name + ": " + exception.Message, LogType.Exception, exception.StackTrace);
-        }
-
-        public static void DrawLine(Vector3 start, Vector3 end, Color color)
-        {
-        }
-
-        public static void DrawRay(Vector3 start, Vector3 dir, Color color)
-        {
-        }
-
-        public static void Break()
-        {
         }
 
         static void Write(object message, LogType type, string stack)

@@ -18,13 +18,6 @@ namespace UnityEngine
             set { m_Name = value; }
         }
 
-        public HideFlags hideFlags;
-
-        public int GetInstanceID()
-        {
-            return m_InstanceId;
-        }
-
         public static implicit operator bool(Object exists)
         {
             return !IsNull(exists);
@@ -72,11 +65,6 @@ namespace UnityEngine
         public static Object Instantiate(Object original)
         {
             return Instantiate(original, null, null);
-        }
-
-        public static Object Instantiate(Object original, Vector3 position, Quaternion rotation)
-        {
-            return Instantiate(original, (Vector3?)position, (Quaternion?)rotation);
         }
 
         public static T Instantiate<T>(T original) where T : Object
@@ -172,12 +160,6 @@ namespace UnityEngine
             }
         }
 
-        public static Object FindObjectOfType(Type type)
-        {
-            Object[] all = FindObjectsOfType(type);
-            return all.Length > 0 ? all[0] : null;
-        }
-
         public static Object[] FindObjectsOfType(Type type)
         {
             return Find(type, false);
@@ -216,15 +198,4 @@ namespace UnityEngine
     }
 
     public class ScriptableObject : Object { }
-
-    [Flags]
-    public enum HideFlags
-    {
-        None = 0,
-        HideInHierarchy = 1,
-        HideInInspector = 2,
-        DontSave = 4,
-        NotEditable = 8,
-        HideAndDontSave = 13
-    }
 }

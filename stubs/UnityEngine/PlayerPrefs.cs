@@ -50,12 +50,6 @@ namespace UnityEngine
             }
         }
 
-        // Forgets what is loaded, so that the next read comes from the file of the current data folder.
-        internal static void Reload()
-        {
-            s_Values = null;
-        }
-
         static void Set(string key, object value)
         {
             Values[key] = value;
@@ -88,11 +82,6 @@ namespace UnityEngine
             Set(key, value);
         }
 
-        public static float GetFloat(string key)
-        {
-            return Get(key, 0f);
-        }
-
         public static float GetFloat(string key, float defaultValue)
         {
             return Get(key, defaultValue);
@@ -121,12 +110,6 @@ namespace UnityEngine
         public static void DeleteKey(string key)
         {
             Values.Remove(key);
-            Save();
-        }
-
-        public static void DeleteAll()
-        {
-            Values.Clear();
             Save();
         }
 

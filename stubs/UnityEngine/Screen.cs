@@ -6,8 +6,6 @@ namespace UnityEngine
         public static int width = 960;
         public static int height = 640;
         public static int sleepTimeout = SleepTimeout.SystemSetting;
-        public static float dpi = 96f;
-        public static bool fullScreen;
     }
 
     public sealed class SleepTimeout

@@ -10,7 +10,6 @@ namespace UnityEngine
         static int s_FrameCount;
 
         public static float timeScale = 1f;
-        public static float fixedDeltaTime = 0.02f;
 
         public static float time
         {
@@ -35,16 +34,6 @@ namespace UnityEngine
         public static float realtimeSinceStartup
         {
             get { return s_Realtime; }
-        }
-
-        public static float timeSinceLevelLoad
-        {
-            get { return s_Time - Application.s_LevelLoadTime; }
-        }
-
-        public static int frameCount
-        {
-            get { return s_FrameCount; }
         }
 
         internal static void Advance(float dt)

@@ -18,32 +18,6 @@ namespace UnityEngine
             this.w = w;
         }
 
-        public float this[int index]
-        {
-            get
-            {
-                switch (index)
-                {
-                    case 0: return x;
-                    case 1: return y;
-                    case 2: return z;
-                    case 3: return w;
-                    default: throw new System.IndexOutOfRangeException("Invalid Quaternion index!");
-                }
-            }
-            set
-            {
-                switch (index)
-                {
-                    case 0: x = value; break;
-                    case 1: y = value; break;
-                    case 2: z = value; break;
-                    case 3: w = value; break;
-                    default: throw new System.IndexOutOfRangeException("Invalid Quaternion index!");
-                }
-            }
-        }
-
         public static Quaternion identity { get { return new Quaternion(0f, 0f, 0f, 1f); } }
 
         // Degrees, each in [0, 360); the rotation is Z first, then X, then Y.
@@ -86,19 +60,6 @@ namespace UnityEngine
             return angle >= 360f ? 0f : angle;
         }
 
-        public static Quaternion Euler(float x, float y, float z)
-        {
-            float hx = x * Mathf.Deg2Rad * 0.5f, hy = y * Mathf.Deg2Rad * 0.5f, hz = z * Mathf.Deg2Rad * 0.5f;
-            float sx = Mathf.Sin(hx), cx = Mathf.Cos(hx);
-            float sy = Mathf.Sin(hy), cy = Mathf.Cos(hy);
-            float sz = Mathf.Sin(hz), cz = Mathf.Cos(hz);
-            return new Quaternion(
-                cy * sx * cz + sy * cx * sz,
-                sy * cx * cz - cy * sx * sz,
-                cy * cx * sz - sy * sx * cz,
-                cy * cx * cz + sy * sx * sz);
-        }
-
         public static Quaternion Euler(Vector3 euler)
         {
             return Euler(euler.x, euler.y, euler.z);
@@ -136,6 +97,19 @@ namespace UnityEngine
             }
             Vector3 c = Vector3.Cross(a, b);
             return Normalize(new Quaternion(c.x, c.y, c.z, 1f + d));
+        }
+
+        public static Quaternion Euler(float x, float y, float z)
+        {
+            float hx = x * Mathf.Deg2Rad * 0.5f, hy = y * Mathf.Deg2Rad * 0.5f, hz = z * Mathf.Deg2Rad * 0.5f;
+            float sx = Mathf.Sin(hx), cx = Mathf.Cos(hx);
+            float sy = Mathf.Sin(hy), cy = Mathf.Cos(hy);
+            float sz = Mathf.Sin(hz), cz = Mathf.Cos(hz);
+            return new Quaternion(
+                cy * sx * cz + sy * cx * sz,
+                sy * cx * cz - cy * sx * sz,
+                cy * cx * sz - sy * sx * cz,
+                cy * cx * cz + sy * sx * sz);
         }
 
         public void SetFromToRotation(Vector3 fromDirection, Vector3 toDirection)

@@ -69,11 +69,6 @@ namespace UnityEngine
             z = new_z;
         }
 
-        public void Normalize()
-        {
-            this = Normalize(this);
-        }
-
         public void Scale(Vector3 scale)
         {
             x *= scale.x;

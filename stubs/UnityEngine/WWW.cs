@@ -1,4 +1,4 @@
-// Stand-in for UnityEngine.WWW: file:// reads the file, http:// does a real GET, both in the background.
+// Stand-in for UnityEngine.WWW: file:// reads the file at once, http:// does a real GET in the background.
 // A bundle (.unity3d) that is not on disk is art that is not in the tree: it loads, blank, without error.
 using System;
 using System.IO;
@@ -21,7 +21,17 @@ namespace UnityEngine
         public WWW(string url)
         {
             m_Url = url;
-            m_Task = Task.Run(() => Fetch());
+            // A local file is in before the next frame, so loads started in one frame finish in the order they were asked
+            // for (the tables before the boards' Init that reads them).
+            if (url.StartsWith("http://", StringComparison.OrdinalIgnoreCase) || url.StartsWith("https://", StringComparison.OrdinalIgnoreCase))
+            {
+                m_Task = Task.Run(() => Fetch());
+            }
+            else
+            {
+                Fetch();
+                m_Task = Task.CompletedTask;
+            }
         }
 
         public string url

@@ -20,7 +20,9 @@ public class Job36FurnaceTests
 		c.WaitFor("M_top/Map/Label label=\"Training Ground\"");
 		c.Run("click " + Button);
 		c.WaitForServer("<- 720 long:10001");
-		c.WaitFor(Board + "List/Item0/m_NameLabel label=\"Silver Pill\"");
+		// A slot holds a finished Silver Pill: the other kinds are still listed to brew.
+		c.Run("click " + Board + "Tabs/Blood");
+		c.WaitFor(Board + "List/Item0/m_NameLabel label=\"Blood Pill\"");
 	}
 
 	[Fact]
@@ -35,8 +37,6 @@ public class Job36FurnaceTests
 			Assert.Contains(Board + "Dange/Slot2/m_goLock (inactive)", s);
 			Assert.Contains(Board + "Dange/Slot3/m_goLock\n", s);
 
-			c.Run("click " + Board + "Tabs/Blood");
-			c.WaitFor(Board + "List/Item0/m_NameLabel label=\"Blood Pill\"");
 			c.Run("drag " + Board + "List/Item0/itemBroad -> " + Board + "Dange/Slot2");
 			c.WaitForServer("<- 724 long:10001 byte:2 short:2");
 			c.WaitFor(Board + "Dange/Slot2/m_cdLabel label=\"00:00:2");
@@ -60,7 +60,7 @@ public class Job36FurnaceTests
 			c.WaitFor(Board + "Dange/Slot3/m_goLock (inactive)");
 			c.Server.Push("send 725 byte:1");
 			c.Run("drag " + Board + "List/Item0/itemBroad -> " + Board + "Dange/Slot3");
-			c.WaitForServer("<- 724 long:10001 byte:3 short:1");
+			c.WaitForServer("<- 724 long:10001 byte:3 short:2");
 			c.Run("wait 0.5");
 			Assert.DoesNotContain(Board + "Dange/Slot3/m_cdLabel label=\"0", c.Run("show"));
 			Assert.Empty(c.Errors);

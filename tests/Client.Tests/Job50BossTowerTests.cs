@@ -39,11 +39,10 @@ public class Job50BossTowerTests
             Assert.Contains(Board + "yeshu label=\"1/1\"", screen);
             Assert.Contains(Board + "Items/Item1/Label label=\"\"", screen);
 
-            Assert.Equal(string.Empty, Click(c, "Signs/Sign0"));
-            Assert.Equal(string.Empty, Click(c, "Items/Item1"));
-            c.WaitFor(Board + "bossNameLabel label=\"Iron Fan Princess\"");
+            Assert.Equal(string.Empty, Click(c, "Items/Item0"));
+            c.WaitFor(Board + "bossNameLabel label=\"White Bone Demon\"");
             Assert.Equal(string.Empty, Click(c, "Enter"));
-            c.WaitForServer("<- 730 long:10001 int:50002");
+            c.WaitForServer("<- 730 long:10001 int:50005");
             c.WaitFor("MainBroad(Clone)/M_top/Map/Label label=\"Boss Tower\"");
             Assert.Empty(c.Errors);
         }

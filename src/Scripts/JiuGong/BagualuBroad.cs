@@ -90,7 +90,7 @@ public class BagualuBroad : MonoBehaviour {
 				if(item.attribute_normal.itemNumber == ii.attribute_normal.itemNumber)
 				{
 					have = true;
-					return;
+					break;
 				}
 			}
 			if(!have)

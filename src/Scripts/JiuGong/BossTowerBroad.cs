@@ -220,11 +220,16 @@ public class BossTowerBroad : MonoBehaviour
 	
 	void beginBat()
 	{
-		new SendNM_MH_ENTER_BOSSTOWER()
+		foreach(Item i in GameMain.m_sGameMain.m_Me.m_ItemList[(int)eCONTAINER_TYPE.eCONTAINER_TYPE_BOSSTOWER])
 		{
-			m_xiulianchangGuid = GameMain.m_sGameMain.m_Me.GetGUID(),
-			m_bossID = (int)((Item)GameMain.m_sGameMain.m_Me.m_ItemList[(int)eCONTAINER_TYPE.eCONTAINER_TYPE_BOSSTOWER][m_currentClassIndex + m_currentPageIndex*m_itemCountperPage + m_currentItemIndex]).attribute_normal.itemNumber
-		}.Send();
+			if(i.index != m_currentClassIndex*100 + m_currentPageIndex*m_itemCountperPage + m_currentItemIndex)
+				continue;
+			new SendNM_MH_ENTER_BOSSTOWER()
+			{
+				m_xiulianchangGuid = GameMain.m_sGameMain.m_Me.GetGUID(),
+				m_bossID = (int)i.attribute_normal.itemNumber
+			}.Send();
+		}
 	}
 	
 	void addCount()

@@ -321,6 +321,9 @@ public class Table_Info
 			g_TableCfg.Add("bagualu");
 			// read inside the player's main data (its mounts), in the frame the table would start loading
 			g_TableCfg.Add("ride");
+			// read first inside the boss tower's list and the cultivation board's Start
+			g_TableCfg.Add("bosstower");
+			g_TableCfg.Add("cultivateinfo");
 			foreach(string temp in g_TableCfg)
 			{
 				GetTableFrom(temp);

@@ -77,6 +77,10 @@ public class Job03CreateRoleTests
             // A random name reply with errcode 1 (too long).
             c.Server.Push("send 5 short:1 short:0 short:0 short:0");
             c.WaitFor(Board + "warningLb label=\"The name is too long or too short\"");
+            // The longest name goes: the board's Init read the bounds once the tables were in.
+            c.Run("type " + Board + "InputPanel/Name Abcdefghijkl");
+            c.Run("click " + Board + "Create Role Button");
+            c.WaitForServer("<- 7 string:Abcdefghijkl");
             Assert.Empty(c.Errors);
         }
     }

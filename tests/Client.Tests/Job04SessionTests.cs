@@ -40,7 +40,7 @@ public class Job04SessionTests
         }
     }
 
-    // Code 14 (RECV_BAG_SPACE_ERROR) has a text; code 1 (RECV_FAIL) has none and shows nothing.
+    // Code 32 (RECV_NO_ENOUGH_CHIP) has a text; code 1 (RECV_FAIL) has none and shows nothing.
     [Fact]
     public void AServerErrorShowsTheTextOfItsCode()
     {
@@ -48,8 +48,8 @@ public class Job04SessionTests
         {
             c.LoginToHud();
             c.Server.Push("send 855 short:1");
-            c.Server.Push("send 855 short:14");
-            string screen = c.WaitFor(" label=\"Your bag is full\"");
+            c.Server.Push("send 855 short:32");
+            string screen = c.WaitFor(" label=\"You have no more of it\"");
             Assert.DoesNotMatch(@"ScreenFlowWord/item\d label=""0""", screen);
             Assert.Empty(c.Errors);
         }

@@ -163,7 +163,7 @@ public class JieDuanZhuiQiuBroad : MonoBehaviour
     int GetSelectLevel(int curLevel)
     {
         int selectLevel = 0;
-        for (int i = 0; i < m_Table.GetIniCount(); i++)
+        for (int i = 1; i <= m_Table.GetIniCount(); i++)
         {
             int level = Convert.ToInt32(m_Table.GetIniData(i.ToString(), "level"));
 

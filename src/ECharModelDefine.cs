@@ -1,5 +1,4 @@
-// Skeletons of the composed player models (ECharModel): the role model chosen at creation is one of these,
-// and the part files of a model are named after it (male_warrior/male_warrior_characterbase ...).
+// Skeletons of the composed player models (ECharModel).
 public class SkeletonType
 {
     public const string MaleWarrior = "male_warrior";

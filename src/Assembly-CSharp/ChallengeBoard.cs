@@ -1,8 +1,6 @@
 using UnityEngine;
 
-// The arena (斗法场) page of the activity hub, and the challenge requests that other boards and items send
-// (SendApplyChallengeMsg 918: type 0 a challenge to all comers, 1 a challenge to the player named; the answer is
-// RecvApplayChallengeMsg 919). The page issues a challenge to all comers and leads to the offline arena.
+// The arena page of the activity hub: a challenge to all comers (918), and the way to the offline arena.
 public class ChallengeBoard : MonoBehaviour
 {
 	void Start()

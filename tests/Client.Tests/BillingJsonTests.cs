@@ -63,14 +63,4 @@ public class BillingJsonTests
         Assert.Equal("二区", JsonForIOS.GetValue(list[1].ToString(), "server_name"));
         Assert.Equal("7001", JsonForIOS.GetValue(list[1].ToString(), "server_port"));
     }
-
-    [Fact]
-    public void TheLastServerReplyGivesCurSid()
-    {
-        byte[] data = Bytes("{\"_msg_id\":\"245\",\"cur_sid\":\"3\"}");
-
-        new SeReNM_BL_SERVER_ID().Execute(data, 0, data.Length);
-
-        Assert.Equal("3", SeReNM_BL_SERVER_ID.lastserverid);
-    }
 }

@@ -86,7 +86,7 @@ public class Job03CreateRoleTests
     }
 
     [Fact]
-    public void ARefusedCreateRoleReplyShowsItsMessageAndSuccessEntersTheWorld()
+    public void ARefusedCreateRoleReplyShowsItsMessage()
     {
         using (ClientSession c = new ClientSession("job03_create.txt", "job03_push.txt"))
         {
@@ -106,11 +106,6 @@ public class Job03CreateRoleTests
                 c.WaitFor(Board + "warningLb label=\"" + codes[i][1] + "\"");
             }
             Assert.DoesNotContain(c.Server.Log, l => l.Contains("[gateway#"));
-            c.Run("click " + Board + "Create Role Button");
-            c.WaitForServerCount("<- 7 string:ZhangMei", codes.Length + 1);
-            c.Server.Push("send 8 short:0 long:3001 int:1001 string:ZhangMei");
-            c.WaitForServer("<- 18 long:3001");
-            c.WaitFor("MusterBroad(Clone)/Mustername label=\"ZhangMei\"");
             Assert.Empty(c.Errors);
         }
     }

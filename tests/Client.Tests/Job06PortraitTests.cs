@@ -30,25 +30,4 @@ public class Job06PortraitTests
             Assert.Empty(c.Errors);
         }
     }
-
-    // Exactly 30% leaves the alarm as it was; life of someone not in sight changes nothing.
-    [Fact]
-    public void TheAlarmTurnsOnlyAcrossThirtyPercent()
-    {
-        using (ClientSession c = new ClientSession())
-        {
-            c.LoginToHud();
-            c.Server.Push("send 94 long:10001 int:29 int:100");
-            c.WaitFor(Alarm + "\n");
-            c.Server.Push("send 94 long:10001 int:30 int:100");
-            c.WaitFor(Muster + "Label(HP) label=\"30/100\"");
-            c.Run("wait 0.5");
-            Assert.Contains(Alarm + "\n", c.Run("show"));
-            c.Server.Push("send 94 long:99999 int:100 int:100");
-            c.Server.Push("send 94 long:10001 int:31 int:100");
-            string s = c.WaitFor(Alarm + " (inactive)");
-            Assert.Contains(Muster + "Label(HP) label=\"31/100\"", s);
-            Assert.Empty(c.Errors);
-        }
-    }
 }

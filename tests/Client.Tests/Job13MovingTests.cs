@@ -1,5 +1,6 @@
 using System;
 using System.Globalization;
+using System.Linq;
 using System.Text.RegularExpressions;
 using Xunit;
 
@@ -59,12 +60,16 @@ public class Job13MovingTests
         {
             c.LoginToHud();
             c.WaitForServer("<- 771 ");
+            c.Run(Tap(3f, 0f, 5f));
+            c.WaitForServer("<- 78 ");
+            c.Run("wait 2");
+            int walks = c.Server.Log.Count(l => l.Contains("<- 78 "));
             c.Server.Push("send 82 long:10001 short:1 string:Wolf");
             c.WaitForServer("-> 82 ");
             c.Run("wait 0.5");
             c.Run(Tap(3f, 0f, 5f));
             c.Run("wait 1");
-            Assert.DoesNotContain(c.Server.Log, l => l.Contains("<- 78 "));
+            Assert.Equal(walks, c.Server.Log.Count(l => l.Contains("<- 78 ")));
             Assert.Empty(c.Errors);
         }
     }

@@ -57,9 +57,9 @@ public class Job25OtherTests
             string s = c.WaitFor("label=\"This player cannot be viewed now\"");
             Assert.DoesNotContain("RoleOtherBroad(Clone)", s);
             Assert.DoesNotContain(c.Server.Log, l => l.Contains("<- 896 "));
-            // A sheet refused with the same code.
+            // A sheet refused with the same code says it again.
             c.Server.Push("send 897 byte:1");
-            c.Run("wait 0.5");
+            c.WaitForMatch("(label=\"This player cannot be viewed now\"[\\s\\S]*){2}");
             Assert.Empty(c.Errors);
         }
     }

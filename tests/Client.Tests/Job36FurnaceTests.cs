@@ -52,15 +52,15 @@ public class Job36FurnaceTests
 	[Fact]
 	public void AnOpenedSlotUnlocksAndARefusedBrewChangesNothing()
 	{
-		using (ClientSession c = new ClientSession("job36_furnace.txt"))
+		using (ClientSession c = new ClientSession("job36_furnace.txt", "job36_refused.txt"))
 		{
 			OpenFurnace(c);
 			// 723: result 0, slot 4 (counted from 1).
 			c.Server.Push("send 723 byte:0 byte:4");
 			c.WaitFor(Board + "Dange/Slot3/m_goLock (inactive)");
-			c.Server.Push("send 725 byte:1");
 			c.Run("drag " + Board + "List/Item0/itemBroad -> " + Board + "Dange/Slot3");
 			c.WaitForServer("<- 724 long:10001 byte:3 short:2");
+			c.WaitForServer("-> 725 byte:1");
 			c.Run("wait 0.5");
 			Assert.DoesNotContain(Board + "Dange/Slot3/m_cdLabel label=\"0", c.Run("show"));
 			Assert.Empty(c.Errors);

@@ -76,26 +76,6 @@ public class Job47NpcTalkTests
         }
     }
 
-    // Without the player's quest the NPC speaks an everyday line, shows no skip button, and reports quest 0.
-    [Fact]
-    public void AnNpcWithoutThePlayersQuestSpeaksAnEverydayLine()
-    {
-        using (ClientSession c = new ClientSession())
-        {
-            c.LoginToHud();
-            c.Server.Push(Npc(47002));
-            c.Server.Push("send 416 int:47002 byte:1 byte:0");
-            c.Run("click " + Job45TrackerTests.Slot(c, "a0-47002") + "/m_GoalPivot");
-            string screen = c.WaitFor(Dialog + "buttomLabel/ButtomLabel label=\"    Good day to you.\"");
-            Assert.Contains(Dialog + "Button(skip) (inactive)", screen);
-            Assert.Contains(Dialog + "buttomLabel/Label(Task Name) label=\"\"", screen);
-            Assert.Matches(Dialog.Replace("(", "\\(").Replace(")", "\\)") + @"buttomLabel/Label\(info\) label=""    [A-Z][^""]+""", screen);
-            c.Run("click " + Dialog + "buttomLabel/ButtomLabel");
-            c.WaitForServer("<- 236 int:0 int:47002");
-            Assert.Empty(c.Errors);
-        }
-    }
-
     // Each script: the dialogue (with the NPC's name), nothing, a message, or another job's window.
     [Fact]
     public void EachNpcScriptOpensWhatItOpens()

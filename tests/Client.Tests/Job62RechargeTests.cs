@@ -55,11 +55,9 @@ public class Job62RechargeTests
         using (ClientSession c = new ClientSession("job62_recharge.txt"))
         {
             OpenRecharge(c);
-            c.Run("click " + Recharge + "RechargeButton");
-            c.WaitFor(" label=\"Type a whole number of yuan\"");
             c.Run("type " + Recharge + "m_Input 12a");
             c.Run("click " + Recharge + "RechargeButton");
-            c.Run("wait 0.5");
+            c.WaitFor(" label=\"Type a whole number of yuan\"");
             Assert.DoesNotContain(c.Server.Log, l => l.Contains("<- 966 "));
             Assert.Empty(c.Errors);
         }

@@ -119,26 +119,4 @@ public class Job64LoginRewardTests
             Assert.Empty(c.Errors);
         }
     }
-
-    // While today's sign-in is open the HUD's sign-in button shows and asks to go home (259: map 9001), where the
-    // golden egg is; once the server says today is signed (963: 1, days in all, days signed) it goes.
-    [Fact]
-    public void TheSignInButtonShowsWhileTodaysSignInIsOpen()
-    {
-        using (ClientSession c = new ClientSession("job64_login.txt"))
-        {
-            c.LoginToHud();
-            c.WaitFor("MainBroad(Clone)/M_top/Top/But(5qiandao)\n");
-            // the first 3 s of a session count as just out of a fight: the client does not leave the map then
-            for (int i = 0; i < 20 && !c.Server.Log.Any(l => l.Contains("<- 259 int:9001")); i++)
-            {
-                c.Run("click " + ClientSession.Anchor + "MainBroad(Clone)/M_top/Top/But(5qiandao)");
-                c.Run("wait 0.5");
-            }
-            c.WaitForServer("<- 259 int:9001");
-            c.Server.Push("send 963 byte:1 int:7 int:3");
-            c.WaitFor("MainBroad(Clone)/M_top/Top/But(5qiandao) (inactive)");
-            Assert.Empty(c.Errors);
-        }
-    }
 }

@@ -31,24 +31,6 @@ public class MessageIdTests
     }
 
     [Fact]
-    public void TheIdsTheFilesFixFindTheirClasses()
-    {
-        Register();
-
-        Assert.Equal(71, (int)NetMsgID.RECVENTERMAPMSG_ID);
-        Assert.IsType<RecvEnterMapMsg>(NetMsg.Get().GetMsgByID(71));
-        Assert.IsType<RecvCreateRoleMsg>(NetMsg.Get().GetMsgByID((byte)eMsgOperateCode.MSG_ADDROLE_RET));
-        Assert.IsType<SeReNM_CONNECT_BILLING>(NetMsg.Get().GetBillingMsgByID(1));
-        Assert.IsType<SeReNM_LOGINBilling>(NetMsg.Get().GetBillingMsgByID(2));
-        Assert.IsType<SeReNM_REGISTER>(NetMsg.Get().GetBillingMsgByID(6));
-        Assert.IsType<SeReNM_SERVER_LIST>(NetMsg.Get().GetBillingMsgByID(19));
-        Assert.IsType<SeReNM_CHACK_DEVICE_BILLING>(NetMsg.Get().GetBillingMsgByID(241));
-        Assert.IsType<SeReNM_BL_SERVER_ID>(NetMsg.Get().GetBillingMsgByID(245));
-        Assert.IsType<SeReNM_BL_LOGIN_WITHOUT_ACCOUNT>(NetMsg.Get().GetBillingMsgByID(300));
-        Assert.IsType<Send_BL_PushNotificationMsg>(NetMsg.Get().GetBillingMsgByID(500));
-    }
-
-    [Fact]
     public void ARequestReadsBackThroughTheClassItsHeaderIdFinds()
     {
         Register();

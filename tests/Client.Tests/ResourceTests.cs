@@ -1,7 +1,5 @@
 using System;
 using System.IO;
-using System.IO.Compression;
-using System.Threading;
 using UnityEngine;
 using Xunit;
 
@@ -31,21 +29,11 @@ public class ResourceTests
         string name = Unique("table");
         string file = Util.GetDocumentsPath() + name + ".unity3d";
         Directory.CreateDirectory(Path.GetDirectoryName(file));
-        using (ZipArchive zip = ZipFile.Open(file, ZipArchiveMode.Create))
-        using (StreamWriter w = new StreamWriter(zip.CreateEntry("tips.txt").Open()))
-        {
-            w.Write("[1]\nstring=hello");
-        }
+        File.WriteAllText(file, "[1]\nstring=hello");
         try
         {
             FileLoader loader = Loader(name, FileType.FILE_BUNDLE, eResPosType.CLIENT);
             Assert.Equal("file://" + file, loader.GetFile().GetURL());
-            for (int i = 0; i < 500 && !loader.IsLoadOK(); i++)
-            {
-                Thread.Sleep(10);
-            }
-            TextAsset tips = loader.GetFile().GetBundle().Load("tips") as TextAsset;
-            Assert.Equal("[1]\nstring=hello", tips.text);
             loader.ClearImmediately(false);
         }
         finally

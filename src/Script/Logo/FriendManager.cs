@@ -2,9 +2,7 @@ using UnityEngine;
 using System;
 using System.Collections.Generic;
 
-// Friends and private chat (FriendBroad): the friend list (RecvFriendListMsg), friend requests both ways
-// (FriendMsg 121), fast-add offers and private chat lines (ChatWindowMsg 111). The board is loaded on first use;
-// messages that come before it are kept and replayed by its Start.
+// Friends and private chat (FriendBroad); messages that come before the board are replayed by its Start.
 public class FriendManager : UIBase
 {
 	private static FriendManager m_Manager;
@@ -152,7 +150,7 @@ public class FriendManager : UIBase
 		FriendNotice notice = tempNotice.GetComponent<FriendNotice>();
 		notice.m_dealName = rolename;
 		notice.m_noticeType = NoticeType.ADDFRIEND;
-		notice.m_contextLabel.text = string.Format("Add {0} as a friend?", rolename);
+		notice.m_contextLabel.text = string.Format(GameUI.Get().GetDicText(17022), rolename);
 		tempNotice.SetActiveRecursively(true);
 		PrioritySet(true);
 	}
@@ -198,19 +196,19 @@ public class FriendManager : UIBase
 		switch (reason)
 		{
 			case 0:
-				text = "{0} accepted your friend request";
+				text = GameUI.Get().GetDicText(17023);
 				break;
 			case 1:
-				text = "{0} declined your friend request";
+				text = GameUI.Get().GetDicText(17024);
 				break;
 			case 2:
-				text = "{0} does not exist or is offline";
+				text = GameUI.Get().GetDicText(17025);
 				break;
 			case 4:
-				text = "{0} has no room for more friends";
+				text = GameUI.Get().GetDicText(17026);
 				break;
 			default:
-				text = "Could not add {0} as a friend";
+				text = GameUI.Get().GetDicText(17027);
 				break;
 		}
 		ScreenFlowWordMgr.Get().Add(string.Format(text, rolename), 0);
@@ -259,7 +257,7 @@ public class FriendManager : UIBase
 		}
 		if (isnew == 1)
 		{
-			ScreenFlowWordMgr.Get().Add(string.Format("{0} is now your friend", rolename), 0);
+			ScreenFlowWordMgr.Get().Add(string.Format(GameUI.Get().GetDicText(17028), rolename), 0);
 		}
 	}
 

@@ -1,8 +1,6 @@
 using UnityEngine;
 
-/// <summary>
-/// 翅膀界面上的一种丹药：Rank/Dan 下的用于升阶，Level/Dan 下的用于升级
-/// </summary>
+// 翅膀界面上的一种丹药：Rank/Dan 的用于升阶，Level/Dan 的用于升级
 public class WingDan : MonoBehaviour
 {
 	public UISprite m_sprIcon;

@@ -1,8 +1,6 @@
 using UnityEngine;
 
-/// <summary>
-/// 快速好友界面、请求列表上的一行，存储这一行的玩家信息
-/// </summary>
+// 快速好友界面、请求列表上的一行
 public class LineData : MonoBehaviour
 {
 	public FastAddFriendInfo fafi;

@@ -1,8 +1,6 @@
 using UnityEngine;
 
-/// <summary>
-/// 聊天、对话文字上的链接：type 2 为玩家名(Г名字{guid})，点击查看该玩家
-/// </summary>
+// 聊天、对话文字上的链接：type 2 为玩家名，点击查看该玩家
 public class Link : MonoBehaviour
 {
 	public int type;

@@ -1,9 +1,7 @@
 using System.IO;
 using UnityEngine;
 
-// One file read through WWW, shared by all the FileLoaders of that name (ResManager.LoadDirect makes one per name).
-// CLIENT: what was downloaded to Documents (the table bundle, the level packs) goes before what ships in
-// StreamingAssets/GameData; CLIENT_PERSISTANT: Documents only; SERVER: under the modelupdateurl of clientcfg.
+// One file read through WWW, shared by all the FileLoaders of that name.
 public class FileDirect : FileBase
 {
 	public WWW m_Loader;

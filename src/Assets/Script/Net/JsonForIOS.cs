@@ -2,10 +2,7 @@ using System;
 using System.Collections;
 using System.Text;
 
-// The billing server's JSON. GetJsonData makes an object of the ,"key":value pieces that AddValueToJson writes.
-// GetValue reads a key of the outer object: a string comes back unquoted, a number as its text, and an object or an
-// array as its own JSON text (CONNECT_BILLING splits the version out of that text; each s_ls object is read again).
-// A key that is not there gives string.Empty (and 0 from the number getters, so a text without "len" is no header).
+// The billing server's JSON: the pieces AddValueToJson writes, and the keys of the outer object.
 public class JsonForIOS
 {
 	public static string GetJsonData(string fragments)

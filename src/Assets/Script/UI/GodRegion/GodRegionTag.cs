@@ -1,8 +1,6 @@
 using UnityEngine;
 
-/// <summary>
-/// 仙域界面左侧的一个页签
-/// </summary>
+// 仙域界面左侧的一个页签
 public class GodRegionTag : MonoBehaviour
 {
 	public EMGODREGIONTAG m_Tag;

@@ -1,7 +1,4 @@
-// Ids of the world objects' action states and NPC kinds. The action states are all registered under the
-// OBJ_ACTION values (UIDefine.cs), which the ObjActionCommond_* classes also change to by number; the names
-// below are the skill states' other names in the code that uses them.
-
+// The skill code's names for the world objects' action states (OBJ_ACTION).
 public static class GMDP_ACTION_TYPE
 {
     public const int ACTION_TYPE_SiWang = (int)OBJ_ACTION.OBJ_STATE_SI_WANG;

@@ -3,9 +3,7 @@ using System.Collections;
 using UnityEngine;
 using Games.GlobeDefine;
 
-// A live object of the map: monster or NPC (RecvMapNPCMsg), and the base of players (ObjOther, ObjMe),
-// meditation doubles (ObjFenShen) and soldiers (ObjSoldiers). It owns the model (m_DrawObj), the action and AI
-// states, the way points it walks along and the name/blood board over its head.
+// A monster or NPC of the map, and the base of the players, doubles and soldiers.
 public class ObjMonster : MyObj
 {
     public delegate void OnArriveFunc(int attr);

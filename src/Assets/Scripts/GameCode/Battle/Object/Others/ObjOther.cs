@@ -2,9 +2,7 @@ using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
 
-// Another player in sight (RecvMapInsightMPCMsg, RecvNM_SPC_CHANGE), and the base of the player himself (ObjMe)
-// and of meditation doubles (ObjFenShen): a role whose data is a DataRole and whose model is put together from
-// its class, gender, equipment and wing.
+// Another player in sight, and the base of the player himself (ObjMe) and of his doubles.
 public class ObjOther : ObjMonster
 {
     public static string m_sFaceMark = "face_";     // face part of a composed model: <skeleton>_face_<skeleton>

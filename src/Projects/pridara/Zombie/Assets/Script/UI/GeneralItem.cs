@@ -1,8 +1,6 @@
 using UnityEngine;
 
-/// <summary>
-/// 将领面板上的一个武将头像(列表与出战栏)
-/// </summary>
+// 将领面板上的一个武将头像(列表与出战栏)
 public class GeneralItem : MonoBehaviour
 {
 	public int m_iGeneralId;

@@ -31,7 +31,7 @@ public class Job04SessionTests
         using (ClientSession c = new ClientSession())
         {
             c.LoginToHud();
-            c.Server.Push("send 199 long:4001 int:4001 byte:0 short:1 int:51200 int:51200 int:0 int:1024 int:100 int:0 int:100 int:0 byte:0");
+            c.Server.Push("send 199 long:4001 int:18001 byte:0 short:1 int:51200 int:51200 int:0 int:1024 int:100 int:0 int:100 int:0 byte:0");
             c.Server.Push("send 68 long:10001 long:4001");
             c.WaitForServer("<- 908 long:10001");
             c.WaitForServer("[gateway#1] <- 16 int:0 int:0");

@@ -129,8 +129,8 @@ public class Job51DanGuardTests
         {
             Click(c, Cover + "Cover1/PassButton");
             // Stages 1-10 at level 20 (twice the stages' and the fifth stages' exp and gold).
-            string screen = c.WaitFor("DanGuardSkipAwardBroad(Clone)/Award/Exp label=\"4100\"");
-            Assert.Contains("DanGuardSkipAwardBroad(Clone)/Award/Gold label=\"2260\"", screen);
+            string screen = c.WaitFor("DanGuardSkipAwardBroad(Clone)/Award/Exp label=\"9500\"");
+            Assert.Contains("DanGuardSkipAwardBroad(Clone)/Award/Gold label=\"3780\"", screen);
             Assert.Contains("DanGuardSkipAwardBroad(Clone)/TipLabel label=\"Skip to stage 10 and take these rewards\"", screen);
             Click(c, "DanGuardSkipAwardBroad(Clone)/Close Button");
             c.WaitForServer("<- 1041 byte:1");

@@ -1,3 +1,4 @@
+using System.Linq;
 using Xunit;
 
 // Job 18: combat. The town holds the Wolf King (a boss, npc 18002, 200 HP) and the player has the warrior's three
@@ -49,6 +50,26 @@ public class Job18CombatTests
         }
     }
 
+    // A tap on the boss before the skill list (311) has come: the player closes in and waits for his skills.
+    [Fact]
+    public void ATapBeforeTheSkillsStrikesOnceTheyCome()
+    {
+        using (ClientSession c = new ClientSession())
+        {
+            c.LoginToHud();
+            c.WaitForServer("<- 771 ");
+            c.Server.Push("send 199 long:18002 int:18002 byte:5 short:3 int:53248 int:51200 int:0 int:2048 int:200 int:0 int:200 int:0 byte:0");
+            c.WaitFor(Boss + "Name label=\"Wolf King\"");
+            c.Run(Job13MovingTests.Tap(2f, 0.25f, 0f));
+            c.WaitForServer("<- 903 long:10001");
+            c.Run("wait 0.5");
+            Assert.Empty(c.Errors);
+            c.Server.Push("send 311 int:11011001 int:0");
+            c.WaitForServer("<- 81 long:10001 int:11011001 byte:2 long:18002 ");
+            Assert.Empty(c.Errors);
+        }
+    }
+
     [Fact]
     public void DamageWordsTellHealsCriticalsAndDodgesApart()
     {
@@ -70,11 +91,15 @@ public class Job18CombatTests
     [Fact]
     public void AFailedSkillSaysWhyAndAKilledBossGreysOut()
     {
-        using (ClientSession c = ToTheBoss())
+        using (ClientSession c = new ClientSession("job18_combat.txt", "job18_refused.txt"))
         {
-            // use-skill failure 315 with error 9: not enough rage
-            c.Server.Push("send 315 byte:9 long:10001 long:18002 int:11011001 int:53248 int:51200");
+            c.LoginToHud();
+            c.WaitFor(Boss + "Name label=\"Wolf King\"");
+            // the server refuses the combo skill (315, error 9: not enough rage); it goes again after its GCD (0.5 s)
+            c.Run("click " + Attack);
             c.WaitFor("label=\"Not enough rage\"");
+            c.Run("wait 1");
+            Assert.InRange(c.Server.Log.Count(l => l.Contains("<- 81 ")), 2, 5);
             // the boss at 0 life, then dead (NPC die 64): its bars drained and grey
             c.Server.Push("send 65 long:18002 int:0");
             c.Server.Push("send 64 long:18002");

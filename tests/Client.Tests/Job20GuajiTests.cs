@@ -1,3 +1,4 @@
+using System.Linq;
 using Xunit;
 
 // Job 20: auto-battle (GuajiManager, the HUD's "Button(1guaji)") and the partners' tactic (878) in a plot map with a
@@ -27,6 +28,11 @@ public class Job20GuajiTests
                 c.Run("wait 0.2");
             }
             Assert.DoesNotContain("label=\"Auto-battle on\"", c.Run("show"));
+            // and the attacks with it
+            c.Run("wait 1");
+            int sent = c.Server.Log.Count(l => l.Contains("<- 81 "));
+            c.Run("wait 2");
+            Assert.Equal(sent, c.Server.Log.Count(l => l.Contains("<- 81 ")));
             Assert.Empty(c.Errors);
         }
     }

@@ -34,10 +34,12 @@ public class AIState_Move : ObjAIState
     }
 }
 
-// Goes within m_ReachTargetDist of m_Target, faces it and, for the player, plays the combo attack.
+// Goes within m_ReachTargetDist of m_Target, faces it and, for the player, plays the combo attack once its skills
+// (311) are in and in range.
 public class AIState_Attack : ObjAIState
 {
     float m_Slack = 0.5f;       // how far the target may step away before it is followed again
+    float m_NextTry = 0f;       // a combo skill sent waits its GCD before the next try, as GuajiManager.setwait does
 
     public AIState_Attack(ObjMonster Obj)
     {
@@ -68,9 +70,16 @@ public class AIState_Attack : ObjAIState
             return;
         }
         m_Obj.PointTo(target);
-        if (m_Obj.GetObjType() == OBJ_TYPE.OBJ_TYPE_ME)
+        if (m_Obj.GetObjType() == OBJ_TYPE.OBJ_TYPE_ME && Time.time >= m_NextTry && SkillManager.Get().isInRange(dir.magnitude))
         {
-            SkillManager.Get().useComboSkill();
+            SkillManager skill = SkillManager.Get();
+            bool sent = skill.m_currentComboSkillMsgSend;
+            skill.useComboSkill();
+            // the server's refusal (315) frees the combo at once: the skill goes again after its GCD, not each frame
+            if (!sent && skill.m_currentComboSkillMsgSend)
+            {
+                m_NextTry = Time.time + skill.GetSkillBySpell(skill.m_LastBookSkillForGuaji).m_TrigGCDTime;
+            }
         }
     }
 }

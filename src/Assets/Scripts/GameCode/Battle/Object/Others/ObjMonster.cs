@@ -502,10 +502,14 @@ public class ObjMonster : MyObj
         }
     }
 
-    // Stops where it stands; the arrive callback is dropped.
+    // Stops where it stands; the arrive callback is dropped and an attack given up (auto-battle off: ButGuaQi).
     public void StopMoving()
     {
         m_ArriveFunc = null;
+        if (GetAIState() == OBJ_AI_STATE.STATE_ATTACK)
+        {
+            m_AIMac.ChangeState(OBJ_AI_STATE.STATE_IDLE);
+        }
         bool moving = m_WayPointList.Count > 0 || m_bSendMove;
         m_WayPointList.Clear();
         m_GPos = GetPosition();

@@ -1,7 +1,7 @@
 using UnityEngine;
 
-// The buttons of the partner board (GeneralBroad) and of its training window (NewTrainBroad): each acts by its name,
-// as RoleBut does for the role board.
+// The buttons of the partner board (GeneralBroad), of its training window (NewTrainBroad) and of its breakthrough window
+// (BreakThroughBroad): each acts by its name, as RoleBut does for the role board.
 public class GeneralBut : MonoBehaviour
 {
 	void OnClick()
@@ -39,6 +39,9 @@ public class GeneralBut : MonoBehaviour
 				break;
 			case "Button(fanhui)":
 				NewTrainManager.Get().DealGiveupBtn();
+				break;
+			case "Button(tupo)":
+				BreakThroughManager.Get().SendSaveBreakThrough();
 				break;
 			case "Checkbox1":
 				NewTrainManager.Get().m_newtrainData.operateType = GetComponent<UICheckbox>().isChecked ? NewTrainOperateType.TRAINOPERATETYPE_MONEY : NewTrainOperateType.TRAINOPERATETYPE_NORMAL;

@@ -66,6 +66,10 @@ public class GeneralItem : MonoBehaviour
 		{
 			BreakThroughManager.Get().ChooseSrcGeneral(this);
 		}
+		else if (SanGongManager.Get().m_isOpen)
+		{
+			SanGongManager.Get().m_SanGongBroad.SetRightTargetIndex(m_iGeneralId);
+		}
 		else
 		{
 			GeneralManager.Get().m_Broad.SetSelectObj(this);

@@ -1,11 +1,13 @@
 // Part of the stand-in game servers: a small HTTP/1.1 responder (GET/HEAD, one request a connection) serving the files
-// of www/ (a `Range: bytes=N-` request gets the rest from N, as the level-pack download asks) and, at any path under
-// /table/ ending in table.unity3d, the table bundle: a zip with one entry per table file.
+// of www/ (a `Range: bytes=N-` request gets the rest from N, as the level-pack download asks, in pieces as over a slow
+// line so that the client's progress shows) and, at any path under /table/ ending in table.unity3d, the table bundle:
+// a zip with one entry per table file.
 using System;
 using System.Globalization;
 using System.IO;
 using System.IO.Compression;
 using System.Text;
+using System.Threading;
 
 namespace GameServer
 {
@@ -184,9 +186,13 @@ namespace GameServer
             h.Append("Connection: close\r\n\r\n");
             m_Server.Write("[" + c.Name + "] " + method + " " + target + " -> " + status + " (" + body.Length + " bytes)" + (note != null ? " " + note : ""));
             c.Send(Encoding.ASCII.GetBytes(h.ToString()));
-            if (method != "HEAD")
+            int piece = status == 206 ? 16 : Math.Max(1, body.Length);
+            for (int at = 0; method != "HEAD" && at < body.Length; at += piece)
             {
-                c.Send(body);
+                Thread.Sleep(at > 0 ? 300 : 0);
+                byte[] part = new byte[Math.Min(piece, body.Length - at)];
+                Array.Copy(body, at, part, 0, part.Length);
+                c.Send(part);
             }
         }
     }

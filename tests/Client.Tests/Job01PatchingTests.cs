@@ -4,7 +4,7 @@ using Xunit;
 
 // Job 1: start-up and resource patching. The client's resource version (PlayerPrefs clientResVersion) against the
 // server's (clientcfg resversion 1.0.0): an older one downloads the level pack (res/pc/120/level.pack, NetUpdateManager's
-// format) on the ResourceUpdateBoard before the login board; an equal one goes straight on.
+// format) on the ResourceUpdateBoard, which shows its progress, before the login board; an equal one goes straight on.
 public class Job01PatchingTests
 {
     const string Login = "LoginBroad(Clone)/Denglu/Name input=";
@@ -19,6 +19,9 @@ public class Job01PatchingTests
     {
         using (ClientSession c = new ClientSession("s\tclientResVersion\t0.9.0\n", new string[0]))
         {
+            // The server sends the pack in pieces: the board shows how far it has come.
+            string s = c.WaitForMatch("ResourceUpdateBoard\\(Clone\\)/Label\\(percent\\) label=\"[1-9][0-9]?%\"");
+            Assert.Contains("ResourceUpdateBoard(Clone)/Progress Bar sprite= fill=0.", s);
             c.WaitFor(Login);
             Assert.Contains("GET /res/pc/120/level.pack -> 206 (58 bytes) bytes 0-", c.WaitForServer("level.pack -> 206"));
             Assert.Contains("wholeSize 58 downToatalsize 58", c.Log);

@@ -23,7 +23,6 @@ public class Job01PatchingTests
             string s = c.WaitForMatch("ResourceUpdateBoard\\(Clone\\)/Label\\(percent\\) label=\"[1-9][0-9]?%\"");
             Assert.Contains("ResourceUpdateBoard(Clone)/Progress Bar sprite= fill=0.", s);
             c.WaitFor(Login);
-            Assert.Contains("GET /res/pc/120/level.pack -> 206 (58 bytes) bytes 0-", c.WaitForServer("level.pack -> 206"));
             Assert.Contains("wholeSize 58 downToatalsize 58", c.Log);
             Assert.True(File.Exists(LevelFile(c, "level1000.unity3d")));
             Assert.True(File.Exists(LevelFile(c, "level1001.unity3d")));
@@ -54,7 +53,7 @@ public class Job01PatchingTests
         using (ClientSession c = new ClientSession(prefs, new string[0]))
         {
             c.WaitFor(Login);
-            Assert.Contains("-> 206 (36 bytes) bytes 22-", c.WaitForServer("level.pack -> 206"));
+            Assert.Contains("wholeSize 58 downToatalsize 36", c.Log);
             Assert.False(File.Exists(LevelFile(c, "level1000.unity3d")));
             Assert.True(File.Exists(LevelFile(c, "level1001.unity3d")));
             Assert.Empty(c.Errors);

@@ -7,6 +7,7 @@ public class Job10DialogTests
 {
     const string Hud = ClientSession.Anchor + "MainBroad(Clone)/";
     const string Pop = ClientSession.Anchor + "Popbox2Broad(Clone)";
+    const string Chat = ClientSession.Anchor + "MChatBroad(Clone)/";
 
     // The user centre asks before switching accounts; Cancel (the left button) and the X only close the dialog.
     [Fact]
@@ -26,6 +27,27 @@ public class Job10DialogTests
             c.WaitFor(Pop + "/Label(noticeCenter) label=\"Switch to another account?\"");
             c.Run("click " + Pop + "/Button(close)");
             c.WaitFor(Pop + " (inactive)");
+            Assert.Empty(c.Errors);
+        }
+    }
+
+    // A system line (969, after a purchase) waits in the chat board's system tab and, while that tab is chosen, on the
+    // HUD; the "all" tab hides it again.
+    [Fact]
+    public void ASystemLineShowsInTheChatsSystemTab()
+    {
+        using (ClientSession c = new ClientSession())
+        {
+            c.LoginToHud();
+            c.Server.Push("send 969 int:50");
+            c.Run("wait 0.5");
+            c.Run("click " + Hud + "M_center/bottom/plane/Chat/Button(Chat)");
+            c.WaitFor(Chat + "chat_SystemParagraphs (inactive)");
+            c.Run("click " + Chat + "Anchor/Tags/system btn");
+            string s = c.WaitFor(Chat + "chat_SystemParagraphs/Table/Label label=\"[Rumour]Recharge received: 50\"");
+            Assert.Contains("Recharge received: 50[-]\"", s);
+            c.Run("click " + Chat + "Anchor/Tags/all btn");
+            c.WaitFor(Chat + "chat_SystemParagraphs (inactive)");
             Assert.Empty(c.Errors);
         }
     }

@@ -4,7 +4,8 @@ using System.Runtime.Loader;
 using Xunit;
 
 // Job 39: the army messages that have no window: the arm and science upgrades' replies (745, 747), whose soul value
-// the player's data keeps. (Deploying a partner, 748 -> 749 and the formation 767, is in Job32PartnersTests.)
+// the player's data keeps, and the server's soul value (783), whose change is a line in the chat's system tab.
+// (Deploying a partner, 748 -> 749 and the formation 767, is in Job32PartnersTests.)
 public class Job39ArmyTests
 {
 	// A field of the client's objects, read through its load context (these messages change data no board shows).
@@ -50,6 +51,14 @@ public class Job39ArmyTests
 				c.Run("wait 0.1");
 			}
 			Assert.Equal(90, Soul(c));
+
+			// 783: 90 -> 75.
+			c.Run("click " + ClientSession.Anchor + "MainBroad(Clone)/M_center/bottom/plane/Chat/Button(Chat)");
+			c.WaitFor("MChatBroad(Clone)/Anchor/Tags/system btn");
+			c.Run("click " + ClientSession.Anchor + "MChatBroad(Clone)/Anchor/Tags/system btn");
+			c.Server.Push("send 783 long:10001 int:75");
+			c.WaitFor("chat_SystemParagraphs/Table/Label label=\"[Rumour]You lost 15 souls\"");
+			Assert.Equal(75, Soul(c));
 			Assert.Empty(c.Errors);
 		}
 	}

@@ -1,5 +1,5 @@
 // The player host: builds what the game's first scene holds (its main camera with the role-selection models, and the
-// object with GameClient, whose m_UIRoot is the UI root prefab), runs the frames at 30 a second, and carries out the player's commands: show, click, type, key, wait, quit.
+// object with GameClient, whose m_UIRoot is the UI root prefab), runs the frames at 30 a second, and carries out the player's commands: show, click, type, key, wheel, wait, quit.
 using System;
 using System.Collections.Generic;
 using System.Diagnostics;
@@ -101,6 +101,8 @@ public class Host
                 return Key(rest);
             case "tap":
                 return Tap(rest);
+            case "wheel":
+                return Wheel(rest);
             case "wait":
                 return Wait(rest);
             case "quit":
@@ -108,7 +110,7 @@ public class Host
                 Quit = true;
                 return string.Empty;
         }
-        return "unknown command: " + verb + " (show, click PATH, drag PATH -> PATH, type PATH TEXT, key NAME, tap X Y, wait SECONDS, quit)";
+        return "unknown command: " + verb + " (show, click PATH, drag PATH -> PATH, type PATH TEXT, key NAME, tap X Y, wheel DELTA, wait SECONDS, quit)";
     }
 
     string Show()
@@ -315,6 +317,19 @@ public class Host
         }
         Input.mousePosition = new Vector3(x, y, 0f);
         return Key("Mouse0");
+    }
+
+    // The mouse wheel turned by DELTA for one frame (Unity's "Mouse ScrollWheel" axis; up is positive).
+    string Wheel(string rest)
+    {
+        float delta;
+        if (!float.TryParse(rest, System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out delta))
+        {
+            return "wheel DELTA";
+        }
+        HostInput.Wheel(delta);
+        Frame();
+        return string.Empty;
     }
 
     string Wait(string seconds)

@@ -1,4 +1,4 @@
-// Stand-in for UnityEngine.Input, fed by the host (Hosting/HostInput): keys pressed for one frame, no touches.
+// Stand-in for UnityEngine.Input, fed by the host (Hosting/HostInput): keys pressed and the wheel turned for one frame, no touches.
 using System.Collections.Generic;
 
 namespace UnityEngine
@@ -39,6 +39,7 @@ namespace UnityEngine
         internal static readonly HashSet<KeyCode> s_Up = new HashSet<KeyCode>();
         internal static readonly List<KeyCode> s_Release = new List<KeyCode>();
         internal static string s_InputString = string.Empty;
+        internal static float s_ScrollWheel;
 
         public static Vector3 mousePosition = Vector3.zero;
         public static Vector3 acceleration = Vector3.zero;
@@ -86,7 +87,7 @@ namespace UnityEngine
 
         public static float GetAxis(string axisName)
         {
-            return 0f;
+            return axisName == "Mouse ScrollWheel" ? s_ScrollWheel : 0f;
         }
 
         public static bool anyKey
@@ -116,6 +117,7 @@ namespace UnityEngine
             s_Release.AddRange(s_Down);
             s_Down.Clear();
             s_InputString = string.Empty;
+            s_ScrollWheel = 0f;
         }
 
         internal static void Reset()
@@ -125,6 +127,7 @@ namespace UnityEngine
             s_Up.Clear();
             s_Release.Clear();
             s_InputString = string.Empty;
+            s_ScrollWheel = 0f;
         }
     }
 }

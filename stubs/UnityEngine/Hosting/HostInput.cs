@@ -1,4 +1,5 @@
-// What the host's keyboard hands the player: a key pressed for one frame (down, held, then up the next frame).
+// What the host's keyboard and mouse hand the player: a key pressed for one frame (down, held, then up the next frame),
+// the wheel turned for one frame.
 namespace UnityEngine.Hosting
 {
     public static class HostInput
@@ -7,6 +8,12 @@ namespace UnityEngine.Hosting
         {
             Input.s_Held.Add(key);
             Input.s_Down.Add(key);
+        }
+
+        // The mouse wheel turned by delta for one frame (Input.GetAxis("Mouse ScrollWheel")).
+        public static void Wheel(float delta)
+        {
+            Input.s_ScrollWheel = delta;
         }
     }
 }

@@ -75,7 +75,10 @@ public class Job05HudTests
             }
             Assert.Equal(string.Empty, click);
             c.WaitFor(ClientSession.Anchor + "WingBoard(Clone)\n");
-            Assert.Empty(HudErrors(c));
+            // the activity hub (openxianyulv 15) opens at its ranking tab, with the leaderboards the server sent at login
+            Assert.Equal(string.Empty, c.Run("click " + Buttons + "But(7xianyu)"));
+            c.WaitFor("GodRegionBoard(Clone)/Play/HonourBroad(Clone)/PagTip label=\"1/1\"");
+            Assert.Empty(c.Errors);
         }
     }
 
@@ -95,7 +98,8 @@ public class Job05HudTests
         }
     }
 
-    // A new player (newComerFlag 0) has the buttons of the newcomer groups closed; the settings wait for none.
+    // A new player (newComerFlag 0) has the buttons of the newcomer groups closed; the settings wait for none. The
+    // online reward (868) and the daily reward (872) are the default answers: nothing yet, and a reward to take.
     [Fact]
     public void ANewPlayersButtonsWaitForTheirNewcomerGroups()
     {
@@ -106,6 +110,9 @@ public class Job05HudTests
             Assert.Contains("takes no clicks", c.Run("click " + Buttons + "But(1role)"));
             Assert.Equal(string.Empty, c.Run("click " + Buttons + "But(9sets)"));
             c.WaitFor(ClientSession.Anchor + "SystemSettingBoard(Clone)\n");
+            c.Run("click " + Hud + "M_top/Top/top/But(1online)");
+            c.Run("click " + Hud + "M_top/t_r_but/But(2login)");
+            c.WaitFor("Denglujianglibroad(Clone)/Qiandao/m_curBIBS0/m_NameLabel label=\"[FFFFFF]Lucky Coin\"");
             Assert.Empty(c.Errors);
         }
     }

@@ -50,11 +50,12 @@ public class Job18CombatTests
         }
     }
 
-    // A tap on the boss before the skill list (311) has come: the player closes in and waits for his skills.
+    // A tap on the boss before the skill list (311) has come (job 14's entry to the town sends none): the player closes
+    // in and waits for his skills.
     [Fact]
     public void ATapBeforeTheSkillsStrikesOnceTheyCome()
     {
-        using (ClientSession c = new ClientSession())
+        using (ClientSession c = new ClientSession("job14_scene.txt"))
         {
             c.LoginToHud();
             c.WaitForServer("<- 771 ");

@@ -134,11 +134,6 @@ namespace GameServer
             return "connect " + kind;
         }
 
-        public int Count
-        {
-            get { return m_Rules.Count; }
-        }
-
         // The replies for a trigger, or null when no rule has it; of the rules whose condition the fields meet, the one
         // with the longest condition.
         public List<Reply> Find(string trigger, string fields)

@@ -17,10 +17,6 @@ namespace GameServer
         GamePart m_Login;
         GamePart m_Gateway;
 
-        public StandInServer() : this(new ServerOptions())
-        {
-        }
-
         public StandInServer(ServerOptions options)
         {
             m_Options = options;

@@ -10,7 +10,6 @@ public class UIButtonMessage : MonoBehaviour
         OnMouseOut,
         OnPress,
         OnRelease,
-        OnDoubleClick,
     }
 
     public GameObject target;
@@ -37,14 +36,6 @@ public class UIButtonMessage : MonoBehaviour
     void OnClick()
     {
         if (enabled && trigger == Trigger.OnClick)
-        {
-            Send();
-        }
-    }
-
-    void OnDoubleClick()
-    {
-        if (enabled && trigger == Trigger.OnDoubleClick)
         {
             Send();
         }

@@ -32,10 +32,6 @@ public static class GamePluginBonjour
         Debug.Log("GamePluginBonjour.pushPrepaiChannelPurchaseControllerWithGameKey(" + amount + ", " + productName + "): no QuYou payment here; nothing is paid");
     }
 
-    public static void pushAppStorePurchaseControllerWithGameKey()
-    {
-        Debug.Log("GamePluginBonjour.pushAppStorePurchaseControllerWithGameKey: no App Store payment here; nothing is paid");
-    }
 }
 
 public static class ConnectQuyouAndroid

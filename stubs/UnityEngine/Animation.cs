@@ -52,11 +52,6 @@ namespace UnityEngine
             get { return m_Name; }
         }
 
-        public AnimationClip clip
-        {
-            get { return m_Clip; }
-        }
-
         public float length
         {
             get { return m_Clip.length; }

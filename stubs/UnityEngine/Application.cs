@@ -41,11 +41,6 @@ namespace UnityEngine
         public static int targetFrameRate = -1;
         public static ThreadPriority backgroundLoadingPriority = ThreadPriority.Normal;
 
-        public static bool isPlaying
-        {
-            get { return true; }
-        }
-
         public static bool isLoadingLevel
         {
             get { return EngineLoop.LoadingLevel; }

@@ -54,11 +54,6 @@ namespace UnityEngine
             return b;
         }
 
-        public bool Contains(string name)
-        {
-            return m_Art || m_Assets.ContainsKey(name);
-        }
-
         public Object Load(string name)
         {
             return Load(name, typeof(Object));
@@ -118,12 +113,6 @@ namespace UnityEngine
             get { return true; }
         }
 
-        public float progress
-        {
-            get { return 1f; }
-        }
-
-        public int priority;
     }
 
     public sealed class AssetBundleRequest : AsyncOperation
@@ -141,21 +130,6 @@ namespace UnityEngine
         }
     }
 
-    public sealed class AssetBundleCreateRequest : AsyncOperation
-    {
-        readonly AssetBundle m_Bundle;
-
-        internal AssetBundleCreateRequest(AssetBundle bundle)
-        {
-            m_Bundle = bundle;
-        }
-
-        public AssetBundle assetBundle
-        {
-            get { return m_Bundle; }
-        }
-    }
-
     public class TextAsset : Object
     {
         readonly byte[] m_Bytes;
@@ -168,11 +142,6 @@ namespace UnityEngine
         internal TextAsset(byte[] bytes)
         {
             m_Bytes = bytes;
-        }
-
-        public byte[] bytes
-        {
-            get { return m_Bytes; }
         }
 
         public string text

@@ -26,12 +26,6 @@ namespace UnityEngine
             set { m_GameObject.name = value; }
         }
 
-        public string tag
-        {
-            get { return m_GameObject.tag; }
-            set { m_GameObject.tag = value; }
-        }
-
         public bool CompareTag(string t)
         {
             return m_GameObject.tag == t;
@@ -52,19 +46,9 @@ namespace UnityEngine
             return m_GameObject.GetComponentInChildren<T>();
         }
 
-        public Component GetComponentInChildren(Type type)
-        {
-            return m_GameObject.GetComponentInChildren(type);
-        }
-
         public T[] GetComponents<T>() where T : class
         {
             return m_GameObject.GetComponents<T>();
-        }
-
-        public Component[] GetComponents(Type type)
-        {
-            return m_GameObject.GetComponents(type);
         }
 
         public T[] GetComponentsInChildren<T>() where T : class
@@ -97,44 +81,14 @@ namespace UnityEngine
             m_GameObject.BroadcastMessage(methodName, parameter, options);
         }
 
-        public Renderer renderer
-        {
-            get { return m_GameObject.renderer; }
-        }
-
         public Collider collider
         {
             get { return m_GameObject.collider; }
         }
 
-        public Animation animation
-        {
-            get { return m_GameObject.animation; }
-        }
-
         public Camera camera
         {
             get { return m_GameObject.camera; }
-        }
-
-        public Light light
-        {
-            get { return m_GameObject.light; }
-        }
-
-        public AudioSource audio
-        {
-            get { return m_GameObject.audio; }
-        }
-
-        public Rigidbody rigidbody
-        {
-            get { return m_GameObject.rigidbody; }
-        }
-
-        public ParticleSystem particleSystem
-        {
-            get { return m_GameObject.particleSystem; }
         }
 
         internal override void DestroyNow()
@@ -183,19 +137,9 @@ namespace UnityEngine
             EngineLoop.AddInvoke(this, methodName, time, -1f);
         }
 
-        public void InvokeRepeating(string methodName, float time, float repeatRate)
-        {
-            EngineLoop.AddInvoke(this, methodName, time, repeatRate);
-        }
-
         public void CancelInvoke(string methodName)
         {
             EngineLoop.CancelInvoke(this, methodName);
-        }
-
-        public bool IsInvoking(string methodName)
-        {
-            return EngineLoop.IsInvoking(this, methodName);
         }
 
         public Coroutine StartCoroutine(IEnumerator routine)
@@ -261,8 +205,5 @@ namespace UnityEngine
     [AttributeUsage(AttributeTargets.Class)]
     public sealed class AddComponentMenu : System.Attribute
     {
-        public AddComponentMenu(string menuName)
-        {
-        }
     }
 }

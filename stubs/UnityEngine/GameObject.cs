@@ -77,8 +77,6 @@ namespace UnityEngine
             set { SetActive(value); }
         }
 
-        public bool isStatic;
-
         public void SetActive(bool value)
         {
             if (m_ActiveSelf == value)
@@ -106,11 +104,6 @@ namespace UnityEngine
             {
                 child.m_GameObject.SetActiveNoNotify(state);
             }
-        }
-
-        public bool CompareTag(string t)
-        {
-            return tag == t;
         }
 
         public T AddComponent<T>() where T : Component
@@ -337,34 +330,9 @@ namespace UnityEngine
             get { return GetComponent<Collider>(); }
         }
 
-        public Animation animation
-        {
-            get { return GetComponent<Animation>(); }
-        }
-
         public Camera camera
         {
             get { return GetComponent<Camera>(); }
-        }
-
-        public Light light
-        {
-            get { return GetComponent<Light>(); }
-        }
-
-        public AudioSource audio
-        {
-            get { return GetComponent<AudioSource>(); }
-        }
-
-        public Rigidbody rigidbody
-        {
-            get { return GetComponent<Rigidbody>(); }
-        }
-
-        public ParticleSystem particleSystem
-        {
-            get { return GetComponent<ParticleSystem>(); }
         }
 
         public static GameObject Find(string name)

@@ -28,7 +28,6 @@ namespace UnityEngine
     public struct Touch
     {
         public Vector2 position;
-        public float deltaTime;
         public TouchPhase phase;
     }
 

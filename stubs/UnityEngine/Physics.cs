@@ -130,11 +130,6 @@ namespace UnityEngine
             get { return m_Collider; }
         }
 
-        public Transform transform
-        {
-            get { return m_Collider == null ? null : m_Collider.transform; }
-        }
-
         public Vector3 point
         {
             get { return m_Point; }
@@ -145,10 +140,6 @@ namespace UnityEngine
             get { return m_Normal; }
         }
 
-        public float distance
-        {
-            get { return m_Distance; }
-        }
     }
 
     public class Collision

@@ -83,11 +83,6 @@ namespace UnityEngine
             get { return m_Task.IsCompleted; }
         }
 
-        public float progress
-        {
-            get { return isDone ? 1f : 0f; }
-        }
-
         public string error
         {
             get { return isDone ? m_Error : null; }

@@ -317,11 +317,6 @@ namespace UnityEngine.Hosting
             s_Invokes.RemoveAll(i => i.m_Target == target && (method == null || i.m_Method == method));
         }
 
-        internal static bool IsInvoking(MonoBehaviour target, string method)
-        {
-            return s_Invokes.Exists(i => i.m_Target == target && i.m_Method == method);
-        }
-
         static void RunInvokes()
         {
             foreach (Invocation i in s_Invokes.ToArray())

@@ -5,7 +5,6 @@ namespace UnityEngine
     {
         public const float PI = 3.14159274f;
         public const float Infinity = float.PositiveInfinity;
-        public const float NegativeInfinity = float.NegativeInfinity;
         public const float Deg2Rad = PI / 180f;
         public const float Rad2Deg = 180f / PI;
         public static readonly float Epsilon = float.Epsilon;
@@ -23,11 +22,6 @@ namespace UnityEngine
         public static float Tan(float f)
         {
             return (float)System.Math.Tan(f);
-        }
-
-        public static float Asin(float f)
-        {
-            return (float)System.Math.Asin(f);
         }
 
         public static float Acos(float f)
@@ -75,11 +69,6 @@ namespace UnityEngine
             return a > b ? a : b;
         }
 
-        public static float Pow(float f, float p)
-        {
-            return (float)System.Math.Pow(f, p);
-        }
-
         public static float Floor(float f)
         {
             return (float)System.Math.Floor(f);
@@ -103,11 +92,6 @@ namespace UnityEngine
         public static int RoundToInt(float f)
         {
             return (int)System.Math.Round(f);
-        }
-
-        public static float Sign(float f)
-        {
-            return f >= 0f ? 1f : -1f;
         }
 
         public static float Clamp(float value, float min, float max)
@@ -193,10 +177,5 @@ namespace UnityEngine
             return t - Floor(t / length) * length;
         }
 
-        public static float PingPong(float t, float length)
-        {
-            t = Repeat(t, length * 2f);
-            return length - Abs(t - length);
-        }
     }
 }

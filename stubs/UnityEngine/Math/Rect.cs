@@ -42,40 +42,6 @@ namespace UnityEngine
             set { m_Height = value; }
         }
 
-        public float xMin
-        {
-            get { return m_XMin; }
-            set
-            {
-                float oldxmax = xMax;
-                m_XMin = value;
-                m_Width = oldxmax - m_XMin;
-            }
-        }
-
-        public float yMin
-        {
-            get { return m_YMin; }
-            set
-            {
-                float oldymax = yMax;
-                m_YMin = value;
-                m_Height = oldymax - m_YMin;
-            }
-        }
-
-        public float xMax
-        {
-            get { return m_Width + m_XMin; }
-            set { m_Width = value - m_XMin; }
-        }
-
-        public float yMax
-        {
-            get { return m_Height + m_YMin; }
-            set { m_Height = value - m_YMin; }
-        }
-
         public static bool operator ==(Rect lhs, Rect rhs)
         {
             return lhs.x == rhs.x && lhs.y == rhs.y && lhs.width == rhs.width && lhs.height == rhs.height;

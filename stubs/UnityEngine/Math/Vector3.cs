@@ -62,13 +62,6 @@ namespace UnityEngine
         public float sqrMagnitude { get { return x * x + y * y + z * z; } }
         public Vector3 normalized { get { return Normalize(this); } }
 
-        public void Set(float new_x, float new_y, float new_z)
-        {
-            x = new_x;
-            y = new_y;
-            z = new_z;
-        }
-
         public void Scale(Vector3 scale)
         {
             x *= scale.x;

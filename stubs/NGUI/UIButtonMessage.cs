@@ -15,7 +15,6 @@ public class UIButtonMessage : MonoBehaviour
     public GameObject target;
     public string functionName;
     public Trigger trigger = Trigger.OnClick;
-    public bool includeChildren = false;
 
     void OnHover(bool isOver)
     {
@@ -51,14 +50,7 @@ public class UIButtonMessage : MonoBehaviour
         {
             target = gameObject;
         }
-        if (includeChildren)
-        {
-            target.BroadcastMessage(functionName, Parameter(), SendMessageOptions.DontRequireReceiver);
-        }
-        else
-        {
-            target.SendMessage(functionName, Parameter(), SendMessageOptions.DontRequireReceiver);
-        }
+        target.SendMessage(functionName, Parameter(), SendMessageOptions.DontRequireReceiver);
     }
 
     // What the target's method gets: the button.

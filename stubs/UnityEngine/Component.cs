@@ -1,5 +1,5 @@
 // Stand-in for UnityEngine.Component, Behaviour and MonoBehaviour: the shortcuts to the owner's parts,
-// Invoke/InvokeRepeating and coroutines (run by the frame loop in Hosting/EngineLoop.cs).
+// Invoke and coroutines (run by the frame loop in Hosting/EngineLoop.cs).
 using System;
 using System.Collections;
 using UnityEngine.Hosting;

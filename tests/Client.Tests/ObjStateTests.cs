@@ -1,13 +1,11 @@
-using System;
 using System.Collections.Generic;
-using System.IO;
 using Games.GlobeDefine;
 using UnityEngine;
 using UnityEngine.Hosting;
 using Xunit;
 
 // The state machines: GameMain's game states, and a world object's action states as the ObjActionCommond_*
-// commands change them; and path finding over a map's walkable grid.
+// commands change them.
 public class ObjStateTests
 {
     internal static GameMain NewGame()

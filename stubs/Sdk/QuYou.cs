@@ -31,7 +31,6 @@ public static class GamePluginBonjour
     {
         Debug.Log("GamePluginBonjour.pushPrepaiChannelPurchaseControllerWithGameKey(" + amount + ", " + productName + "): no QuYou payment here; nothing is paid");
     }
-
 }
 
 public static class ConnectQuyouAndroid

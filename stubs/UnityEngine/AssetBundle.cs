@@ -112,7 +112,6 @@ namespace UnityEngine
         {
             get { return true; }
         }
-
     }
 
     public sealed class AssetBundleRequest : AsyncOperation

@@ -134,7 +134,7 @@ namespace UnityEngine
     {
         public void Invoke(string methodName, float time)
         {
-            EngineLoop.AddInvoke(this, methodName, time, -1f);
+            EngineLoop.AddInvoke(this, methodName, time);
         }
 
         public void CancelInvoke(string methodName)

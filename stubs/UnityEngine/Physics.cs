@@ -139,7 +139,6 @@ namespace UnityEngine
         {
             get { return m_Normal; }
         }
-
     }
 
     public class Collision

@@ -23,13 +23,14 @@ namespace UnityEngine
             m_Url = url;
             // A local file is in before the next frame, so loads started in one frame finish in the order they were asked
             // for (the tables before the boards' Init that reads them).
-            if (url.StartsWith("http://", StringComparison.OrdinalIgnoreCase) || url.StartsWith("https://", StringComparison.OrdinalIgnoreCase))
+            bool http = url.StartsWith("http://", StringComparison.OrdinalIgnoreCase) || url.StartsWith("https://", StringComparison.OrdinalIgnoreCase);
+            if (http)
             {
-                m_Task = Task.Run(() => Fetch());
+                m_Task = Task.Run(() => Fetch(true));
             }
             else
             {
-                Fetch();
+                Fetch(false);
                 m_Task = Task.CompletedTask;
             }
         }
@@ -39,11 +40,11 @@ namespace UnityEngine
             get { return m_Url; }
         }
 
-        void Fetch()
+        void Fetch(bool http)
         {
             try
             {
-                if (m_Url.StartsWith("http://", StringComparison.OrdinalIgnoreCase) || m_Url.StartsWith("https://", StringComparison.OrdinalIgnoreCase))
+                if (http)
                 {
                     HttpResponseMessage r = s_Http.GetAsync(m_Url).Result;
                     if (!r.IsSuccessStatusCode)

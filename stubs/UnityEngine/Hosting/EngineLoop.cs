@@ -15,7 +15,6 @@ namespace UnityEngine.Hosting
             public MonoBehaviour m_Target;
             public string m_Method;
             public float m_Time;
-            public float m_Repeat;
         }
 
         class Routine
@@ -307,9 +306,9 @@ namespace UnityEngine.Hosting
             }
         }
 
-        internal static void AddInvoke(MonoBehaviour target, string method, float delay, float repeat)
+        internal static void AddInvoke(MonoBehaviour target, string method, float delay)
         {
-            s_Invokes.Add(new Invocation { m_Target = target, m_Method = method, m_Time = Time.time + delay, m_Repeat = repeat });
+            s_Invokes.Add(new Invocation { m_Target = target, m_Method = method, m_Time = Time.time + delay });
         }
 
         internal static void CancelInvoke(MonoBehaviour target, string method)
@@ -325,14 +324,7 @@ namespace UnityEngine.Hosting
                 {
                     continue;
                 }
-                if (i.m_Repeat > 0f)
-                {
-                    i.m_Time += i.m_Repeat;
-                }
-                else
-                {
-                    s_Invokes.Remove(i);
-                }
+                s_Invokes.Remove(i);
                 if (i.m_Target != null && i.m_Target.m_GameObject.activeInHierarchy)
                 {
                     Messages.Call(i.m_Target, i.m_Method, null);

@@ -176,6 +176,5 @@ namespace UnityEngine
         {
             return t - Floor(t / length) * length;
         }
-
     }
 }

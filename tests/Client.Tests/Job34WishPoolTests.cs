@@ -30,8 +30,16 @@ public class Job34WishPoolTests
 
 			c.Run("click " + Pool + "ShangXiangButton");
 			c.WaitForServer("<- 888 byte:0 byte:1");
+			// A click while the draw's show runs sends nothing; once its partners have gone, the same board draws again.
+			c.Run("click " + Pool + "ShangXiangButton");
 			c.WaitFor("GeneralIconBoard(Clone)/Icons/Item(Clone)/Icon sprite=hb_jintong");
 			c.WaitFor(Pool + "BgPanel/TipLabel5 label=\"60%\"");
+			c.WaitFor(ClientSession.Anchor + "WishPoolBroad(Clone)/BoxHuoBan (inactive)");
+			Assert.Equal(1, c.Server.Log.Count(l => l.Contains("<- 888 ")));
+			c.Run("click " + Pool + "ShangXiangButton");
+			c.WaitForServerCount("<- 888 byte:0 byte:1", 2);
+			// The click showed the box again: it goes once the second show is over.
+			c.WaitFor(ClientSession.Anchor + "WishPoolBroad(Clone)/BoxHuoBan (inactive)");
 
 			// Ten sticks are not free yet: 90 ingots less 10 for the stick in the bag, and the player has none. (The
 			// button does nothing while the bar still rises: press until it answers.)
@@ -43,7 +51,7 @@ public class Job34WishPoolTests
 			}
 			c.WaitFor(Refused);
 			Assert.Contains(ClientSession.Anchor + "WishPoolBroad(Clone)/PusaPanel (inactive)", c.Run("show"));
-			Assert.Equal(1, c.Server.Log.Count(l => l.Contains("<- 888 ")));
+			Assert.Equal(2, c.Server.Log.Count(l => l.Contains("<- 888 ")));
 			Assert.Empty(c.Errors);
 		}
 	}

@@ -57,6 +57,16 @@ public class GeneralIconBoardManager : UIBase
 		}
 	}
 
+	public override void Update()
+	{
+		// The pool hides its partners' box once the draw's show is over: it takes the next draw.
+		if (m_WorkList != null && !WishPoolManager.Get().m_WishPoolBroad.m_BoxHuoBan.gameObject.active)
+		{
+			m_WorkList = null;
+			WishPoolManager.Get().NotBusy();
+		}
+	}
+
 	private bool TickWork()
 	{
 		if (board == null)

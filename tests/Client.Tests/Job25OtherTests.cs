@@ -44,6 +44,9 @@ public class Job25OtherTests
             s = c.WaitFor(Other + "Label(name) label=\"Nezha\"");
             Assert.Contains(Other + "Label(hp) label=\"300\"", s);
             Assert.Contains(Other + "Equip/item0/m_NameLabel label=\"[00EA00]Iron Spear\"", s);
+            // His bond (general_main 1mate*), not in force: Dragon Girl is not in his formation.
+            Assert.Contains(Other + "Tag/Yuan/YuanDetail/Label1 label=\"East Sea:Attack +10%\"", s);
+            Assert.Contains(Other + "Tag/Yuan/YuanPanel/Label1 label=\"Bond with: Dragon Girl\"", s);
             Assert.Empty(c.Errors);
         }
     }

@@ -94,8 +94,12 @@ public class Job32PartnersTests
 			c.Run("click " + Info + "Model");
 			string infoBoard = ClientSession.Anchor + "ParterInfoBoard(Clone)/";
 			c.WaitFor(infoBoard + "role/Label(des) label=\"        The Dragon King's daughter.\"");
+			// Her bond (general_main 1mate*) with Nezha, not in force: the player has no Nezha.
+			c.Run("click " + infoBoard + "Check(yuan)");
+			string s = c.WaitFor(infoBoard + "yuan/YuanDetail/Label1 label=\"East Sea:HP +10%\"");
+			Assert.Contains(infoBoard + "yuan/detail/Label1 label=\"Bond with: Nezha\"", s);
 			c.Run("click " + infoBoard + "Check(skill)");
-			string s = c.WaitFor(infoBoard + "skill/Label(Skill-name1) label=\"Fire Spear\"");
+			s = c.WaitFor(infoBoard + "skill/Label(Skill-name1) label=\"Fire Spear\"");
 			Assert.Contains(infoBoard + "skill/two/Label(Skill-name2) label=\"Dragon Rain\"", s);
 
 			// The price (globalconf JiNengJieFengYiPrice: 50 Seal Scrolls) asks first; confirming sends 877.

@@ -57,7 +57,7 @@ public class CDManager
 				{
 					GameObject key = keyValuePair.Key;
 					float num = this.GetCDPercent(keyValuePair.Value) * this.m_CDChannelList[keyValuePair.Value].m_CDMax;
-					if (key.active)
+					if (key != null && key.active)
 					{
 						if (num > 0f)
 						{
@@ -184,6 +184,7 @@ public class CDManager
 			{
 				if (keyValuePair.Key == go)
 				{
+					this.ResetChannelData(keyValuePair.Value, surplustime, cdtime);
 					return keyValuePair.Value;
 				}
 			}

@@ -309,6 +309,7 @@ public class UICharacterManager
         else if (id == 710012)
             appearance = "erlangshen_01_01_low_vip";
 
+        generalid = -1;
         objGeneral = new ObjSoldiers();
         objGeneral.CreateDraw(appearance, 1.0f);
         objGeneral.SetPosition(camera.transform.position - new Vector3(0, 1.0f, 0));

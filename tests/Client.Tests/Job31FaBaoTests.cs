@@ -114,7 +114,7 @@ public class Job31FaBaoTests
             Click(c, chooser + "Sure");
             // From bag slot 0 to the player's (1) fifth place.
             c.WaitForServer("<- 349 short:2 short:0 short:1 short:5");
-            c.WaitFor(ClientSession.Anchor + "RoleBroad(Clone)/Equip/item0/m_NameLabel label=\"[00EA00]Jade Seal\"");
+            c.WaitFor(ClientSession.Anchor + "RoleBroad(Clone)/Equip/item4/m_NameLabel label=\"[00EA00]Jade Seal\"");
             Assert.Empty(c.Errors);
         }
     }

@@ -551,7 +551,7 @@ public class RoleBroad : MonoBehaviour {
             }
             for (int i = 0; i < GameMain.m_sGameMain.m_Me.m_ItemList[0].Count; ++i)
             {
-                (m_EquipList[i] as BagItemBroad).Refresh(GameMain.m_sGameMain.m_Me.m_ItemList[0][i] as Item);
+                (m_EquipList[(GameMain.m_sGameMain.m_Me.m_ItemList[0][i] as Item).index] as BagItemBroad).Refresh(GameMain.m_sGameMain.m_Me.m_ItemList[0][i] as Item);
             }
             len = GameMain.m_sGameMain.m_Me.m_ItemList[0].Count;
         }

@@ -204,19 +204,19 @@ public class ShopBroad : MonoBehaviour {
             if(m_iGoodsNum>99)
             {
                 m_iGoodsNum = 99;
-                m_i64totalMoney = mPrice * m_iGoodsNum;
+                m_i64totalMoney = GetTotalMoney(m_iGoodsNum);
             }
             if(m_Goods.m_PerLimit>=1&&m_iGoodsNum>m_Goods.m_PerLimit)
             {
                 m_iGoodsNum = m_Goods.m_PerLimit;
-                m_i64totalMoney = mPrice * m_iGoodsNum;
+                m_i64totalMoney = GetTotalMoney(m_iGoodsNum);
             }
             if(s_eCurShopTag==EMSHOPTAGTYPE.SHOPTAG_YUANQI)
             {
                 if (m_i64totalMoney > GameMain.m_sGameMain.m_Me.m_PlayerData.m_iYuanQi)
                 {
                     m_iGoodsNum = GameMain.m_sGameMain.m_Me.m_PlayerData.m_iYuanQi / mPrice;
-                    m_i64totalMoney = mPrice * m_iGoodsNum;
+                    m_i64totalMoney = GetTotalMoney(m_iGoodsNum);
                 }
             }
             else if (s_eCurShopTag == EMSHOPTAGTYPE.SHOPTAG_JIFENSHOP)
@@ -224,7 +224,7 @@ public class ShopBroad : MonoBehaviour {
                 if (m_i64totalMoney > GameMain.m_sGameMain.m_Me.GetJiFen())
                 {
                     m_iGoodsNum = GameMain.m_sGameMain.m_Me.GetJiFen()/ mPrice;
-                    m_i64totalMoney = mPrice * m_iGoodsNum;
+                    m_i64totalMoney = GetTotalMoney(m_iGoodsNum);
                 }
             }
             else 
@@ -232,7 +232,7 @@ public class ShopBroad : MonoBehaviour {
                 if (m_i64totalMoney > GameMain.m_sGameMain.m_Me.GetYuanBao())
                 {
                     m_iGoodsNum = GameMain.m_sGameMain.m_Me.GetYuanBao() / mPrice;
-                    m_i64totalMoney = mPrice * m_iGoodsNum;
+                    m_i64totalMoney = GetTotalMoney(m_iGoodsNum);
                 }
             }
             if(m_Input.mText!=m_iGoodsNum.ToString())
@@ -243,6 +243,14 @@ public class ShopBroad : MonoBehaviour {
             m_lblGoodsTotalMoney.text = m_i64totalMoney.ToString();
         }
         UpdateDongTai();
+    }
+    private long GetTotalMoney(int num)
+    {
+        if (m_Goods.m_iPriceAdd != 0)
+        {
+            return mPrice * num + ((num - 1) * num) * m_Goods.m_iPriceAdd / 2;
+        }
+        return mPrice * num;
     }
     //重置界面
     public void ReSet()

@@ -40,7 +40,7 @@ public class ObjEffect_ZhaoMu : ObjEffect
                 m_SubState = ESUB_STATE.DESTROY;
                 break;
             case ESUB_STATE.DESTROY:
-                if (m_Effect != null && m_Effect.IsPlaying() == 0)
+                if (m_Effect == null || m_Effect.IsPlaying() == 0)
                 {
                     m_SubState = ESUB_STATE.END;
                     Destroy();

@@ -73,6 +73,7 @@ public class LunHuiShiLianRollItemBoard : MonoBehaviour {
 			
 			while (LunHuiShiLianRollItemManager.Get().m_Data.DropWaitList.Count != 0) {
 				LunHuiShiLianRollItemManager.Get().m_Data.DropWaitList[0].remaintime -= (int)(Time.time - LunHuiShiLianRollItemManager.Get().m_Data.DropWaitList[0].frecvtime);
+				LunHuiShiLianRollItemManager.Get().m_Data.DropWaitList[0].frecvtime += (int)(Time.time - LunHuiShiLianRollItemManager.Get().m_Data.DropWaitList[0].frecvtime);
 				if (LunHuiShiLianRollItemManager.Get().m_Data.DropWaitList[0].remaintime <= 0) {
 					LunHuiShiLianRollItemManager.Get().m_Data.DropWaitList.RemoveAt(0);
 				} else {

@@ -24,6 +24,7 @@ public class EMap
         m_MapObjList = new ArrayList();
         m_NoLoadWJList = new ArrayList();
         m_LightList = new List<Light>();
+        m_Obs = new EObs();
     }
     public void LoadMap(string MapName)
     {
@@ -271,6 +272,7 @@ public class EObs
     //加载寻路数据
     public void Load(string Name)
     {
+        m_IsLoadOK = false;
         ClearGUID();
         m_ResFile.Clear(true);
         m_ResFile = FileLoader.GetLoader();
@@ -310,6 +312,7 @@ public class EObs
             PathFind.Get().SetCanUse();
         }
 
+        m_IsLoadOK = true;
         if (null != m_ResFile)
         {
             m_ResFile.Clear(true);
@@ -321,7 +324,7 @@ public class EObs
     public bool IsLoadOK()
     {
         if (m_ResFile == null)
-            return false;
+            return m_IsLoadOK;
         if (!m_ResFile.IsLoadOK())
         {
             return false;
@@ -549,6 +552,7 @@ public class ESound
         else
         {
             m_Audio = m_Obj.GetComponent("AudioSource") as AudioSource;
+            m_ResFile = FileLoader.GetLoader();
         }
     }
     public void SetParent()

@@ -263,7 +263,7 @@ public class MChatBroad : MonoBehaviour {
 		
 		if (chat_CurParagraphs == chat_AllParagraphs) {
 			NewWord(color, privatemsg, true, chat_allLabels, chat_AllParagraphs, chatData.ichatmsgcnt);
-		} else if (chat_CurParagraphs == chat_SystemParagraphs) {
+		} else {
 			NewWord(color, privatemsg, false, chat_allLabels, chat_AllParagraphs, chatData.ichatmsgcnt);
 		}
 	}

@@ -51,7 +51,22 @@ public class SimpleNetUpdateManager : IDisposable
 		if (stream == null)
 			return;
 		
-		readCount = stream.Read( buffer, offset, bufferLength-offset);
+		if (offset == bufferLength) {
+			bufferLength *= 2;
+			Array.Resize (ref buffer, bufferLength);
+		}
+		
+		try {
+			readCount = stream.Read( buffer, offset, bufferLength-offset);
+		} catch (IOException) {
+			timeout = true;
+			Destroy ();
+			return;
+		} catch (WebException) {
+			timeout = true;
+			Destroy ();
+			return;
+		}
 		offset += readCount;
 		downLoadedSize = offset;
 		if (readCount==0) {

@@ -119,6 +119,11 @@ public class MiniMapManager : UIBase
                 GameObject.Destroy(m_PlayerDataDic[guid].m_Sprite.gameObject);
             }
 
+            if (m_PlayerDataDic[guid].m_Label != null)
+            {
+                GameObject.Destroy(m_PlayerDataDic[guid].m_Label.gameObject);
+            }
+
             m_PlayerDataDic.Remove(guid);
         }
     }

@@ -124,7 +124,7 @@ public class NPCDialogManager : UIBase
         if (t_baseDialog != null)
         {
             m_BaseTalk = t_baseDialog;
-            Show();
+            Show(true);
         }
     }
 

@@ -75,7 +75,7 @@ public class SystemSettingBoardManager : UIBase
         music(playMusic);
 
         //设置其他玩家是否显示
-        ShowOthers(hideOther);
+        ShowOthers(!hideOther);
     }
 
     public override void Show(bool isShow)

@@ -72,7 +72,7 @@ public class BuffObj
 		{
 			BufferBroad.Get().DelBuffUI(this);
 		}
-		else if ((bool)objbroad && objbroad.gameObject.active)
+		else if ((bool)ObjectManager.Get().objectBroad && ObjectManager.Get().objectBroad.gameObject.active)
 		{
 			BufferBroad.Get().DelBuffUI(this);
 		}

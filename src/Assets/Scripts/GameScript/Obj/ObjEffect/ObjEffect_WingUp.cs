@@ -80,7 +80,7 @@ public class ObjEffect_WingUp : ObjEffect
         return new ObjEffect_WingUp();
     }
 
-    public bool start(bool withEffect)
+    public override bool start(bool withEffect)
     {
         base.start(withEffect);
 

@@ -113,6 +113,7 @@ public class LunHuiShiLianBoard : MonoBehaviour {
 			else
 			{
 				m_numSprites[0].transform.localPosition	= numspriteV3 + Vector3.left * 7;
+				m_numSprites[1].transform.localScale	= Vector3.one;
 				m_numSprites[1].transform.localPosition	= numspriteV3 + Vector3.right * 7;
 				m_numSprites[0].spriteName				= name[0].ToString();
 				m_numSprites[1].spriteName				= name[1].ToString();

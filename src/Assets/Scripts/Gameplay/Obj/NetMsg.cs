@@ -338,7 +338,7 @@ public class FriendFastAddMsg : NetMsg
     public override void Execute(byte[] Data, int Index, int Cnt)
     {
         UnFomatMsg(Data, Index, Cnt);
-        GameMain.m_sGameMain.m_Me.m_PlayerData.m_fastadd = 1;
+        GameMain.m_sGameMain.m_Me.m_PlayerData.m_fastadd = s;
     }
     public override void UnFomatMsg(byte[] Data, int Index, int Cnt)
     {

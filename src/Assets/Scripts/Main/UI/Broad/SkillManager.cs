@@ -708,9 +708,11 @@ public class SkillManager : UIBase
 
 	private void getNextNotNullComboSkillIndex()
 	{
+		int tries = 0;
 		do{
 			m_skillIndex = (m_skillIndex+1)%m_comboSkillCount;
-		}while(GameMain.m_sGameMain.m_Me.m_Data.m_dicSelectedLianjiList.ContainsKey(m_skillIndex) == false);
+			tries++;
+		}while(GameMain.m_sGameMain.m_Me.m_Data.m_dicSelectedLianjiList.ContainsKey(m_skillIndex) == false && tries < m_comboSkillCount);
 	}
 
 	private void checkLostTarget()

@@ -195,7 +195,7 @@ public class DanGuardPrepareBoard : MonoBehaviour
 
     public void OpenEffectIntroUI(byte effectindex)
     {		
-        m_selectEffectId = DanGuardCoverManager.Get().m_danGuardData.m_supplyStateList[effectindex].SupplyIndex;
+        m_selectEffectId = DanGuardPrepareManager.Get().m_danGuardData.m_supplyStateList[effectindex].SupplyIndex;
         m_selectEffectIndex = effectindex;
         m_selectEffectSprite.spriteName = m_selectEffectId.ToString();
         m_selectEffectLabel.text = string.Format(EffectDesc(m_selectEffectId), Convert.ToDouble(supplyTable.GetIniData(m_selectEffectId.ToString(), "para" + (effectindex + 1).ToString())) * 100);  

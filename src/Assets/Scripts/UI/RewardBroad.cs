@@ -518,6 +518,7 @@ public class RewardBroad : MonoBehaviour
             dep.m_Function1 = new Func1(CloseScene);
             dep.m_Function2 = new Func2(SendRestartScene);
         }
+        dep.m_sButText1 = GameUI.Get().GetDicText(25016);
         if (type == 0)
         {
             dep.m_sCenterNotice=string.Format(GameUI.Get().GetDicText(26022), curCount, sumCount);

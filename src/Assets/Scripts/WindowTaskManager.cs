@@ -259,7 +259,10 @@ public class WindowTaskManager:UIBase
             {
                 ts.SetState(ts1);
             }
-            TaskNpcState(ts);
+            if (ts != null)
+            {
+                TaskNpcState(ts);
+            }
         }
     }
 

@@ -91,13 +91,28 @@ public class ZhuizongManager:UIBase
 	}
 	public void RemoveKejieZZ(int taskid)
 	{
-		ZhuizongGoal zzg = FindYijieZZGByID (taskid);
+		ZhuizongGoal zzg = FindKejieZZGByID (taskid);
 		if(zzg != null && m_zzBroad != null)
 		{
 			m_zzBroad.m_zzKejieList.Remove(zzg);
 			m_zzBroad.RemoveZhuizongKejie(zzg);
 			WindowTaskManager.Get().RemoveKejieTask(taskid);
 		}
+	}
+	
+	private ZhuizongGoal FindKejieZZGByID(int taskid)
+	{
+		if(m_zzBroad != null)
+		{
+			for(int i = 0; i < m_zzBroad.m_zzKejieList.Count; i++)
+			{
+				if(m_zzBroad.m_zzKejieList[i].ts != null && taskid == m_zzBroad.m_zzKejieList[i].ts.taskID)
+				{
+					return m_zzBroad.m_zzKejieList[i];
+				}
+			}
+		}
+		return null;
 	}
 	
 	private ZhuizongGoal FindYijieZZGByID(int taskid)
@@ -286,7 +301,7 @@ public class ZhuizongManager:UIBase
 		lineheight = 0;
 		TotalHeight = 0;
 		pos = Vector3.zero;
-		string[] ss = ts.taskGoal.Split(new char[]{'\\','n'});
+		string[] ss = ts.taskGoal.Split(new string[]{"\\n"}, StringSplitOptions.None);
 		if(ss!=null && ss.Length > 0)
 		{
 			for(int i = 0; i < ss.Length; i++)

@@ -54,5 +54,8 @@ public class Deploy
 		m_Function2 = null;
 		
 		m_bChongZhiAnimation = false;
+		
+		m_needXBtn = true;
+		m_needCenterBtn = true;
 	}
 }

@@ -82,6 +82,8 @@ public class PopboxBase : MonoBehaviour
 	public virtual void Clear()
 	{
 		ForbidOtherOperate(false);
+		m_TimeSpan = 0;
+		m_Timer.Stop();
 		m_Func1 = null;
 		m_Func2 = null;
 	}

@@ -80,6 +80,10 @@ public class SkyShopBoard : MonoBehaviour
 			{
 				m_itemList[i].gameObject.SetActiveRecursively(false);
 			}
+			else
+			{
+				m_itemList[i].gameObject.SetActiveRecursively(true);
+			}
 			m_itemList[i].m_buyItem = Item.GetItem(System.Convert.ToInt32(m_shopTable.GetIniData(m_itemList[i].m_shopIndex.ToString(),"product")),0);
 			m_itemList[i].m_costItem = Item.GetItem(System.Convert.ToInt32(m_shopTable.GetIniData(m_itemList[i].m_shopIndex.ToString(),"payItem1")),0);
 			m_itemList[i].m_costNum = System.Convert.ToInt32(m_shopTable.GetIniData(m_itemList[i].m_shopIndex.ToString(),"item1Num"));

@@ -404,6 +404,7 @@ public class FaBaoItemButton : MonoBehaviour {
 				{
 					this.m_seclect.color = Color.clear;
 					FaBaoManager.Get().m_UseComposeItemLuck -= m_ComposeAddLuck;
+					FaBaoManager.Get().m_ComposeItemNum[(int)m_ComposePinjie - 1] = 0;
 				}
 				FaBaoManager.Get().m_Broad.ComputeLuckValue();
 			}

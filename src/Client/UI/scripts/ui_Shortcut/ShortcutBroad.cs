@@ -127,6 +127,7 @@ public class ShortcutBroad : MonoBehaviour {
     {
         m_shortcutInfoList[slotid].m_cdSprite.fillAmount = 0;
         m_shortcutInfoList[slotid].m_shortcutdata.m_shortcutID = 0;
+        ShowShortcut(m_shortcutInfoList[slotid]);
     }
     /// <summary>
     /// 外部技能Button调用,使用技能

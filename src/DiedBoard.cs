@@ -84,8 +84,8 @@ public class DiedBoard : MonoBehaviour
     	if(GameMain.m_sGameMain.GetMapType() == BP_MAP_TYPE.MAP_TYPE_TEAMWORK)
 		{
 		    needGold = System.Convert.ToInt32(m_Table.GetIniData(num.ToString(),"teamplayerneedGold"));
-		    needitemnum = System.Convert.ToInt32(m_Table.GetIniData(num.ToString(),"teamplayerneedItem"));
-		    needitem = System.Convert.ToInt64(m_Table.GetIniData(num.ToString(), "teamplayerneedItemNum"));
+		    needitemnum = System.Convert.ToInt32(m_Table.GetIniData(num.ToString(),"teamplayerneedItemNum"));
+		    needitem = System.Convert.ToInt64(m_Table.GetIniData(num.ToString(), "teamplayerneedItem"));
 		    times = System.Convert.ToInt32(TableManager.Get().GetTableFrom("globalconf").GetIniData("Teamworkrelivetime", "Value"));
 		}	
 		else

@@ -39,7 +39,7 @@ public class RecvPartnerStateMsg:NetMsg
                     temp = TableManager.Get().GetTableFrom("general_main");
                 }
                 string sGeneralName = temp.GetIniData(iGeneralId.ToString(), "name");
-				ChatManager.Get().AddSysText(string.Format(GameUI.Get().GetDicText(10151),sGeneralName) + "{0}");
+				ChatManager.Get().AddSysText(string.Format(GameUI.Get().GetDicText(10151),sGeneralName));
                 BubbleManager.Get().ReSetPartnerNoticeTime();
                 GameMain.m_sGameMain.m_Me.m_Data.m_GeneralDic.Add(iGeneralId, generalData);
 				if (GameMain.m_sGameMain.m_Me.m_Data.m_GeneralSoulDic.ContainsKey(iGeneralId))

@@ -137,7 +137,7 @@ public class WishPoolManager : UIBase
         }
         else
         {
-            bool isShow = m_WishPoolBroad.gameObject.active;
+            bool isShow = m_isOpen;
             Show(!isShow);
         }
     }

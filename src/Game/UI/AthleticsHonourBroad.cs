@@ -301,6 +301,7 @@ public class AthleticsHonourBroad : MonoBehaviour
     {            
         List<DataGeneral> dataGeneralList = new List<DataGeneral>();
 
+        if (AthleticsHonourManager.Get().m_ModelDatas != null)
         foreach (AthleticsHonourModelCellData data in AthleticsHonourManager.Get().m_ModelDatas)
         {
             dataGeneralList.Add(data.m_PlayerDataGeneral);
@@ -316,7 +317,7 @@ public class AthleticsHonourBroad : MonoBehaviour
     {       
         if (AthleticsHonourManager.Get().m_ModelDatas == null)
         { 
-            foreach( AthleticsHonourModelCellData data in m_ModelButObjs )   
+            foreach( AthleticsHonourModelCellData data in m_ModelButObjs.ToArray() )   
             {
                 data.Disable();
                 m_ModelButObjs.Remove(data);  

@@ -543,7 +543,7 @@ public class ChatManager : UIBase
 
             int begin = parseresult.IndexOf('{');
             int end = parseresult.IndexOf('}');
-            if (end > begin) //截取当前辨识路径
+            if (begin >= 0 && end > begin) //截取当前辨识路径
             {
                 string result2 = parseresult.Substring(begin, end - begin + 1);
                 parseresult = parseresult.Replace(result2, "[-]");

@@ -194,7 +194,7 @@ public class ItemManegerEx:MonoBehaviour
                             clear();
                         else
                             if (UICamera.lastHit.collider.gameObject.GetComponent<FaBaoItemButton>().m_itemtype != FABAO_ITEMTYPE.COMPOSE_FABAO_RAWA
-                            || UICamera.lastHit.collider.gameObject.GetComponent<FaBaoItemButton>().m_itemtype != FABAO_ITEMTYPE.COMPOSE_FABAO_RAWB )
+                            && UICamera.lastHit.collider.gameObject.GetComponent<FaBaoItemButton>().m_itemtype != FABAO_ITEMTYPE.COMPOSE_FABAO_RAWB )
                             clear();
                     }
                 }

@@ -430,6 +430,8 @@ public class EquipBroad : MonoBehaviour {
 	public void RefreshLianHuaInfoPanel()
 	{
 		m_CurCostValue = 0;
+		m_LianHuaSumCostYuanBao = 0;
+		m_LianHuaSumYuanBaoPoint = 0;
 		if (m_TargetItem != null)
 		{
 			if (m_TargetBagItemBroad.m_itemType == eITEMTYPE.ITEM_EQU_MAGICKEY && m_TargetBagItemBroad.m_broadType == eBroadType.WHERE_EQUIP)

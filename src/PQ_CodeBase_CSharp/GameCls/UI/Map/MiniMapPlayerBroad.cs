@@ -91,6 +91,10 @@ public class MiniMapPlayerBroad : MonoBehaviour
             m_Timer = new ETimer();
             m_Timer.Start();
         }
+        else if (m_Sprite != null)
+        {
+            m_Sprite.color = new Color(1f, 1f, 1f, 1f);
+        }
     }
 
     public  void Destroy()

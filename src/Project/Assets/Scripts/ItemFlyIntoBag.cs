@@ -78,6 +78,11 @@ public class ItemFlyIntoBagManager {
 
                 TweenScale.Begin(go, 1, Vector3.zero);
             }
+            else
+            {
+                m_alWaitforFly.Remove(item);
+                GameObject.Destroy(go);
+            }
         }
 
     }

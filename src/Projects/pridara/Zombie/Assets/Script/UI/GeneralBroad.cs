@@ -441,7 +441,7 @@ public class GeneralBroad : MonoBehaviour
             iSel++;
         }
 
-        m_iCurPageNum = (iSel % m_iItemNum == 0) ? iSel / m_iItemNum : iSel / m_iItemNum + 1;
+        m_iCurPageNum = iSel / m_iItemNum + 1;
 		UpdateItemData();
 
         for (int i = 0; i < m_UpObjList.Count; i++)
@@ -717,7 +717,7 @@ public class GeneralBroad : MonoBehaviour
 
             for (int i = 0; i < GameMain.m_sGameMain.m_Me.m_ItemList[0].Count; i++)
             {
-                    (m_EquipList[i] as BagItemBroad).Refresh(GameMain.m_sGameMain.m_Me.m_ItemList[0][i] as Item);
+                    (m_EquipList[(GameMain.m_sGameMain.m_Me.m_ItemList[0][i] as Item).index] as BagItemBroad).Refresh(GameMain.m_sGameMain.m_Me.m_ItemList[0][i] as Item);
             }
         }
 	}
@@ -894,6 +894,11 @@ public class GeneralBroad : MonoBehaviour
                     m_UpObjList[i].m_sprHead.spriteName = m_GenListSort[(i - 1) + selStartIdx].m_sHeadImg;
                     m_UpObjList[i].m_sprHead.alpha = 1f;
                     m_UpObjList[i].SetNum(1, m_GenListSort[(i - 1) + selStartIdx].m_iBreakThroughLevel);
+                }
+                else
+                {
+                    m_UpObjList[i].m_iGeneralId = 0;
+                    m_UpObjList[i].gameObject.SetActiveRecursively(false);
                 }
             }
         }
@@ -1173,7 +1178,7 @@ public class GeneralBroad : MonoBehaviour
 		{
 			return null;
 		}
-		m_iCurPageNum = (idx + 1) % m_iItemNum == 0 ? (idx + 1) / m_iItemNum : (idx + 1) / m_iItemNum + 1;
+		m_iCurPageNum = (idx + 1) / m_iItemNum + 1;
 		UpdateItemData();
 		SelectPartner(id);
 		

@@ -3,6 +3,7 @@ using UnityEngine;
 public class ObjEffect_JiuTianLeiDong : ObjEffect
 {
 	string[] m_EffectName = { "e_skill_mc_nq_ldzl_001_tx" , "e_skill_fc_nq_ldzl_001_tx" };
+	bool m_EffectStarted = false;
 
 	public ObjEffect_JiuTianLeiDong()	{	}
 	public ObjEffect_JiuTianLeiDong( MyObj obj )
@@ -23,8 +24,9 @@ public class ObjEffect_JiuTianLeiDong : ObjEffect
 			return;
 		}
 
-		if ( m_Effect == null )
+		if ( !m_EffectStarted )
 		{
+			m_EffectStarted = true;
 			CreateEffect();
 			m_Timer.Start();
 		}
@@ -60,6 +62,7 @@ public class ObjEffect_JiuTianLeiDong : ObjEffect
 	public override bool start(bool withEffect)
 	{
 		base.start(withEffect);
+		m_EffectStarted = false;
 		if ( m_FireObj == null || m_FireObj.IsDead() )
 			return false ;
 

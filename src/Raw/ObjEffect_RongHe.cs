@@ -37,7 +37,7 @@ public class ObjEffect_RongHe : ObjEffect
 		}
 		else if ( m_SubState == ESUB_STATE.DESTROY )
 		{
-			if (m_Effect != null && m_Effect.IsPlaying() == 0)
+			if (m_Effect == null || m_Effect.IsPlaying() == 0)
 			{
 				m_SubState = ESUB_STATE.END;
 				Destroy();
@@ -69,7 +69,7 @@ public class ObjEffect_RongHe : ObjEffect
 		return new ObjEffect_RongHe();
 	}
 
-	public bool start(bool withEffect)
+	public override bool start(bool withEffect)
 	{
 		base.start(withEffect);
 		if ( m_FireObj == null || m_FireObj.IsDead() )

@@ -453,7 +453,7 @@ public class ETimer
     {
         if (m_IsDead)
             return;
-        if (m_IsStop)
+        if (!m_IsStop)
             return;
         m_IsStop = false;
         m_StartTime = m_LastTime = Time.time;

@@ -81,6 +81,8 @@ public class ResManager
 			{
 				(m_ResList[i] as FileDirect).Clear();
 				m_LoadFileData.Remove(FD.m_FileName);
+				foreach(eResPosType posType in System.Enum.GetValues(typeof(eResPosType)))
+					m_LoadFileData.Remove(FD.m_LowerFileLoadName + posType);
 				m_ResList.Remove(FD);
 				break;
 			}

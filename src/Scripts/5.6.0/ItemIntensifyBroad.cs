@@ -188,7 +188,7 @@ public class ItemIntensifyBroad : MonoBehaviour
 		if (this.gameObject.active)
 		{
 			changeMenu(0);
-			showFenYeYi();
+			SetCurChar(0);
 			this.Refresh();
 			RefreshCharList();
 		}

@@ -148,7 +148,7 @@ public class BagualuBroad : MonoBehaviour {
 					danzi.itemBroad.m_iListIndex = count;
 					danzi.itemBroad.Refresh(i);
 					
-					if(allcount == 4)
+					if(allcount == 5)
 						break;
 				}
 			}

@@ -62,6 +62,8 @@ public class Job50BossTowerTests
             c.Run("wait 0.2");
             Assert.DoesNotContain(Board + "Dialog(Clone)", c.Run("show"));
 
+            // The first page has none before it.
+            Assert.Contains("takes no clicks", Click(c, "PageDown"));
             // The next page holds the fourth boss; it is the last, so its button takes no more clicks.
             Assert.Equal(string.Empty, Click(c, "PageUp"));
             string screen = c.WaitFor(Board + "yeshu label=\"2/2\"");

@@ -191,7 +191,7 @@ public class BossTowerBroad : MonoBehaviour
 			yeshu.text = (m_currentPageIndex + 1).ToString() + "/" + maxYeshu.ToString();
 		}
 		
-		if(maxYeshu == 1 || m_currentPageIndex == 1)
+		if(maxYeshu <= m_currentPageIndex + 1)
 		{
 			TweenColor.Begin(m_pageUpButton, 0.2f, grayColor);
 			m_pageUpButton.collider.enabled = false;
@@ -201,7 +201,7 @@ public class BossTowerBroad : MonoBehaviour
 			TweenColor.Begin(m_pageUpButton, 0.2f, whiteColor);
 			m_pageUpButton.collider.enabled = true;
 		}
-		if(maxYeshu == m_currentPageIndex + 1)
+		if(m_currentPageIndex == 0)
 		{
 			TweenColor.Begin(m_pageDownButton, 0.2f, grayColor);
 			m_pageDownButton.collider.enabled = false;

@@ -572,8 +572,8 @@ public class ActivityYYNewBoard : MonoBehaviour
 		}
 
 		string partnerStr = m_curActivityYY.m_strParam[0];
-		string[] partnerList = partnerStr.Split(';');
-		for( int i = 0; i < partnerList.Length; i++)
+		string[] partnerList = partnerStr.Split(new char[] { ';' }, StringSplitOptions.RemoveEmptyEntries);
+		for( int i = 0; i < partnerList.Length && i < m_partnerList.Count; i++)
 		{
 			m_partnerList[i].m_Item = Item.GetItem( Convert.ToInt32(partnerList[i]), 0);
 			m_partnerList[i].Refresh(m_partnerList[i].m_Item);

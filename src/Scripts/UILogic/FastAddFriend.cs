@@ -207,6 +207,7 @@ public class FastAddFriend : MonoBehaviour
         Page4List.Clear();
 
         count = 0;
+        allcount = 0;
         curpage = 1;
         totalpage = 1;
 

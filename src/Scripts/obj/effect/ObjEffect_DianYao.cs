@@ -6,6 +6,7 @@ public class ObjEffect_DianYao : ObjEffect
     //使用充满药池技能的特效
 
     EEffect m_WeaponEffect;
+    bool m_EffectCreated = false;
     //角色不同性别特效不同
     string[] m_EffectName = new string[]
     {
@@ -38,8 +39,9 @@ public class ObjEffect_DianYao : ObjEffect
             return;
         }
 
-        if (m_Effect == null)
+        if (!m_EffectCreated)
         {
+            m_EffectCreated = true;
             CreateEffect();
             m_Timer.Start();
         }

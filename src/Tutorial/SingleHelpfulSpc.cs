@@ -26,6 +26,8 @@ public class SingleHelpfulSpc : MonoBehaviour {
             {
                 foreach (int key in helpfulSpcInfo.SpcHelpfulPartnerDic.Keys)
                 {
+                    if (i >= m_partnerList.Count)
+                        break;
                     m_partnerList[i].ShowListHelpfulPartner(helpfulSpcInfo.iSpcGuid, key, helpfulSpcInfo.SpcHelpfulPartnerDic[key]);
                     ++i;
                 }

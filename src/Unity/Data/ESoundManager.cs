@@ -153,8 +153,8 @@ public class ESoundManager
 	}
 	public void Tick()
 	{
-		if (SystemSettingBoardManager.playMusic == false){ return; }
-		PlayBackSound();
+		if (SystemSettingBoardManager.playMusic)
+			PlayBackSound();
 		for (int i=0;i < m_SoundList.Count;i++)
 		{
 			if	(((ESound)m_SoundList[i]).IsStop())

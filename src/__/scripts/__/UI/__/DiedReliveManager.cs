@@ -133,7 +133,7 @@ public class DiedReliveManager : UIBase
 		m_dep.m_sButText1 = GameUI.Get().GetDicText(25016);
 		m_dep.m_sButText2 = GameUI.Get().GetDicText(25017);
 		string sText = bsetflag ? GameUI.Get().GetDicText(26032) : GameUI.Get().GetDicText(26033);
-		m_dep.m_sLeftNotice = string.Format(GameUI.Get().GetDicText(25016), sText);
+		m_dep.m_sLeftNotice = sText;
 		Popbox2Manager.Get().Show(m_dep);
 	}
 	

@@ -193,14 +193,7 @@ public class ShopBroad : MonoBehaviour {
             {
                 m_iGoodsNum = 1;
             }
-            if(m_Goods.m_iPriceAdd!=0)
-            {
-                m_i64totalMoney = mPrice * m_iGoodsNum + ((m_iGoodsNum - 1) * m_iGoodsNum) * m_Goods.m_iPriceAdd / 2;
-            }
-            else
-            {
-                m_i64totalMoney = mPrice * m_iGoodsNum;
-            }
+            m_i64totalMoney = GetTotalMoney(m_iGoodsNum);
             if(m_iGoodsNum>99)
             {
                 m_iGoodsNum = 99;

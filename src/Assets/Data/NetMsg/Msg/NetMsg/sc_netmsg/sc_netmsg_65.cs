@@ -18,7 +18,7 @@ public class RecvHPMsg : NetMsg
     public override void Execute( byte[] Data, int Index, int Cnt )
     {
 		UnFomatMsg( Data, Index, Cnt );
-        DataRole role = new DataRole();
+        DataRole role = GameMain.m_sGameMain.m_Me.m_PlayerData;
         role.m_CurHp = i_CurHP;
         role.m_CurMp = i_CurMP;
         role.m_CurAnger = i_CurAnger;

@@ -28,6 +28,10 @@ public class Job38BarracksTests
 			c.Run("click " + Board + "Notice/Button(ok2)");
 			c.WaitForServer("<- 775 long:10001");
 			c.WaitFor(ClientSession.Anchor + "BarracksBroad(Clone) (inactive)");
+
+			// Opened again on the loaded board, it shows the new recommendation (0: random).
+			c.Server.Push("send 772 byte:0");
+			c.WaitFor(Board + "Label(tishi) label=\"随机选项阵营可以获得额外的元宝奖励\"");
 			Assert.Empty(c.Errors);
 		}
 	}

@@ -66,9 +66,9 @@ public class BarracksManager : UIBase
 
     public void ShowPanel(int barracksId)
     {
-        Show(true);
         m_iBarracksId = barracksId;
         m_RecordRecommendID = (byte)barracksId;
+        Show(true);
     }
 
     void SetMainContent()

@@ -91,6 +91,12 @@ public class Job26BagTests
                 c.Server.Push("send 184 short:" + k[0]);
                 c.WaitFor("label=\"" + k[1] + "\"");
             }
+            // The category tabs: a Wolf Fang (17101, use type 4) is the one cell the Other tab shows.
+            c.Server.Push("send 309 long:26103 int:17101 string: byte:2 short:1 short:2 short:2 short:0 int:0");
+            c.WaitFor(Bag + "SlicedSprite (Button)0_2/m_NameLabel label=");
+            Click(c, Bag + "Tags/Other");
+            string s = c.WaitFor(Bag + "SlicedSprite (Button)0_2/m_NameLabel label=\"[FFFFFF]Wolf Fang\"");
+            Assert.Contains(Bag + "SlicedSprite (Button)0_0 (inactive)", s);
             Assert.Empty(c.Errors);
         }
     }

@@ -206,7 +206,8 @@ public class BagBroad : MonoBehaviour
                         if (_typeIndex != -1 && _listIndex != -1)
                         {
                             Item tempItem = GameMain.m_sGameMain.m_Me.m_ItemList[_typeIndex][_listIndex] as Item;
-                            if (showType == eITEMTYPE.ITEM_PROP && tempItem.attribute_normal.fenlei == 1)
+                            if ((showType == eITEMTYPE.ITEM_PROP && tempItem.attribute_normal.fenlei == 1)
+                                || (showType != eITEMTYPE.ITEM_PROP && tempItem.attribute_normal.itemType == showType))
                             {
                                 go.gameObject.SetActiveRecursively(true);
                                 num++;

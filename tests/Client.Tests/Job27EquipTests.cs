@@ -82,6 +82,17 @@ public class Job27EquipTests
         using (ClientSession c = new ClientSession("job27_equip.txt"))
         {
             OpenSheet(c);
+            // Refining paid partly in ingots (the last cell): the request carries them.
+            c.Server.Push("send 200 int:450 int:100 int:0 int:0 int:0 int:0 int:0 byte:0");
+            Click(c, Role + "Equip/item0");
+            Click(c, Role + "Tag/hehe/Checkbox(lianhua)");
+            c.WaitFor(Equip + "LianHuaPanel/ProgressBar/Label label=\"0/100\"");
+            Click(c, Equip + "LianHuaPanel/CaiLiaoPanel/ItemPanel6");
+            c.WaitFor("Label(noticeCenter) label=\"Spend 20 ingots for 20 refining points?\"");
+            Click(c, ClientSession.Anchor + "Popbox2Broad(Clone)/Button(cancel)");
+            c.WaitFor(Equip + "LianHuaPanel/ProgressBar/Label label=\"20/100\"");
+            Click(c, Equip + "LianHuaPanel/LianHuaButton");
+            c.WaitForServer("<- 891 long:27101 byte:1 int:27016 int:1");
             c.Server.Push("send 114 byte:1 int:0 int:0 int:0 int:0 int:0 byte:0");
             c.WaitFor("label=\"Not enough gold\"");
             c.Server.Push("send 114 byte:5 int:0 int:0 int:0 int:0 int:0 byte:0");

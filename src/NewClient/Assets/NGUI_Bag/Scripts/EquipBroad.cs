@@ -771,6 +771,7 @@ public class EquipBroad : MonoBehaviour {
 		
 		m_LianHuaSumCostYuanBao += (int)(m_LianHuaCostYuanBao);
 		m_LianHuaSumYuanBaoPoint +=(int)m_CostYuanBaoLianHuaPoint;
+		m_ItemClickCount[m_CostItemTypeNum - 1]++;
 		
 		int costValue = m_OriginalItemCount[m_CostItemTypeNum - 1] - (m_LianHuaSumCostYuanBao);
 			

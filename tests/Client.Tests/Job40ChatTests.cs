@@ -40,6 +40,10 @@ public class Job40ChatTests
             // bob answers (34).
             screen = c.WaitFor("label=\"[Private]bob says:hi hero\"");
             Assert.Contains("[FF00FF][Private]bob says: hi hero[-]\"", screen);
+            // A broadcast (33: sender, channel, two flags, receiver, then the names and the line) shows its sender.
+            c.Server.Push("send 33 long:1 short:5 short:0 short:0 long:0 string:GM string: string:\"gates open at noon\"");
+            c.Run("click " + Board + "Anchor/Tags/system btn");
+            c.WaitFor("label=\"[Rumour]GMgates open at noon\"");
             Assert.Empty(c.Errors);
         }
     }

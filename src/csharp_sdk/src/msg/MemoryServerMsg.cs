@@ -216,11 +216,13 @@ public class ChatMsg : NetMsg
         NetMsg.BeginUnFormat(Data, Index, Cnt);
         UnFormatHead();
 
+        this.sendid = NetMsg.UnFormatInt64();
         this.channel = NetMsg.UnFormatShort();
         this.parse = NetMsg.UnFormatShort();
         this.checkabuse = NetMsg.UnFormatShort();
-        this.sendid = NetMsg.UnFormatInt64();
         this.recvid = NetMsg.UnFormatInt64();
+        this.fromuser = NetMsg.UnFormatString();
+        this.touser = NetMsg.UnFormatString();
         this.context = NetMsg.UnFormatString();
 
         NetMsg.EndUnFormat();
